@@ -1,0 +1,70 @@
+using System;
+using System.Windows.Forms;
+
+namespace Icon_Library
+{
+    public partial class Icon1 : UserControl
+    {
+        /// <summary>
+        /// ENTER, LEAVE and ONFORCUS pick the same images the mouse handlers use for hover, rest
+        /// and press.
+        /// </summary>
+        public enum ImageType
+        {
+            ENTER,
+            LEAVE,
+            ONFORCUS
+        }
+        public Icon1()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Lets a caller set the look from code. The next mouse event replaces it.
+        /// </summary>
+        public void changeImageType(ImageType type)
+        {
+            switch(type)
+            {
+                case ImageType.ENTER:
+                    this.BackgroundImage = Properties.Resources.icon1_b;
+                    break;
+
+                case ImageType.LEAVE:
+                    this.BackgroundImage = Properties.Resources.icon1_a;
+                    break;
+
+                case ImageType.ONFORCUS:
+                    this.BackgroundImage = Properties.Resources.icon1_c;
+                    break;
+
+                default:
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Release shows the hover image, because the cursor is usually still over the icon.
+        /// </summary>
+        private void Icon1_MouseUp(object sender, MouseEventArgs e)
+        {
+            this.BackgroundImage = Properties.Resources.icon1_b;
+        }
+
+        private void Icon1_MouseDown(object sender, MouseEventArgs e)
+        {
+            this.BackgroundImage = Properties.Resources.icon1_c;
+        }
+
+        private void Icon1_MouseEnter(object sender, EventArgs e)
+        {
+            this.BackgroundImage = Properties.Resources.icon1_b;
+        }
+
+        private void Icon1_MouseLeave(object sender, EventArgs e)
+        {
+            this.BackgroundImage = Properties.Resources.icon1_a;
+        }
+    }
+}
