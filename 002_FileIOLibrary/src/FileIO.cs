@@ -21,6 +21,21 @@ namespace FileIO_Library
 
         private const int MG0_DATA_NUM = 12;
 
+        // The uncorrected P1 table of the ZEUS-type models (the curve of initTargetLUT_ZEUS in the
+        // table's 16-bit scale), written by SaveCaribData when header byte 29 is 0.
+        private static readonly UInt16[] InitArrayZEUS = makeInitArrayZEUS();
+
+        private static UInt16[] makeInitArrayZEUS()
+        {
+            UInt16[] table = new UInt16[4096];
+            for (int i = 0; i < 4096; i++)
+            {
+                int val = (i <= 2048) ? i / 4 : (i - 2111) * 32 + 2048;
+                table[i] = (UInt16)Math.Min(val, 0xFFFF);
+            }
+            return table;
+        }
+
 
       //保存カラープロファイルファイル
         public static bool SaveColorProfileData(string path, byte[] Array0, UInt16[] Array1, UInt16[] Array2,UInt16[] Array3, UInt16[] Array4, UInt16[] Array5,UInt16[] Array6)
