@@ -5,12 +5,8 @@ using System.Timers;
 
 using FileIO_Library;
 using Network_Library;
-using Network_Library.CmdProc;
+using static Network_Library.CmdProc;
 using Sensor_Library;
-using Sensor_Library.ColorSensor;
-using Sensor_Library.ColorSensor.CA210;
-using Sensor_Library.ColorSensor.BCRD;
-using AppSettingInfoFile;
 using Icon_Library;
 
 namespace AppCtrl

@@ -1,13 +1,8 @@
 using System.Text;
 using System.Net.Sockets;
 using System.Threading;
-using AppLib;
 using Network_Library;
-using Network_Library.CmdProc;
-using Network_Library.SocketCommunication;
-using Network_Library.RS232cCommunication;
-using Network_Library.PJLinkCommunication;
-using Publics;
+using static Network_Library.CmdProc;
 namespace AppCtrl
 {
     public partial class AppControl

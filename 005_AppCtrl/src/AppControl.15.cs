@@ -12,58 +12,6 @@ namespace AppCtrl
 {
     public partial class  AppControl
     {
-        private const int WAIT_TIME = 250;
-        private const int WAIT_TIME_CMP = 50;
-        private bool okNetWork = false;
-
-        public ErrorCode error_code;
-        public ProcessType process_type;
-        public byte[] rcvData;
-        public int rcvLength;
-        public CmdProc.ErrorParam returnCode;
-        private static bool rcv_flag;
-        public static int rcv_status;
-        private System.Timers.Timer timeout_timer;
-        private int TRIALNUM;
-        private int CONNECT_TRIALNUM;
-        private double TIMEOUT;
-        public const int SN_NUM = 10;
-
-        private const int MG0_DATA_LENGTH = 24;
-        private const int L2PROLUT_LENGTH = 4913;
-        private const int M2_START_ADRS_LEO3 = 0xA0;
-        private const int M1_START_ADRS_LEO3 = 0x8E;
-        private const int M0_START_ADRS_LEO3 = 0x88;
-
-        private byte[] NULL=new byte[512];
-
-        public AppControl.ProjectorType PJ_Type { get; set; }
-        public ushort[] p1Red;
-        public ushort[] p1Green;
-        public ushort[] p1Blue;
-        public ushort[] p1Red_backup;
-        public ushort[] p1Green_backup;
-        public ushort[] p1Blue_backup;
-        public ushort[] l2ipRed;
-        public ushort[] l2ipGreen;
-        public ushort[] l2ipBlue;
-        public ushort[] l2ipRed_backup;
-        public ushort[] l2ipGreen_backup;
-        public ushort[] l2ipBlue_backup;
-        public ushort[] l2proRed;
-        public ushort[] l2proGreen;
-        public ushort[] l2proBlue;
-        public ushort[] l2proRed_backup;
-        public ushort[] l2proGreen_backup;
-        public ushort[] l2proBlue_backup;
-        public ushort[] dataM2;
-        public byte[] dataM2_leo3;
-        public ushort[] dataM2_backup;
-        public byte[] dataM2_backup_leo3;
-        public ushort[] dataM1;
-        public byte[] dataM1_leo3;
-        public ushort[] dataM0;
-        public byte[] dataM0_leo3;
 
         /// <summary>
         /// Reads one color matrix from the LEO3 video processor, one byte register at a time, and

@@ -5,7 +5,7 @@ using System.Media;
 using System.Threading;
 
 using FileIO_Library;
-using Network_Library.CmdProc;
+using static Network_Library.CmdProc;
 
 namespace AppCtrl
 {

@@ -1,10 +1,9 @@
 using System;
-using Network_Library.CmdProc;
+using static Network_Library.CmdProc;
 using System.Threading;
 using AppSetingInfoFile;
 using System.Timers;
 using FileIO_Library;
-using Projector_Calibration_Software;
 using Sensor_Library;
 
 namespace AppCtrl

@@ -3,18 +3,15 @@ using System.Security.Policy;
 using System.Text;
 using Network_Library;
 using FileIO_Library;
-using DoCalib;
 using System.Timers;
 using System.Windows.Forms;
 using AppSetingInfoFile;
-using AppLog;
 using System.Threading;
 
 namespace AppCtrl
 {
     public partial class AppControl
     {
-        private const int NAME_LENGTH = 14;
 
         //---
         public bool saveCalibLog(string path, byte[] header)

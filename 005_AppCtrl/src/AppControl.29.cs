@@ -3,13 +3,10 @@ using System.Windows.Forms;
 using System.Threading;
 using System.Text;
 
-using Network_Library.Network;
-using Network_Library.CmdProc;
+using static Network_Library.CmdProc;
 
-using AppInfo;
 
 using Sensor_Library;
-using Sensor_Library.Sensor;
 
 using FileIO_Library;
 

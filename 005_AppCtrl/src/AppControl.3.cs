@@ -5,7 +5,6 @@ using System.Net.Sockets;
 using System.Threading;
 using System.Timers;
 
-using SensorCtrl;
 using System.Windows.Forms;
 
 namespace AppCtrl

@@ -3,12 +3,8 @@ using System.Text;
 
 
 using AppSetingInfoFile;
-using FileIO_Lib;
-using NW_Lib;
 using System.Windows.Forms;
 using System.Drawing;
-using SR_Lib;
-using IconLib;
 
 
 namespace AppCtrl

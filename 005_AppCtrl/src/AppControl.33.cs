@@ -5,7 +5,7 @@ using Icon_Library;
 using AppSetingInfoFile;
 using System.Timers;
 using Network_Library;
-using Network_Library.CmdProc;
+using static Network_Library.CmdProc;
 using System.Windows.Forms;
 using Sensor_Library;
 using System.Threading;

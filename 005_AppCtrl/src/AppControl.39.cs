@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using Network_Library;
 using AppCtrl;
-using AppInfo;
 
 namespace AppCtrl {
     /// <summary>

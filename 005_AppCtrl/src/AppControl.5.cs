@@ -3,12 +3,9 @@ using System.Text;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Timers;
-using MyLib;
 using AppSetingInfoFile;
 using Network_Library;
-using SensorLibrary;
 using FileIO_Library;
-using IconLibrary;
 
 namespace AppCtrl
 {

@@ -2,9 +2,7 @@ using System;
 using System.Net.Sockets;
 using System.Text;
 
-using Network_Library.CmdProc;
-using Network_Library.TCP;
-using Network_Library.UDP;
+using static Network_Library.CmdProc;
 using AppCtrl;
 using FileIO_Library;
 using Sensor_Library;

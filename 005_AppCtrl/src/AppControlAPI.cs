@@ -10,35 +10,6 @@ namespace AppCtrl
 {
     public partial class AppControl
     {
-        private static bool rcv_flag;
-
-        public ProjectorType PJ_Type { get; set; }
-        private CmdProc LANCtrl;
-        private CmdProc.CommandParam ctrlCmd;
-        public FileIO.st_parame jpd_param;
-
-        private CmdProc.CommandMode CEDIA;
-
-        private byte[] PM;
-        private byte[] PR;
-        private byte[] CL;
-        private byte[] GT;
-
-        private byte[] CM;
-        private byte[] LA;
-        private byte[] LP;
-        private byte[] CV;
-        private byte[] FW;
-        private byte[] CO;
-        private byte[] DI;
-
-        private byte[] LL;
-        private byte[] RW;
-        private byte[] KW;
-        private byte[] HR;
-        private byte[] SC;
-        private byte[] param1;
-        private byte[] param2;
 
         #region PM3 MK6+ Commnad
         /// <summary>

@@ -1,6 +1,4 @@
 using System.Text;
-using FileIO;
-using Sensor;
 
 
 namespace AppCtrl

@@ -7,14 +7,8 @@ using System.Text;
 using System.Windows.Forms;
 
 using Icon_Library;
-using AppControl;
-using Network_Library.CmdProc;
-using Network_Library.Model;
-using Network_Library.Comm.Base;
-using Network_Library.Comm.Network;
-using Network_Library.Comm.USB;
-using Network_Library.Comm.RS232C;
-using Network_Library.Util.Functions;
+using static AppCtrl.AppControl;
+using static Network_Library.CmdProc;
 using Sensor_Library;
 using FileIO_Library;
 

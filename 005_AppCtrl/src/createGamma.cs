@@ -8,7 +8,6 @@ using System.Threading;
 
 using Sensor_Library;
 using AppSetingInfoFile;
-using DALVITRO_Network_Library;
 
 namespace AppCtrl
 {

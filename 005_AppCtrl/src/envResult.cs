@@ -6,7 +6,7 @@ using System.Resources;
 using System.Threading;
 using System.Windows.Forms;
 using Network_Library;
-using Network_Library.CmdProc;
+using static Network_Library.CmdProc;
 
 namespace AppCtrl
 {

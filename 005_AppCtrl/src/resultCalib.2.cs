@@ -1,9 +1,7 @@
 namespace AppCtrl
 {
-    using AppControl;
-    using Icon;
+    using static AppCtrl.AppControl;
     using Icon_Library;
-    using IV;
     using System.Drawing;
     using System.IO;
     using System.Runtime.CompilerServices;

@@ -1,8 +1,7 @@
 using System.Windows.Forms;
 
-using AppControl;
+using static AppCtrl.AppControl;
 
-using IconLibrary;
 
 
 namespace AppCtrl

@@ -8,7 +8,7 @@ using System.Resources;
 using System.Threading;
 using System.Drawing.Drawing2D;
 using System.Drawing.Text;
-using AppControl;
+using static AppCtrl.AppControl;
 using AppSetingInfoFile;
 using FileIO_Library;
 using Icon_Library;

@@ -6,10 +6,7 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Security.Cryptography.X509Certificates;
 using System.Drawing.Drawing2D;
-using AppSetInfo;
 
-using PR_Control_Lib.NetworkLib;
-using SensorCtrl;
 using AppCtrl.Properties;
 
 #endregion End of using

@@ -4,7 +4,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
-using AppControl;
+using static AppCtrl.AppControl;
 
 namespace AppCtrl
 {
@@ -32,6 +32,12 @@ namespace AppCtrl
         private int cntProgress;
 
         private bool click_flag;
+
+        private enum GraphType { GAMMA, COLOR_SPACE, COLOR_TEMP }
+
+        private delegate void delegateFormClose();
+        private delegate void delegateShowMessage();
+        private delegate void delegateRebootMessage();
 
         private GraphType graph_type;
 

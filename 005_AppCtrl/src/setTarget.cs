@@ -1,7 +1,7 @@
 namespace AppCtrl
 {
     using Icon_Library;
-    using Network_Library.CmdProc;
+    using static Network_Library.CmdProc;
     using System;
     using System.ComponentModel;
     using System.Drawing;

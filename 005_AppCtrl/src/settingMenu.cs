@@ -5,9 +5,9 @@ using System.Data;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using AppControl;
+using static AppCtrl.AppControl;
 using FileIO_Library;
-using Network_Library.CmdProc;
+using static Network_Library.CmdProc;
 
 namespace AppCtrl
 {
