@@ -269,73 +269,73 @@ namespace AppCtrl
                 switch (paramType)
                 {
                     case (EnvCmdType.PM):
-                        val = selnedex_param.pmpm;
+                        val = jpd_param.pmpm;
                         break;
                     case (EnvCmdType.PR):
-                        val = selnedex_param.pmpr;
+                        val = jpd_param.pmpr;
                         break;
                     case (EnvCmdType.CL):
-                        val = selnedex_param.pmcl;
+                        val = jpd_param.pmcl;
                         break;
                     case (EnvCmdType.CC):
-                        val = selnedex_param.pmcc;
+                        val = jpd_param.pmcc;
                         break;
                     case (EnvCmdType.GR):
-                        val = selnedex_param.pmgr;
+                        val = jpd_param.pmgr;
                         break;
                     case (EnvCmdType.GG):
-                        val = selnedex_param.pmgg;
+                        val = jpd_param.pmgg;
                         break;
                     case (EnvCmdType.GB):
-                        val = selnedex_param.pmgb;
+                        val = jpd_param.pmgb;
                         break;
                     case (EnvCmdType.OR):
-                        val = selnedex_param.pmor;
+                        val = jpd_param.pmor;
                         break;
                     case (EnvCmdType.OG):
-                        val = selnedex_param.pmog;
+                        val = jpd_param.pmog;
                         break;
                     case (EnvCmdType.OB):
-                        val = selnedex_param.pmob;
+                        val = jpd_param.pmob;
                         break;
                     case (EnvCmdType.GT):
-                        val = selnedex_param.pmgt;
+                        val = jpd_param.pmgt;
                         break;
                     case (EnvCmdType.FW):
-                        val = selnedex_param.pmfw;
+                        val = jpd_param.pmfw;
                         break;
                     case (EnvCmdType.FR):
-                        val = selnedex_param.pmfr;
+                        val = jpd_param.pmfr;
                         break;
                     case (EnvCmdType.FG):
-                        val = selnedex_param.pmfg;
+                        val = jpd_param.pmfg;
                         break;
                     case (EnvCmdType.FB):
-                        val = selnedex_param.pmfb;
+                        val = jpd_param.pmfb;
                         break;
                     case (EnvCmdType.CN):
-                        val = selnedex_param.pmcn;
+                        val = jpd_param.pmcn;
                         break;
                     case (EnvCmdType.BR):
-                        val = selnedex_param.pmbr;
+                        val = jpd_param.pmbr;
                         break;
                     case (EnvCmdType.CO):
-                        val = selnedex_param.pmco;
+                        val = jpd_param.pmco;
                         break;
                     case (EnvCmdType.TI):
-                        val = selnedex_param.pmti;
+                        val = jpd_param.pmti;
                         break;
                     case (EnvCmdType.RN):
-                        val = selnedex_param.pmrn;
+                        val = jpd_param.pmrn;
                         break;
                     case (EnvCmdType.MN):
-                        val = selnedex_param.pmmn;
+                        val = jpd_param.pmmn;
                         break;
                     case (EnvCmdType.GC):
-                        val = selnedex_param.pmgc;
+                        val = jpd_param.pmgc;
                         break;
                     case (EnvCmdType.GF):
-                        val = selnedex_param.pmgf;
+                        val = jpd_param.pmgf;
                         break;
                     case (EnvCmdType.DR):
                         // DR has a key but no stored value: it is a readback, and the block after
@@ -353,154 +353,154 @@ namespace AppCtrl
                         val = null;
                         break;
                     case (EnvCmdType.RW):
-                        val = selnedex_param.pmrw;
+                        val = jpd_param.pmrw;
                         break;
                     case (EnvCmdType.RR):
-                        val = selnedex_param.pmrr;
+                        val = jpd_param.pmrr;
                         break;
                     case (EnvCmdType.RG):
-                        val = selnedex_param.pmrg;
+                        val = jpd_param.pmrg;
                         break;
                     case (EnvCmdType.RB):
-                        val = selnedex_param.pmrb;
+                        val = jpd_param.pmrb;
                         break;
                     case (EnvCmdType.KW):
-                        val = selnedex_param.pmkw;
+                        val = jpd_param.pmkw;
                         break;
                     case (EnvCmdType.KR):
-                        val = selnedex_param.pmkr;
+                        val = jpd_param.pmkr;
                         break;
                     case (EnvCmdType.KG):
-                        val = selnedex_param.pmkg;
+                        val = jpd_param.pmkg;
                         break;
                     case (EnvCmdType.KB):
-                        val = selnedex_param.pmkb;
+                        val = jpd_param.pmkb;
                         break;
                     case (EnvCmdType.CB):
-                        val = selnedex_param.pmcb;
+                        val = jpd_param.pmcb;
                         break;
                     case (EnvCmdType.AR):
-                        val = selnedex_param.pmar;
+                        val = jpd_param.pmar;
                         break;
                     case (EnvCmdType.AO):
-                        val = selnedex_param.pmao;
+                        val = jpd_param.pmao;
                         break;
                     case (EnvCmdType.AY):
-                        val = selnedex_param.pmay;
+                        val = jpd_param.pmay;
                         break;
                     case (EnvCmdType.AG):
-                        val = selnedex_param.pmag;
+                        val = jpd_param.pmag;
                         break;
                     case (EnvCmdType.AC):
-                        val = selnedex_param.pmac;
+                        val = jpd_param.pmac;
                         break;
                     case (EnvCmdType.AB):
-                        val = selnedex_param.pmab;
+                        val = jpd_param.pmab;
                         break;
                     case (EnvCmdType.AM):
-                        val = selnedex_param.pmam;
+                        val = jpd_param.pmam;
                         break;
                     case (EnvCmdType.HR):
-                        val = selnedex_param.pmhr;
+                        val = jpd_param.pmhr;
                         break;
                     case (EnvCmdType.HO):
-                        val = selnedex_param.pmho;
+                        val = jpd_param.pmho;
                         break;
                     case (EnvCmdType.HY):
-                        val = selnedex_param.pmhy;
+                        val = jpd_param.pmhy;
                         break;
                     case (EnvCmdType.HG):
-                        val = selnedex_param.pmhg;
+                        val = jpd_param.pmhg;
                         break;
                     case (EnvCmdType.HC):
-                        val = selnedex_param.pmhc;
+                        val = jpd_param.pmhc;
                         break;
                     case (EnvCmdType.HB):
-                        val = selnedex_param.pmhb;
+                        val = jpd_param.pmhb;
                         break;
                     case (EnvCmdType.HM):
-                        val = selnedex_param.pmhm;
+                        val = jpd_param.pmhm;
                         break;
                     case (EnvCmdType.SR):
-                        val = selnedex_param.pmsr;
+                        val = jpd_param.pmsr;
                         break;
                     case (EnvCmdType.SO):
-                        val = selnedex_param.pmso;
+                        val = jpd_param.pmso;
                         break;
                     case (EnvCmdType.SY):
-                        val = selnedex_param.pmsy;
+                        val = jpd_param.pmsy;
                         break;
                     case (EnvCmdType.SG):
-                        val = selnedex_param.pmsg;
+                        val = jpd_param.pmsg;
                         break;
                     case (EnvCmdType.SC):
-                        val = selnedex_param.pmsc;
+                        val = jpd_param.pmsc;
                         break;
                     case (EnvCmdType.SB):
-                        val = selnedex_param.pmsb;
+                        val = jpd_param.pmsb;
                         break;
                     case (EnvCmdType.SM):
-                        val = selnedex_param.pmsm;
+                        val = jpd_param.pmsm;
                         break;
                     case (EnvCmdType.LR):
-                        val = selnedex_param.pmlr;
+                        val = jpd_param.pmlr;
                         break;
                     case (EnvCmdType.LO):
-                        val = selnedex_param.pmlo;
+                        val = jpd_param.pmlo;
                         break;
                     case (EnvCmdType.LY):
-                        val = selnedex_param.pmly;
+                        val = jpd_param.pmly;
                         break;
                     case (EnvCmdType.LG):
-                        val = selnedex_param.pmlg;
+                        val = jpd_param.pmlg;
                         break;
                     case (EnvCmdType.LC):
-                        val = selnedex_param.pmlc;
+                        val = jpd_param.pmlc;
                         break;
                     case (EnvCmdType.LB):
-                        val = selnedex_param.pmlb;
+                        val = jpd_param.pmlb;
                         break;
                     case (EnvCmdType.LM):
-                        val = selnedex_param.pmlm;
+                        val = jpd_param.pmlm;
                         break;
                     case (EnvCmdType.CM):
-                        val = selnedex_param.pmcm;
+                        val = jpd_param.pmcm;
                         break;
                     case (EnvCmdType.LA):
-                        val = selnedex_param.pmla;
+                        val = jpd_param.pmla;
                         break;
                     case (EnvCmdType.LP):
-                        val = selnedex_param.pmlp;
+                        val = jpd_param.pmlp;
                         break;
                     case (EnvCmdType.CV):
-                        val = selnedex_param.pmcv;
+                        val = jpd_param.pmcv;
                         break;
                     case (EnvCmdType.RP):
-                        val = selnedex_param.pmrp;
+                        val = jpd_param.pmrp;
                         break;
                     case (EnvCmdType.EN):
-                        val = selnedex_param.pmen;
+                        val = jpd_param.pmen;
                         break;
                     case (EnvCmdType.DY):
-                        val = selnedex_param.pmdy;
+                        val = jpd_param.pmdy;
                         break;
                     case (EnvCmdType.ST):
-                        val = selnedex_param.pmst;
+                        val = jpd_param.pmst;
                         break;
                     case (EnvCmdType.ME):
-                        val = selnedex_param.pmme;
+                        val = jpd_param.pmme;
                         break;
                     case (EnvCmdType.GM):
-                        val = selnedex_param.pmgm;
+                        val = jpd_param.pmgm;
                         break;
                     case (EnvCmdType.LL):
-                        val = selnedex_param.pmll;
+                        val = jpd_param.pmll;
                         break;
                     case (EnvCmdType.TM):
-                        val = selnedex_param.pmtm;
+                        val = jpd_param.pmtm;
                         break;
                     case (EnvCmdType.TL):
-                        val = selnedex_param.pmtl;
+                        val = jpd_param.pmtl;
                         break;
                     // An item missing from this switch gets a null value, as DR, DG and DB do. It
                     // still goes out as a set with the six-second wait, because only those three

@@ -299,7 +299,7 @@ namespace AppCtrl
                                 // A lost link is reopened up to CONNECT_TRIALNUM times, 250 ms
                                 // apart. If it never comes back, the method returns RE_BOOT so the
                                 // caller can ask for a restart.
-                                for (int i = 0; i < AppControl.CONNECT_TRIALNUM; i++)
+                                for (int i = 0; i < this.CONNECT_TRIALNUM; i++)
                                 {
                                     this.initNetwork(Network_Library.CmdProc.CommandMode.Debug_GET);      // ハード接続初期化
 
@@ -323,7 +323,7 @@ namespace AppCtrl
                                 this.shutDownNetwork();
                                 System.Threading.Thread.Sleep(250);
 
-                                for (int i = 0; i < AppControl.CONNECT_TRIALNUM; i++)
+                                for (int i = 0; i < this.CONNECT_TRIALNUM; i++)
                                 {
                                     this.initNetwork(Network_Library.CmdProc.CommandMode.Debug_GET);      // ハード接続初期化
                                     System.Threading.Thread.Sleep(250);
@@ -562,7 +562,7 @@ namespace AppCtrl
                                 { }
                                 else if (this.error_code == AppControl.ErrorCode.DISCONNECT)
                                 {
-                                    for (int i = 0; i < AppControl.CONNECT_TRIALNUM; i++)
+                                    for (int i = 0; i < this.CONNECT_TRIALNUM; i++)
                                     {
                                         // Reconnects here use Debug_ADJ mode, unlike the Debug_GET
                                         // mode used by the plain parameter queries.
@@ -585,7 +585,7 @@ namespace AppCtrl
                                     this.shutDownNetwork();
                                     System.Threading.Thread.Sleep(250);
 
-                                    for (int i = 0; i < AppControl.CONNECT_TRIALNUM; i++)
+                                    for (int i = 0; i < this.CONNECT_TRIALNUM; i++)
                                     {
                                         this.initNetwork(Network_Library.CmdProc.CommandMode.Debug_ADJ);      // ハード接続初期化
                                         System.Threading.Thread.Sleep(250);
@@ -777,7 +777,7 @@ namespace AppCtrl
                         { }
                         else if (this.error_code == AppControl.ErrorCode.DISCONNECT)
                         {
-                            for (int i = 0; i < AppControl.CONNECT_TRIALNUM; i++)
+                            for (int i = 0; i < this.CONNECT_TRIALNUM; i++)
                             {
                                 this.initNetwork(Network_Library.CmdProc.CommandMode.Debug_GET);      // ハード接続初期化
 
@@ -798,7 +798,7 @@ namespace AppCtrl
                             this.shutDownNetwork();
                             System.Threading.Thread.Sleep(250);
 
-                            for (int i = 0; i < AppControl.CONNECT_TRIALNUM; i++)
+                            for (int i = 0; i < this.CONNECT_TRIALNUM; i++)
                             {
                                 this.initNetwork(Network_Library.CmdProc.CommandMode.Debug_GET);      // ハード接続初期化
                                 System.Threading.Thread.Sleep(250);
@@ -970,7 +970,7 @@ namespace AppCtrl
                         { }
                         else if (this.error_code == AppControl.ErrorCode.DISCONNECT)
                         {
-                            for (int i = 0; i < AppControl.CONNECT_TRIALNUM; i++)
+                            for (int i = 0; i < this.CONNECT_TRIALNUM; i++)
                             {
                                 this.initNetwork(Network_Library.CmdProc.CommandMode.Debug_GET);      // ハード接続初期化
 
@@ -991,7 +991,7 @@ namespace AppCtrl
                             this.shutDownNetwork();
                             System.Threading.Thread.Sleep(250);
 
-                            for (int i = 0; i < AppControl.CONNECT_TRIALNUM; i++)
+                            for (int i = 0; i < this.CONNECT_TRIALNUM; i++)
                             {
                                 this.initNetwork(Network_Library.CmdProc.CommandMode.Debug_GET);      // ハード接続初期化
                                 System.Threading.Thread.Sleep(250);
@@ -1138,7 +1138,7 @@ namespace AppCtrl
               { }
               else if (this.error_code == AppControl.ErrorCode.DISCONNECT)
               {
-                for (int i = 0; i < AppControl.CONNECT_TRIALNUM; i++)
+                for (int i = 0; i < this.CONNECT_TRIALNUM; i++)
                 {
                   this.initNetwork(Network_Library.CmdProc.CommandMode.Debug_GET);      // ハード接続初期化
 
@@ -1159,7 +1159,7 @@ namespace AppCtrl
                 this.shutDownNetwork();
                 System.Threading.Thread.Sleep(250);
 
-                for (int i = 0; i < AppControl.CONNECT_TRIALNUM; i++)
+                for (int i = 0; i < this.CONNECT_TRIALNUM; i++)
                 {
                   this.initNetwork(Network_Library.CmdProc.CommandMode.Debug_GET);      // ハード接続初期化
                   System.Threading.Thread.Sleep(250);
@@ -1316,7 +1316,7 @@ namespace AppCtrl
                     { }
                     else if (this.error_code == AppControl.ErrorCode.DISCONNECT)
                     {
-                        for (int i = 0; i < AppControl.CONNECT_TRIALNUM; i++)
+                        for (int i = 0; i < this.CONNECT_TRIALNUM; i++)
                         {
                             this.initNetwork(Network_Library.CmdProc.CommandMode.Debug_GET);      // ハード接続初期化
 
@@ -1337,7 +1337,7 @@ namespace AppCtrl
                         this.shutDownNetwork();
                         System.Threading.Thread.Sleep(250);
 
-                        for (int i = 0; i < AppControl.CONNECT_TRIALNUM; i++)
+                        for (int i = 0; i < this.CONNECT_TRIALNUM; i++)
                         {
                             this.initNetwork(Network_Library.CmdProc.CommandMode.Debug_GET);      // ハード接続初期化
                             System.Threading.Thread.Sleep(250);

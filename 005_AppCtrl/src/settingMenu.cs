@@ -188,7 +188,7 @@ namespace AppCtrl
             string str;
             int pos;
 
-            if (AppControl.ConstDefine.b_leo3_flag)
+            if (AppControl.b_leo3_flag)
             {
                 // Percentage rounded half up: with 784 of 1568 steps done, this gives 50.
                 pos = Convert.ToInt32(((double)cntStep / (double)all_step_LEO3) * 100.0 + 0.5);
@@ -329,7 +329,7 @@ namespace AppCtrl
                     Program.mainCtrl.getModelType();
 
                     //leo3 버전은 여기
-                    if (ConstDefine.b_leo3_flag)
+                    if (AppControl.b_leo3_flag)
                     {
                         // With b_leo3_flag set, this is forced true before the restore paths are
                         // checked. The HDR10/HLG picture-mode restore in showMessage and
@@ -341,7 +341,7 @@ namespace AppCtrl
 					if(Program.mainCtrl.PJ_Type == ProjectorType.NX9 ||
                         Program.mainCtrl.PJ_Type == ProjectorType.NX7 || 
                         Program.mainCtrl.PJ_Type == ProjectorType.NX5  ||
-                        ConstDefine.b_leo3_flag)
+                        AppControl.b_leo3_flag)
                     {
                         // Paired with BackAutoTrans near the end of this method, and with the
                         // error and back-button paths, for the same set of models.
@@ -368,7 +368,7 @@ namespace AppCtrl
                         }
                     }
                     //NX9以外は直接呼ぶ
-                    else if (ConstDefine.b_leo3_flag)
+                    else if (AppControl.b_leo3_flag)
                     {
                         Program.mainCtrl.setDynamic_OFF(true);
                     }
@@ -458,7 +458,7 @@ namespace AppCtrl
                                     }//for (byte bankNo_M2 = 1; bankNo_M2 <= 32; bankNo_M2++)
                                 }
                             }//if(Program.mainCtrl.PJ_Type == ProjectorType.ZEUS_Z1)
-                            else if (ConstDefine.b_leo3_flag)
+                            else if (AppControl.b_leo3_flag)
                             {
                                 for (byte bankNo_M2 = 1; bankNo_M2 <= 32; bankNo_M2++)
                                 {
@@ -535,7 +535,7 @@ namespace AppCtrl
                             byte LOOP_NUM = (Program.mainCtrl.PJ_Type == ProjectorType.NX9 ||
                                              Program.mainCtrl.PJ_Type == ProjectorType.NX7 ||
                                              Program.mainCtrl.PJ_Type == ProjectorType.NX5 ||
-                                             ConstDefine.b_leo3_flag) ? (byte)16 : (byte)12;
+                                             AppControl.b_leo3_flag) ? (byte)16 : (byte)12;
 
                             for (byte bankNo_P1 = 1; bankNo_P1 <= LOOP_NUM; bankNo_P1++)
                             {
@@ -575,7 +575,7 @@ namespace AppCtrl
                             Program.mainCtrl.dynamic_ctrl_status_before = -1;
                         }
                     }
-                    else if (ConstDefine.b_leo3_flag)
+                    else if (AppControl.b_leo3_flag)
                     {
                         Program.mainCtrl.setDynamic_OFF(false);
                     }
@@ -584,7 +584,7 @@ namespace AppCtrl
 					if (Program.mainCtrl.PJ_Type == ProjectorType.NX9 ||
                         Program.mainCtrl.PJ_Type == ProjectorType.NX7 || 
                         Program.mainCtrl.PJ_Type == ProjectorType.NX5  ||
-                        ConstDefine.b_leo3_flag)
+                        AppControl.b_leo3_flag)
                     {
                         Program.mainCtrl.BackAutoTrans();
                     }
@@ -762,7 +762,7 @@ namespace AppCtrl
 						}
 					}
 					//NX9以外は直接呼ぶ
-					else if (ConstDefine.b_leo3_flag)
+					else if (AppControl.b_leo3_flag)
 					{
 						Program.mainCtrl.setDynamic_OFF(false);
 					}
@@ -790,7 +790,7 @@ namespace AppCtrl
                             }
                         }//if (Program.mainCtrl.OkVersionKai == false)
                     }//if (Program.mainCtrl.PJ_Type == ProjectorType.NX7 || Program.mainCtrl.PJ_Type == ProjectorType.NX5)
-                    else if (ConstDefine.b_leo3_flag)
+                    else if (AppControl.b_leo3_flag)
                     {
                         Program.mainCtrl.BackAutoTrans();
                     }
@@ -975,7 +975,7 @@ namespace AppCtrl
                             }
                         }
                         //NX9以外は直接呼ぶ
-                        else  if (ConstDefine.b_leo3_flag)
+                        else  if (AppControl.b_leo3_flag)
                         {
                             Program.mainCtrl.setDynamic_OFF(false);
                         }
@@ -1002,7 +1002,7 @@ namespace AppCtrl
                                 }
                             }
                         }//if (Program.mainCtrl.PJ_Type == ProjectorType.NX7 || Program.mainCtrl.PJ_Type == ProjectorType.NX5)                        
-                        else if (ConstDefine.b_leo3_flag)
+                        else if (AppControl.b_leo3_flag)
                         {
                             Program.mainCtrl.BackAutoTrans();
                         }
