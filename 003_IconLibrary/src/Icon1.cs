@@ -7,13 +7,14 @@ namespace Icon_Library
     {
         /// <summary>
         /// ENTER, LEAVE and ONFORCUS pick the same images the mouse handlers use for hover, rest
-        /// and press.
+        /// and press. NONE puts the icon back to rest, as LEAVE does.
         /// </summary>
         public enum ImageType
         {
             ENTER,
             LEAVE,
-            ONFORCUS
+            ONFORCUS,
+            NONE
         }
         public Icon1()
         {
@@ -32,6 +33,7 @@ namespace Icon_Library
                     break;
 
                 case ImageType.LEAVE:
+                case ImageType.NONE:
                     this.BackgroundImage = Properties.Resources.icon1_a;
                     break;
 

@@ -1,0 +1,37 @@
+namespace Icon_Library
+{
+    partial class Icon5
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+            // 
+            // Icon5
+            // 
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
+            this.BackColor = System.Drawing.Color.Transparent;
+            this.BackgroundImage = global::Icon_Library.Properties.Resources.icon5_a;
+            this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
+            this.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.DoubleBuffered = true;
+            this.Name = "Icon5";
+            this.Size = new System.Drawing.Size(80, 80);
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.Icon5_MouseDown);
+            this.MouseEnter += new System.EventHandler(this.Icon5_MouseEnter);
+            this.MouseLeave += new System.EventHandler(this.Icon5_MouseLeave);
+            this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.Icon5_MouseUp);
+            this.ResumeLayout(false);
+        }
+    }
+}
