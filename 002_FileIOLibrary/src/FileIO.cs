@@ -1240,5 +1240,23 @@ namespace FileIO_Library
             return true;
         }
 
+        //Mark-K5_Mac画質調整用データファイルをOpen
+        public static bool OpenPictureAdjustData_MK5(string path, ref FileIO.st_parame param)
+        {
+            return false;
+        }
+
+        //MK6画質調整用データファイルをSave
+        public static bool SavePictureAdjustData_MK6(string path, FileIO.st_parame param)
+        {
+            return false;
+        }
+
+        //MK6画質調整用データファイルをOpen
+        public static bool OpenPictureAdjustData_MK6(string path, ref FileIO.st_parame param)
+        {
+            return false;
+        }
+
     }
 }
