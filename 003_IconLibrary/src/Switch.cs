@@ -36,13 +36,13 @@ namespace Icon_Library
         }
 
         /// <summary>
-        /// SwitchType values of the OK/cancel and back-to-top switches.
+        /// SwitchType values of the OK/cancel and back-to-top switches (set as ints).
         /// </summary>
-        public enum SwType
+        public static class SwType
         {
-            ok = 10,
-            totop = 5,
-            cancel = 7
+            public const int ok = 10;
+            public const int totop = 5;
+            public const int cancel = 7;
         }
 
         private LanguageType language = LanguageType.JAPANESE;

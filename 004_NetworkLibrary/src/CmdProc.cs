@@ -1739,7 +1739,7 @@ namespace Network_Library
             }
             return Result.CON_OK;
         }
-        private const int BUFFER_SIZE = 15264;
+        public const int BUFFER_SIZE = 15264;
         private const int TIMEOUT_RS232C = 15000;
 
         /// <summary>

@@ -403,6 +403,33 @@ namespace AppCtrl {
             BACK_XYZ
         }
         /// <summary>
+        /// rcv_status: set by the CmdProc callbacks (AppControl.24.cs), read after each wait.
+        /// </summary>
+        public enum ReceiveStatus : int {
+            STATE_NONE = -1,
+            STATE_SUCCESS = 0,
+            STATE_ERRORCODE,
+            STATE_TIMEOUT,
+            STATE_CLOSED
+        }
+        /// <summary>
+        /// focusForm values (TopMenu sets 0..7); 0 is the top menu.
+        /// </summary>
+        public enum FOCUS_FORM : int {
+            TOPFORM = 0
+        }
+        public enum formIndex : int {
+            MAIN = 0
+        }
+        /// <summary>
+        /// gammaCalibType: 0 normal, 1 speed, 2 quality (settingMenu).
+        /// </summary>
+        public enum GAMMA_CALIB_TYPE : int {
+            CALIB_FULL = 0,
+            CALIB_LIGHT,
+            CALIB_MODERATE
+        }
+        /// <summary>
         //h_ColorProf
         /// </summary>
         public struct h_ColorProf {

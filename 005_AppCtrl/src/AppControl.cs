@@ -158,7 +158,7 @@ namespace AppCtrl
         public EnvSetParam envCalcParam;
         public EnvParam envParam;
         //receive command
-        public byte[] rcvData = new byte[Network_Library.CmdProc.getDataBufMax];
+        public byte[] rcvData = new byte[Network_Library.CmdProc.BUFFER_SIZE];
         public int rcvLength;
         public CmdProc.ErrorParam returnCode;
 
