@@ -1240,22 +1240,55 @@ namespace FileIO_Library
             return true;
         }
 
-        //Mark-K5_Mac画質調整用データファイルをOpen
-        public static bool OpenPictureAdjustData_MK5(string path, ref FileIO.st_parame param)
-        {
-            return false;
-        }
-
         //MK6画質調整用データファイルをSave
         public static bool SavePictureAdjustData_MK6(string path, FileIO.st_parame param)
         {
-            return false;
-        }
-
-        //MK6画質調整用データファイルをOpen
-        public static bool OpenPictureAdjustData_MK6(string path, ref FileIO.st_parame param)
-        {
-            return false;
+            // The MK5 line format with the fields the MK6 commands use: AN, DI, MA and US are
+            // added, BN and CD are left out. A null field writes no line.
+            string[] key = {
+                "PMPM", "PMAN", "PMDI", "PMPR", "PMCL", "PMCC", "PMGR", "PMGG", "PMGB", "PMOR", "PMOG",
+                "PMOB", "PMGT", "PMFW", "PMFR", "PMFG", "PMFB", "PMCN", "PMBR", "PMCO", "PMTI", "PMRN",
+                "PMMN", "PMGC", "PMGF", "PMRW", "PMRR", "PMRG", "PMRB", "PMKW", "PMKR", "PMKG", "PMKB",
+                "PMCB", "PMAR", "PMAO", "PMAY", "PMAG", "PMAC", "PMAB", "PMAM", "PMHR", "PMHO", "PMHY",
+                "PMHG", "PMHC", "PMHB", "PMHM", "PMSR", "PMSO", "PMSY", "PMSG", "PMSC", "PMSB", "PMSM",
+                "PMLR", "PMLO", "PMLY", "PMLG", "PMLC", "PMLB", "PMLM", "PMCM", "PMLA", "PMLP", "PMCV",
+                "PMMA", "PMUS", "PMRP", "PMEN", "PMDY", "PMST", "PMME", "PMGM", "PMLL", "PMTM", "PMTL"
+            };
+            byte[][] val = {
+                param.pmpm, param.pman, param.pmdi, param.pmpr, param.pmcl, param.pmcc, param.pmgr,
+                param.pmgg, param.pmgb, param.pmor, param.pmog, param.pmob, param.pmgt, param.pmfw,
+                param.pmfr, param.pmfg, param.pmfb, param.pmcn, param.pmbr, param.pmco, param.pmti,
+                param.pmrn, param.pmmn, param.pmgc, param.pmgf, param.pmrw, param.pmrr, param.pmrg,
+                param.pmrb, param.pmkw, param.pmkr, param.pmkg, param.pmkb, param.pmcb, param.pmar,
+                param.pmao, param.pmay, param.pmag, param.pmac, param.pmab, param.pmam, param.pmhr,
+                param.pmho, param.pmhy, param.pmhg, param.pmhc, param.pmhb, param.pmhm, param.pmsr,
+                param.pmso, param.pmsy, param.pmsg, param.pmsc, param.pmsb, param.pmsm, param.pmlr,
+                param.pmlo, param.pmly, param.pmlg, param.pmlc, param.pmlb, param.pmlm, param.pmcm,
+                param.pmla, param.pmlp, param.pmcv, param.pmma, param.pmus, param.pmrp, param.pmen,
+                param.pmdy, param.pmst, param.pmme, param.pmgm, param.pmll, param.pmtm, param.pmtl
+            };
+            //pmdr, pmdg and pmdb are binary data, written as hex fields joined by '-'
+            string[] tkey = { "PMDR", "PMDG", "PMDB" };
+            byte[][] tval = { param.pmdr, param.pmdg, param.pmdb };
+            using (System.IO.StreamWriter sw =
+                    new System.IO.StreamWriter(path, false))//false=over write
+            {
+                for (int n = 0; n < key.Length; n++)
+                {
+                    if (val[n] != null)
+                    {
+                        sw.WriteLine(key[n] + " " + System.Text.Encoding.ASCII.GetString(val[n]));
+                    }
+                }
+                for (int n = 0; n < tkey.Length; n++)
+                {
+                    if (tval[n] != null)
+                    {
+                        sw.WriteLine(tkey[n] + " " + System.BitConverter.ToString(tval[n]));
+                    }
+                }
+            }
+            return true;
         }
 
     }
