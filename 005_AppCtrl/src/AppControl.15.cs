@@ -84,7 +84,7 @@ namespace AppCtrl
                     }
                     // NO_DATA is set once per register, not once per trial, so a later trial sees
                     // whatever status the previous one left until the receiver overwrites it.
-                    rcv_status = (int)RCV_SET.NO_DATA;
+                    rcv_status = (int)ReceiveStatus.STATE_NONE;
                     // Each register gets up to TRIALNUM attempts. On SUCCESS, k is set to TRIALNUM
                     // to end the loop. GET_ERRORCODE and TIMEOUT simply try again. When every
                     // attempt fails, the loop moves on to the next register and leaves that array
@@ -117,7 +117,7 @@ namespace AppCtrl
                             }
                             switch (rcv_status)
                             {
-                                case (int)RCV_SET.SUC:
+                                case (int)ReceiveStatus.STATE_SUCCESS:
                                     byte[] byteData = new byte[rcvLength];
                                     for (int j = 0; j < rcvLength; j++)
                                     {
@@ -192,13 +192,13 @@ namespace AppCtrl
                                     }
                                     error_code = ErrorCode.SUCCESS;
                                     break;
-                                case (int)RCV_SET.ERR_COM:
+                                case (int)ReceiveStatus.STATE_ERRORCODE:
                                     error_code = ErrorCode.GET_ERRORCODE;
                                     break;
-                                case (int)RCV_SET.TIMEOUT:
+                                case (int)ReceiveStatus.STATE_TIMEOUT:
                                     error_code = ErrorCode.TIMEOUT;
                                     break;
-                                case (int)RCV_SET.ERR_NET:
+                                case (int)ReceiveStatus.STATE_CLOSED:
                                     error_code = ErrorCode.DISCONNECT;
                                     break;
                                 default:
@@ -601,7 +601,7 @@ namespace AppCtrl
                 }
                 addressValue += (ushort)offset;
                 // The status is reset once per block, before the first trial.
-                rcv_status = (int)RCV_SET.NO_DATA;
+                rcv_status = (int)ReceiveStatus.STATE_NONE;
                 // The address command comes first. The 256 data bytes are sent only when the
                 // processor answers the address with one of the accepted error parameters.
                 for (int j = 0; j < TRIALNUM; j++)
@@ -631,10 +631,10 @@ namespace AppCtrl
                         {
                             // A plain SUC reply to the address command is not treated as a
                             // success. It maps to NULL, which closes the process below.
-                            case (int)RCV_SET.SUC:
+                            case (int)ReceiveStatus.STATE_SUCCESS:
                                 error_code = ErrorCode.NULL;
                                 break;
-                            case (int)RCV_SET.ERR_COM:
+                            case (int)ReceiveStatus.STATE_ERRORCODE:
                                 // The address is accepted only when returnCode is Disable,
                                 // DispError or Parameter. The single | means all three comparisons
                                 // are always evaluated.
@@ -662,10 +662,10 @@ namespace AppCtrl
                                         // The same rule applies to the data reply. SUC maps to
                                         // NULL and closes, while ERR_COM with one of the three
                                         // accepted parameters is the only path to SUCCESS.
-                                        case (int)RCV_SET.SUC:
+                                        case (int)ReceiveStatus.STATE_SUCCESS:
                                             error_code = ErrorCode.NULL;
                                             break;
-                                        case (int)RCV_SET.ERR_COM:
+                                        case (int)ReceiveStatus.STATE_ERRORCODE:
                                             if (returnCode.CompareTo(CmdProc.ErrorParam.Disable) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.DispError) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.Parameter) == 0)
                                             {
                                                 error_code = ErrorCode.SUCCESS;
@@ -675,10 +675,10 @@ namespace AppCtrl
                                                 error_code = ErrorCode.GET_ERRORCODE;
                                             }
                                             break;
-                                        case (int)RCV_SET.TIMEOUT:
+                                        case (int)ReceiveStatus.STATE_TIMEOUT:
                                             error_code = ErrorCode.TIMEOUT;
                                             break;
-                                        case (int)RCV_SET.ERR_NET:
+                                        case (int)ReceiveStatus.STATE_CLOSED:
                                             error_code = ErrorCode.DISCONNECT;
                                             break;
                                         default:
@@ -691,10 +691,10 @@ namespace AppCtrl
                                     error_code = ErrorCode.GET_ERRORCODE;
                                 }
                                 break;
-                            case (int)RCV_SET.TIMEOUT:
+                            case (int)ReceiveStatus.STATE_TIMEOUT:
                                 error_code = ErrorCode.TIMEOUT;
                                 break;
-                            case (int)RCV_SET.ERR_NET:
+                            case (int)ReceiveStatus.STATE_CLOSED:
                                 error_code = ErrorCode.DISCONNECT;
                                 break;
                             default:
@@ -1098,7 +1098,7 @@ namespace AppCtrl
                 // The block number is added to the base. For example, blue l2pro block 7 goes to
                 // 0x2A07.
                 addressValue += (ushort)offset;
-                rcv_status = (int)RCV_SET.NO_DATA;
+                rcv_status = (int)ReceiveStatus.STATE_NONE;
                 for (int j = 0; j < TRIALNUM; j++)
                 {
                     timeout_timer.Start();
@@ -1124,12 +1124,12 @@ namespace AppCtrl
 
                         switch (rcv_status)
                         {
-                            case (int)RCV_SET.SUC:
+                            case (int)ReceiveStatus.STATE_SUCCESS:
                                 // A plain SUC reply to the address command maps to NULL and closes
                                 // the process.
                                 error_code = ErrorCode.NULL;
                                 break;
-                            case (int)RCV_SET.ERR_COM:
+                            case (int)ReceiveStatus.STATE_ERRORCODE:
                                 // Only Disable, DispError or Parameter on the address reply lets
                                 // the data block be sent.
                                 if (returnCode.CompareTo(CmdProc.ErrorParam.Disable) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.DispError) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.Parameter) == 0)
@@ -1153,10 +1153,10 @@ namespace AppCtrl
                                     }
                                     switch (rcv_status)
                                     {
-                                        case (int)RCV_SET.SUC:
+                                        case (int)ReceiveStatus.STATE_SUCCESS:
                                             error_code = ErrorCode.NULL;
                                             break;
-                                        case (int)RCV_SET.ERR_COM:
+                                        case (int)ReceiveStatus.STATE_ERRORCODE:
                                             // The data write counts as successful only when the
                                             // reply is ERR_COM with one of the three accepted
                                             // parameters.
@@ -1169,10 +1169,10 @@ namespace AppCtrl
                                                 error_code = ErrorCode.GET_ERRORCODE;
                                             }
                                             break;
-                                        case (int)RCV_SET.TIMEOUT:
+                                        case (int)ReceiveStatus.STATE_TIMEOUT:
                                             error_code = ErrorCode.TIMEOUT;
                                             break;
-                                        case (int)RCV_SET.ERR_NET:
+                                        case (int)ReceiveStatus.STATE_CLOSED:
                                             error_code = ErrorCode.DISCONNECT;
                                             break;
                                         default:
@@ -1185,10 +1185,10 @@ namespace AppCtrl
                                     error_code = ErrorCode.GET_ERRORCODE;
                                 }
                                 break;
-                            case (int)RCV_SET.TIMEOUT:
+                            case (int)ReceiveStatus.STATE_TIMEOUT:
                                 error_code = ErrorCode.TIMEOUT;
                                 break;
-                            case (int)RCV_SET.ERR_NET:
+                            case (int)ReceiveStatus.STATE_CLOSED:
                                 error_code = ErrorCode.DISCONNECT;
                                 break;
                             default:

@@ -23,7 +23,7 @@ namespace AppCtrl
             setToCompatible();
 
             //receive init
-            rcv_status = (int)Rcv.NONE;
+            rcv_status = (int)ReceiveStatus.STATE_NONE;
 
             // Retry loop. Each trial sends once and waits for the reply. Success ends the loop by
             // setting i to TRIALNUM. An error code or a timeout simply tries again. A lost link or
@@ -63,12 +63,12 @@ namespace AppCtrl
                     {
                         // A plain SUCCESS status maps to ErrorCode.NULL. The error handling below
                         // turns that into CLOSE and returns.
-                        case (int)Rcv.SUCCESS:
+                        case (int)ReceiveStatus.STATE_SUCCESS:
                             error_code = ErrorCode.NULL;
                             break;
                         // For a set command, an ERRORCODE reply whose returnCode equals the
                         // default ErrorParam counts as success. Any other code is retried.
-                        case (int)Rcv.ERRORCODE:
+                        case (int)ReceiveStatus.STATE_ERRORCODE:
                             if (returnCode.CompareTo(default(Network_Library.CmdProc.ErrorParam)) == 0)
                             {
                                 error_code = ErrorCode.SUCCESS;
@@ -78,10 +78,10 @@ namespace AppCtrl
                                 error_code = ErrorCode.GET_ERRORCODE;
                             }
                             break;
-                        case (int)Rcv.TIMEOUT:
+                        case (int)ReceiveStatus.STATE_TIMEOUT:
                             error_code = ErrorCode.TIMEOUT;
                             break;
-                        case (int)Rcv.DISCONNECT:
+                        case (int)ReceiveStatus.STATE_CLOSED:
                             error_code = ErrorCode.DISCONNECT;
                             break;
                         default:
@@ -203,7 +203,7 @@ namespace AppCtrl
             setToCompatible();
 
             //receive init
-            rcv_status = (int)Rcv.NONE;
+            rcv_status = (int)ReceiveStatus.STATE_NONE;
 
             bool get_res;
             for (int i = 0; i < TRIALNUM; i++)
@@ -231,10 +231,10 @@ namespace AppCtrl
                     //receive status judge
                     switch (rcv_status)
                     {
-                        case (int)Rcv.SUCCESS:
+                        case (int)ReceiveStatus.STATE_SUCCESS:
                             error_code = ErrorCode.NULL;
                             break;
-                        case (int)Rcv.ERRORCODE:
+                        case (int)ReceiveStatus.STATE_ERRORCODE:
                             if (returnCode.CompareTo(default(Network_Library.CmdProc.ErrorParam)) == 0)
                             {
                                 error_code = ErrorCode.SUCCESS;
@@ -244,10 +244,10 @@ namespace AppCtrl
                                 error_code = ErrorCode.GET_ERRORCODE;
                             }
                             break;
-                        case (int)Rcv.TIMEOUT:
+                        case (int)ReceiveStatus.STATE_TIMEOUT:
                             error_code = ErrorCode.TIMEOUT;
                             break;
-                        case (int)Rcv.DISCONNECT:
+                        case (int)ReceiveStatus.STATE_CLOSED:
                             error_code = ErrorCode.DISCONNECT;
                             break;
                         default:
@@ -448,7 +448,7 @@ namespace AppCtrl
             // also stops the timer. This matters because no reply will arrive to end the wait.
             setToCompatible();
             //receive init
-            rcv_status = (int)Rcv.NONE;
+            rcv_status = (int)ReceiveStatus.STATE_NONE;
             bool get_res;
 
             for (int i = 0; i < TRIALNUM; i++)
@@ -476,10 +476,10 @@ namespace AppCtrl
                     //receive status judge
                     switch (rcv_status)
                     {
-                        case (int)Rcv.SUCCESS:
+                        case (int)ReceiveStatus.STATE_SUCCESS:
                             error_code = ErrorCode.NULL;
                             break;
-                        case (int)Rcv.ERRORCODE:
+                        case (int)ReceiveStatus.STATE_ERRORCODE:
                             if (returnCode.CompareTo(default(Network_Library.CmdProc.ErrorParam)) == 0)
                             {
                                 error_code = ErrorCode.SUCCESS;
@@ -489,10 +489,10 @@ namespace AppCtrl
                                 error_code = ErrorCode.GET_ERRORCODE;
                             }
                             break;
-                        case (int)Rcv.TIMEOUT:
+                        case (int)ReceiveStatus.STATE_TIMEOUT:
                             error_code = ErrorCode.TIMEOUT;
                             break;
-                        case (int)Rcv.DISCONNECT:
+                        case (int)ReceiveStatus.STATE_CLOSED:
                             error_code = ErrorCode.DISCONNECT;
                             break;
                         default:
@@ -614,7 +614,7 @@ namespace AppCtrl
             }
 
             //receive init
-            rcv_status = (int)Rcv.NONE;
+            rcv_status = (int)ReceiveStatus.STATE_NONE;
             bool get_res;
             for (int i = 0; i < TRIALNUM; i++)
             {
@@ -641,7 +641,7 @@ namespace AppCtrl
                     //receive status judge
                     switch (rcv_status)
                     {
-                        case (int)Rcv.SUCCESS:
+                        case (int)ReceiveStatus.STATE_SUCCESS:
                             // A valid reply is exactly four bytes of ASCII hex. Any other length
                             // is treated like an error code and retried.
                             if (4 == rcvLength)
@@ -671,15 +671,15 @@ namespace AppCtrl
                                 error_code = ErrorCode.GET_ERRORCODE;
                             }
                             break;
-                        case (int)Rcv.ERRORCODE:
+                        case (int)ReceiveStatus.STATE_ERRORCODE:
                             // For a read, any ERRORCODE reply is a failure and is retried. Unlike
                             // the set methods, there is no default ErrorParam check here.
                             error_code = ErrorCode.GET_ERRORCODE;
                             break;
-                        case (int)Rcv.TIMEOUT:
+                        case (int)ReceiveStatus.STATE_TIMEOUT:
                             error_code = ErrorCode.TIMEOUT;
                             break;
-                        case (int)Rcv.DISCONNECT:
+                        case (int)ReceiveStatus.STATE_CLOSED:
                             error_code = ErrorCode.DISCONNECT;
                             break;
                         default:
@@ -1056,7 +1056,7 @@ namespace AppCtrl
             setToCompatible();
 
             //receive init
-            rcv_status = (int)Rcv.NONE;
+            rcv_status = (int)ReceiveStatus.STATE_NONE;
             bool get_res;
 
             for (int i = 0; i < TRIALNUM; i++)
@@ -1084,7 +1084,7 @@ namespace AppCtrl
                     //receive status judge
                     switch (rcv_status)
                     {
-                        case (int)Rcv.SUCCESS:
+                        case (int)ReceiveStatus.STATE_SUCCESS:
                             // Only the first six of the 16 bytes are used. They are read as
                             // big-endian 16-bit red, green and blue values. For example, bytes
                             // 0x01 0x2C give 300.
@@ -1103,13 +1103,13 @@ namespace AppCtrl
                                 error_code = ErrorCode.NOT_RESPONSE;
                             }
                             break;
-                        case (int)Rcv.ERRORCODE:
+                        case (int)ReceiveStatus.STATE_ERRORCODE:
                             error_code = ErrorCode.GET_ERRORCODE;
                             break;
-                        case (int)Rcv.TIMEOUT:
+                        case (int)ReceiveStatus.STATE_TIMEOUT:
                             error_code = ErrorCode.TIMEOUT;
                             break;
-                        case (int)Rcv.DISCONNECT:
+                        case (int)ReceiveStatus.STATE_CLOSED:
                             error_code = ErrorCode.DISCONNECT;
                             break;
                         default:
@@ -1274,7 +1274,7 @@ namespace AppCtrl
             setToCompatible();
 
             //receive init
-            rcv_status = (int)Rcv.NONE;
+            rcv_status = (int)ReceiveStatus.STATE_NONE;
             bool get_res;
             for (int i = 0; i < TRIALNUM; i++)
             {
@@ -1301,10 +1301,10 @@ namespace AppCtrl
                     //receive status judge
                     switch (rcv_status)
                     {
-                        case (int)Rcv.SUCCESS:
+                        case (int)ReceiveStatus.STATE_SUCCESS:
                             error_code = ErrorCode.NULL;
                             break;
-                        case (int)Rcv.ERRORCODE:
+                        case (int)ReceiveStatus.STATE_ERRORCODE:
                             // An ERRORCODE reply equal to the default ErrorParam is the success
                             // case for this write.
                             if (returnCode.CompareTo(default(Network_Library.CmdProc.ErrorParam)) == 0)
@@ -1316,10 +1316,10 @@ namespace AppCtrl
                                 error_code = ErrorCode.GET_ERRORCODE;
                             }
                             break;
-                        case (int)Rcv.TIMEOUT:
+                        case (int)ReceiveStatus.STATE_TIMEOUT:
                             error_code = ErrorCode.TIMEOUT;
                             break;
-                        case (int)Rcv.DISCONNECT:
+                        case (int)ReceiveStatus.STATE_CLOSED:
                             error_code = ErrorCode.DISCONNECT;
                             break;
                         default:

@@ -67,7 +67,7 @@ namespace AppCtrl
                     /* 入力情報データを取得し、センサーNo.を登録 */
                     switch (rcv_status)
                     {
-                        case (int)CmdProc.StatusType.RECEIVE_OK:      //返答あり
+                        case (int)ReceiveStatus.STATE_SUCCESS:      //返答あり
                             // Only the first rcvLength bytes of the shared receive buffer belong
                             // to this reply. They are copied out before decoding so that later
                             // traffic cannot change them.
@@ -367,7 +367,7 @@ namespace AppCtrl
                             }
                             error_code = ErrorCode.SUCCESS;
                             break;
-                        case (int)CmdProc.StatusType.RECEIVE_ERR:      //受信エラー
+                        case (int)ReceiveStatus.STATE_ERRORCODE:      //受信エラー
                             // Every return code is treated the same way here: the input is marked
                             // unusable and the loop stops without a retry.
                             switch (returnCode)
@@ -378,11 +378,11 @@ namespace AppCtrl
                                     break;
                             }
                             break;
-                        case (int)CmdProc.StatusType.TIMEOUT:   //タイムアウト
+                        case (int)ReceiveStatus.STATE_TIMEOUT:   //タイムアウト
                             enableInput = false;
                             error_code = ErrorCode.TIMEOUT;
                             break;
-                        case (int)CmdProc.StatusType.DISCONNECTION:     //切断
+                        case (int)ReceiveStatus.STATE_CLOSED:     //切断
                             enableInput = false;
                             error_code = ErrorCode.DISCONNECT;
                             break;
@@ -564,7 +564,7 @@ namespace AppCtrl
                     /* CTランク情報を登録 */
                     switch (rcv_status)
                     {
-                        case (int)CmdProc.StatusType.RECEIVE_OK:      //返答あり
+                        case (int)ReceiveStatus.STATE_SUCCESS:      //返答あり
                             tmpAry = new byte[rcvLength];
                             for (int j = 0; j < rcvLength; j++)
                             {
@@ -577,7 +577,7 @@ namespace AppCtrl
 
                             error_code = ErrorCode.SUCCESS;
                             break;
-                        case (int)CmdProc.StatusType.RECEIVE_ERR:      //受信エラー
+                        case (int)ReceiveStatus.STATE_ERRORCODE:      //受信エラー
                             switch (returnCode)
                             {
                                 default:                                            
@@ -585,11 +585,11 @@ namespace AppCtrl
                                     break;
                             }
                             break;
-                        case (int)CmdProc.StatusType.TIMEOUT:   //タイムアウト
+                        case (int)ReceiveStatus.STATE_TIMEOUT:   //タイムアウト
 
                             error_code = ErrorCode.TIMEOUT;
                             break;
-                        case (int)CmdProc.StatusType.DISCONNECTION:     //切断
+                        case (int)ReceiveStatus.STATE_CLOSED:     //切断
 
                             error_code = ErrorCode.DISCONNECT;
                             break;
@@ -774,7 +774,7 @@ namespace AppCtrl
 
                     switch (rcv_status)
                     {
-                        case (int)CmdProc.StatusType.RECEIVE_OK:      //返答あり
+                        case (int)ReceiveStatus.STATE_SUCCESS:      //返答あり
 
 
                             // For this set command a RECEIVE_OK reply is not taken as success;
@@ -783,7 +783,7 @@ namespace AppCtrl
                             error_code = ErrorCode.NULL;
 
                             break;
-                        case (int)CmdProc.StatusType.RECEIVE_ERR:      //受信エラー
+                        case (int)ReceiveStatus.STATE_ERRORCODE:      //受信エラー
                             switch (returnCode)
                             {
                                 case CmdProc.ErrorParam.NO_ERROR:
@@ -805,11 +805,11 @@ namespace AppCtrl
                                     break;
                             }
                             break;
-                        case (int)CmdProc.StatusType.TIMEOUT:   //タイムアウト
+                        case (int)ReceiveStatus.STATE_TIMEOUT:   //タイムアウト
 
                             error_code = ErrorCode.TIMEOUT;
                             break;
-                        case (int)CmdProc.StatusType.DISCONNECTION:     //切断
+                        case (int)ReceiveStatus.STATE_CLOSED:     //切断
 
                             error_code = ErrorCode.DISCONNECT;
                             break;
@@ -1204,7 +1204,7 @@ namespace AppCtrl
 
                     switch (rcv_status)
                     {
-                        case (int)CmdProc.StatusType.RECEIVE_OK:      //返答あり
+                        case (int)ReceiveStatus.STATE_SUCCESS:      //返答あり
 
 
                             // A RECEIVE_OK reply is not taken as success for this command; it
@@ -1212,7 +1212,7 @@ namespace AppCtrl
                             error_code = ErrorCode.NULL;
 
                             break;
-                        case (int)CmdProc.StatusType.RECEIVE_ERR:      //受信エラー
+                        case (int)ReceiveStatus.STATE_ERRORCODE:      //受信エラー
                             switch (returnCode)
                             {
                                 case CmdProc.ErrorParam.NO_ERROR:
@@ -1223,11 +1223,11 @@ namespace AppCtrl
                                     break;
                             }
                             break;
-                        case (int)CmdProc.StatusType.TIMEOUT:   //タイムアウト
+                        case (int)ReceiveStatus.STATE_TIMEOUT:   //タイムアウト
 
                             error_code = ErrorCode.TIMEOUT;
                             break;
-                        case (int)CmdProc.StatusType.DISCONNECTION:     //切断
+                        case (int)ReceiveStatus.STATE_CLOSED:     //切断
 
                             error_code = ErrorCode.DISCONNECT;
                             break;
