@@ -234,7 +234,7 @@ namespace AppCtrl
                             // register is retried on the next trial.
                             for (int l = 0; l < CONNECT_TRIALNUM; l++)
                             {
-                                initNetwork(CmdProc.CommandMode.Bien);
+                                initNetwork(CmdProc.CommandMode.Compatible);
                                 Thread.Sleep(WAIT_TIME);
                                 if (okNetWork)
                                 {
@@ -257,7 +257,7 @@ namespace AppCtrl
                             Thread.Sleep(WAIT_TIME);
                             for (int l = 0; l < CONNECT_TRIALNUM; l++)
                             {
-                                initNetwork(CmdProc.CommandMode.Bien);
+                                initNetwork(CmdProc.CommandMode.Compatible);
                                 Thread.Sleep(WAIT_TIME);
                                 if (okNetWork)
                                 {
@@ -740,7 +740,7 @@ namespace AppCtrl
                         // starts again with the address command.
                         for (int l = 0; l < CONNECT_TRIALNUM; l++)
                         {
-                            initNetwork(CmdProc.CommandMode.Bien);
+                            initNetwork(CmdProc.CommandMode.Cedia);
                             Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -761,7 +761,7 @@ namespace AppCtrl
                         Thread.Sleep(WAIT_TIME);
                         for (int l = 0; l < CONNECT_TRIALNUM; l++)
                         {
-                            initNetwork(CmdProc.CommandMode.Bien);
+                            initNetwork(CmdProc.CommandMode.Cedia);
                             Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -1235,7 +1235,7 @@ namespace AppCtrl
                         // Failing every reconnect try asks the caller to reboot.
                         for (int l = 0; l < CONNECT_TRIALNUM; l++)
                         {
-                            initNetwork(CmdProc.CommandMode.Bien);
+                            initNetwork(CmdProc.CommandMode.Cedia);
                             Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -1255,7 +1255,7 @@ namespace AppCtrl
                         Thread.Sleep(WAIT_TIME);
                         for (int l = 0; l < CONNECT_TRIALNUM; l++)
                         {
-                            initNetwork(CmdProc.CommandMode.Bien);
+                            initNetwork(CmdProc.CommandMode.Cedia);
                             Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {

@@ -115,7 +115,7 @@ namespace AppCtrl
                     {
                         // Reconnects in CEDIA mode, up to CONNECT_TRIALNUM attempts. Each attempt
                         // waits WAIT_TIME before okNetWork is checked.
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -145,7 +145,7 @@ namespace AppCtrl
                     //connect retry loop
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -281,7 +281,7 @@ namespace AppCtrl
                     //connect retry loop
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -306,7 +306,7 @@ namespace AppCtrl
                     //connect retry loop
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -532,7 +532,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //connect
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         //judge
@@ -557,7 +557,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //connect
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         //judge
@@ -717,7 +717,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //connect
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         //judge
@@ -742,7 +742,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //connect
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         //judge
@@ -1147,7 +1147,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //connect
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         //judge
@@ -1172,7 +1172,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //connect
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         //judge
@@ -1357,7 +1357,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //connect
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         //judge
@@ -1382,7 +1382,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //connect
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         //judge

@@ -207,7 +207,7 @@ namespace AppCtrl
 					int k;
 					for (k = 0; k < CONNECT_TRIALNUM; k++)
 					{
-						initNetwork(Network_Library.CmdProc.CommandMode.binary);
+						initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 						System.Threading.Thread.Sleep(WAIT_TIME);
 						if (okNetWork)
 						{
@@ -231,7 +231,7 @@ namespace AppCtrl
 					int k;
 					for (k = 0; k < CONNECT_TRIALNUM; k++)
 					{
-						initNetwork(Network_Library.CmdProc.CommandMode.binary);
+						initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 						System.Threading.Thread.Sleep(WAIT_TIME);
 						if (okNetWork)
 						{
@@ -446,7 +446,7 @@ namespace AppCtrl
 					int k;
 					for (k = 0; k < CONNECT_TRIALNUM; k++)
 					{
-						initNetwork(Network_Library.CmdProc.CommandMode.binary);
+						initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 						System.Threading.Thread.Sleep(WAIT_TIME);
 						if (okNetWork)
 						{
@@ -466,7 +466,7 @@ namespace AppCtrl
 					int k;
 					for (k = 0; k < CONNECT_TRIALNUM; k++)
 					{
-						initNetwork(Network_Library.CmdProc.CommandMode.binary);
+						initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 						System.Threading.Thread.Sleep(WAIT_TIME);
 						if (okNetWork)
 						{
@@ -580,7 +580,7 @@ namespace AppCtrl
 					int k;
 					for (k = 0; k < CONNECT_TRIALNUM; k++)
 					{
-						initNetwork(Network_Library.CmdProc.CommandMode.binary);
+						initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 						System.Threading.Thread.Sleep(WAIT_TIME);
 						if (okNetWork)
 						{
@@ -600,7 +600,7 @@ namespace AppCtrl
 					int k;
 					for (k = 0; k < CONNECT_TRIALNUM; k++)
 					{
-						initNetwork(Network_Library.CmdProc.CommandMode.binary);
+						initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 						System.Threading.Thread.Sleep(WAIT_TIME);
 						if (okNetWork)
 						{
@@ -862,7 +862,7 @@ namespace AppCtrl
 					int j;
 					for (j = 0; j < CONNECT_TRIALNUM; j++)
 					{
-						initNetwork(Network_Library.CmdProc.CommandMode.binary);
+						initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 						System.Threading.Thread.Sleep(WAIT_TIME);
 						if (okNetWork)
 						{
@@ -881,7 +881,7 @@ namespace AppCtrl
 					System.Threading.Thread.Sleep(WAIT_TIME);
 					for (int k = 0; k < CONNECT_TRIALNUM; k++)
 					{
-						initNetwork(Network_Library.CmdProc.CommandMode.binary);
+						initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 						System.Threading.Thread.Sleep(WAIT_TIME);
 						if (okNetWork)
 						{
@@ -1156,7 +1156,7 @@ namespace AppCtrl
 					int j;
 					for (j = 0; j < CONNECT_TRIALNUM; j++)
 					{
-						initNetwork(Network_Library.CmdProc.CommandMode.binary);
+						initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 						System.Threading.Thread.Sleep(WAIT_TIME);
 						if (okNetWork)
 						{
@@ -1175,7 +1175,7 @@ namespace AppCtrl
 					System.Threading.Thread.Sleep(WAIT_TIME);
 					for (int k = 0; k < CONNECT_TRIALNUM; k++)
 					{
-						initNetwork(Network_Library.CmdProc.CommandMode.binary);
+						initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 						System.Threading.Thread.Sleep(WAIT_TIME);
 						if (okNetWork)
 						{
@@ -1335,7 +1335,7 @@ namespace AppCtrl
 					int j;
 					for (j = 0; j < CONNECT_TRIALNUM; j++)
 					{
-						initNetwork(Network_Library.CmdProc.CommandMode.binary);
+						initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 						System.Threading.Thread.Sleep(WAIT_TIME);
 						if (okNetWork)
 						{
@@ -1354,7 +1354,7 @@ namespace AppCtrl
 					System.Threading.Thread.Sleep(WAIT_TIME);
 					for (int k = 0; k < CONNECT_TRIALNUM; k++)
 					{
-						initNetwork(Network_Library.CmdProc.CommandMode.binary);
+						initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 						System.Threading.Thread.Sleep(WAIT_TIME);
 						if (okNetWork)
 						{

@@ -120,7 +120,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //ネットワーク再接続
-                        initNetwork(Network_Library.CmdProc.CommandMode.LAN);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -141,7 +141,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //ネットワーク再接続
-                        initNetwork(Network_Library.CmdProc.CommandMode.LAN);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -261,7 +261,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //ネットワーク再接続
-                        initNetwork(Network_Library.CmdProc.CommandMode.LAN);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -282,7 +282,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //ネットワーク再接続
-                        initNetwork(Network_Library.CmdProc.CommandMode.LAN);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -545,7 +545,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //ネットワーク再接続
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -566,7 +566,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //ネットワーク再接続
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -756,7 +756,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //ネットワーク再接続
-                        initNetwork(Network_Library.CmdProc.CommandMode.LAN);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -777,7 +777,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //ネットワーク再接続
-                        initNetwork(Network_Library.CmdProc.CommandMode.LAN);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -941,7 +941,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //ネットワーク再接続
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -962,7 +962,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //ネットワーク再接続
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -1118,7 +1118,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //ネットワーク再接続
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -1139,7 +1139,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //ネットワーク再接続
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -1345,7 +1345,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //ネットワーク再接続
-                        initNetwork(Network_Library.CmdProc.CommandMode.LAN);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -1366,7 +1366,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //ネットワーク再接続
-                        initNetwork(Network_Library.CmdProc.CommandMode.LAN);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {

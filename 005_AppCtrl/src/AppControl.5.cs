@@ -433,7 +433,7 @@ namespace AppCtrl
                         {
                             // The retry goes back to the top of the outer loop and counts as one
                             // of the TRIALNUM attempts.
-                            initNetwork(CmdProc.CommandMode.ASCII);  //ネットワーク初期化（CEDIAでLを送る）
+                            initNetwork(CmdProc.CommandMode.Compatible);  //ネットワーク初期化（CEDIAでLを送る）
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -464,7 +464,7 @@ namespace AppCtrl
                         /* 再接続 */
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.ASCII);  //ネットワーク初期化（ASCIIでLを送る）
+                            initNetwork(CmdProc.CommandMode.Compatible);  //ネットワーク初期化（ASCIIでLを送る）
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -642,7 +642,7 @@ namespace AppCtrl
                         /* 再接続 */
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.ASCII);  //ネットワーク初期化（CEDIAでLを送る）
+                            initNetwork(CmdProc.CommandMode.Compatible);  //ネットワーク初期化（CEDIAでLを送る）
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -668,7 +668,7 @@ namespace AppCtrl
                         /* 再接続 */
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.ASCII);  //ネットワーク初期化（ASCIIでLを送る）
+                            initNetwork(CmdProc.CommandMode.Compatible);  //ネットワーク初期化（ASCIIでLを送る）
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -855,7 +855,7 @@ namespace AppCtrl
                         /* 再接続 */
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.ASCII);  //ネットワーク初期化（ASCIIでLを送る）
+                            initNetwork(CmdProc.CommandMode.Compatible);  //ネットワーク初期化（ASCIIでLを送る）
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -881,7 +881,7 @@ namespace AppCtrl
                         /* 再接続 */
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.ASCII);  //ネットワーク初期化（ASCIIでLを送る）
+                            initNetwork(CmdProc.CommandMode.Compatible);  //ネットワーク初期化（ASCIIでLを送る）
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -1273,7 +1273,7 @@ namespace AppCtrl
                         /* 再接続 */
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.ASCII);  //ネットワーク初期化（ASCIIでLを送る）
+                            initNetwork(CmdProc.CommandMode.Compatible);  //ネットワーク初期化（ASCIIでLを送る）
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -1299,7 +1299,7 @@ namespace AppCtrl
                         /* 再接続 */
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.ASCII);  //ネットワーク初期化（ASCIIでLを送る）
+                            initNetwork(CmdProc.CommandMode.Compatible);  //ネットワーク初期化（ASCIIでLを送る）
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {

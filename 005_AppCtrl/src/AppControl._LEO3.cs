@@ -20,7 +20,7 @@ namespace AppCtrl
       private bool setPM3_LEO3(
          EnvCmdTypeLEO3 paramType)
       {
-         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.CEDIA) == 0) {
+         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.Cedia) == 0) {
             bool bSkipParam = false;
             byte[] param1 = new byte[2];
             switch (paramType) {
@@ -568,7 +568,7 @@ namespace AppCtrl
                // Reconnects up to CONNECT_TRIALNUM times, waiting WAIT_TIME after each attempt. If
                // the link never comes back, the state becomes RE_BOOT and the method returns.
                for (int j = 0; j < CONNECT_TRIALNUM; j++) {
-                  initNetwork(CmdProc.CommandMode.CEDIA);
+                  initNetwork(CmdProc.CommandMode.Cedia);
                   System.Threading.Thread.Sleep(WAIT_TIME);
                   if (okNetWork == true) {
                      break;
@@ -584,7 +584,7 @@ namespace AppCtrl
                shutDownNetwork();
                System.Threading.Thread.Sleep(WAIT_TIME);
                for (int j = 0; j < CONNECT_TRIALNUM; j++) {
-                  initNetwork(CmdProc.CommandMode.CEDIA);
+                  initNetwork(CmdProc.CommandMode.Cedia);
                   System.Threading.Thread.Sleep(WAIT_TIME);
                   if (okNetWork == true) {
                      break;
@@ -740,7 +740,7 @@ namespace AppCtrl
             } else if (error_code == ErrorCode.TIMEOUT) {	/* ネットワークタイムアウト */
             } else if (error_code == ErrorCode.DISCONNECT) {	/* 通信エラー */
                for (int j = 0; j < CONNECT_TRIALNUM; j++) {
-                  initNetwork(CmdProc.CommandMode.CEDIA);
+                  initNetwork(CmdProc.CommandMode.Cedia);
                   System.Threading.Thread.Sleep(WAIT_TIME);
                   if (okNetWork == true) {
                      break;
@@ -754,7 +754,7 @@ namespace AppCtrl
                shutDownNetwork();
                System.Threading.Thread.Sleep(WAIT_TIME);
                for (int j = 0; j < CONNECT_TRIALNUM; j++) {
-                  initNetwork(CmdProc.CommandMode.CEDIA);
+                  initNetwork(CmdProc.CommandMode.Cedia);
                   System.Threading.Thread.Sleep(WAIT_TIME);
                   if (okNetWork == true) {
                      break;
@@ -787,7 +787,7 @@ namespace AppCtrl
       private bool setSSLD_MK6(
          byte[] data)
       {
-         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.CEDIA) == 0) {
+         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.Cedia) == 0) {
             ctrlCmd.cmd = SS;
             // The data argument is not used here. The 384-byte block itself is sent later by
             // setData, after the device answers ERR_0001.
@@ -822,7 +822,7 @@ namespace AppCtrl
       {
          // The Z-series commands are sent only in COMPATIBLE mode, while the PM, SS, IF and IS
          // commands need CEDIA mode.
-         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.COMPATIBLE) == 0) {
+         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.Compatible) == 0) {
             byte[] param1;
             switch (param) {
                case 0:
@@ -947,7 +947,7 @@ namespace AppCtrl
       private bool setZ50(
          byte param)
       {
-         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.COMPATIBLE) == 0) {
+         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.Compatible) == 0) {
             // The send buffer is four bytes, holding param1 followed by param3. This assumes each
             // constant is two bytes; longer ones would make Array.Copy throw ArgumentException.
             byte[] paramData = new byte[4];
@@ -1087,7 +1087,7 @@ namespace AppCtrl
       private bool setZE0(
          byte param)
       {
-         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.COMPATIBLE) == 0) {
+         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.Compatible) == 0) {
             byte[] param1;
             switch (param) {
                case 0:
@@ -1135,7 +1135,7 @@ namespace AppCtrl
       private bool setZE1(
          byte red, byte green, byte blue)
       {
-         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.COMPATIBLE) == 0) {
+         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.Compatible) == 0) {
             byte[] param1;
             // Each channel is formatted as two uppercase hex digits, so red 255, green 128 and
             // blue 0 give "FF8000", six ASCII bytes.
@@ -1173,7 +1173,7 @@ namespace AppCtrl
       private bool getIF(
          byte paramType)
       {
-         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.CEDIA) == 0) {
+         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.Cedia) == 0) {
             byte[] param1, param2;
             switch (paramType) {
                case 0:
@@ -1217,7 +1217,7 @@ namespace AppCtrl
       //===================================================================
       private bool getISHD()
       {
-         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.CEDIA) == 0) {
+         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.Cedia) == 0) {
             byte[] param1, param2;
             param1 = HD;
             param2 = null;
@@ -1251,7 +1251,7 @@ namespace AppCtrl
       //===================================================================
       private bool getISHL()
       {
-         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.CEDIA) == 0) {
+         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.Cedia) == 0) {
             byte[] param1, param2;
             param1 = HL;
             param2 = null;
@@ -1284,7 +1284,7 @@ namespace AppCtrl
       //===================================================================
       private bool getISFS()
       {
-         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.CEDIA) == 0) {
+         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.Cedia) == 0) {
             byte[] param1, param2;
             param1 = FS;
             param2 = null;
@@ -1317,7 +1317,7 @@ namespace AppCtrl
       //===================================================================
       private bool getIFHR()
       {
-         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.CEDIA) == 0) {
+         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.Cedia) == 0) {
             byte[] param1, param2;
             param1 = HR;
             param2 = null;
