@@ -638,7 +638,7 @@ namespace AppCtrl
                                 // The address is accepted only when returnCode is Disable,
                                 // DispError or Parameter. The single | means all three comparisons
                                 // are always evaluated.
-                                if (returnCode.CompareTo(CmdProc.ErrorParam.Disable) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.DispError) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.Parameter) == 0)
+                                if (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Receiving_ACK) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.Normal_OK) == 0)
                                 {
                                     timeout_timer.Start();
                                     Thread.Sleep(WAIT_TIME_CMP);
@@ -666,7 +666,7 @@ namespace AppCtrl
                                             error_code = ErrorCode.NULL;
                                             break;
                                         case (int)ReceiveStatus.STATE_ERRORCODE:
-                                            if (returnCode.CompareTo(CmdProc.ErrorParam.Disable) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.DispError) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.Parameter) == 0)
+                                            if (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Receiving_ACK) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.Normal_OK) == 0)
                                             {
                                                 error_code = ErrorCode.SUCCESS;
                                             }
@@ -1132,7 +1132,7 @@ namespace AppCtrl
                             case (int)ReceiveStatus.STATE_ERRORCODE:
                                 // Only Disable, DispError or Parameter on the address reply lets
                                 // the data block be sent.
-                                if (returnCode.CompareTo(CmdProc.ErrorParam.Disable) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.DispError) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.Parameter) == 0)
+                                if (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Receiving_ACK) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.Normal_OK) == 0)
                                 {
                                     timeout_timer.Start();
                                     Thread.Sleep(WAIT_TIME_CMP);
@@ -1160,7 +1160,7 @@ namespace AppCtrl
                                             // The data write counts as successful only when the
                                             // reply is ERR_COM with one of the three accepted
                                             // parameters.
-                                            if (returnCode.CompareTo(CmdProc.ErrorParam.Disable) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.DispError) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.Parameter) == 0)
+                                            if (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Receiving_ACK) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.Normal_OK) == 0)
                                             {
                                                 error_code = ErrorCode.SUCCESS;
                                             }

@@ -767,7 +767,7 @@ namespace AppCtrl
 							error_code = AppControl.ErrorCode.NULL;
 							break;
 						case 1:
-							if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E02) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E04) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E17) == 0)
+							if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Receiving_ACK) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.Normal_OK) == 0)
 							{
 								timeout_timer.Start();
 								System.Threading.Thread.Sleep(WAIT_TIME_CMP);
@@ -792,7 +792,7 @@ namespace AppCtrl
 										error_code = AppControl.ErrorCode.NULL;
 										break;
 									case 1:
-										if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E04) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E17) == 0)
+										if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.Normal_OK) == 0)
 										{
 											error_code = AppControl.ErrorCode.SUCCESS;
 										}
@@ -1055,7 +1055,7 @@ namespace AppCtrl
 							// The write is two steps. Only a reply carrying E02, E04 or E17 to the
 							// address command lets the 256-byte payload go out. Any other code
 							// counts as GET_ERRORCODE and the address step is tried again.
-							if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E02) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E04) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E17) == 0)
+							if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Receiving_ACK) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.Normal_OK) == 0)
 							{
 								timeout_timer.Start();
 								System.Threading.Thread.Sleep(WAIT_TIME_CMP);
@@ -1083,7 +1083,7 @@ namespace AppCtrl
 										// After the payload, only E04 or E17 is taken as a
 										// completed write. E02 alone is not enough here, even
 										// though it was enough to open the write.
-										if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E04) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E17) == 0)
+										if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.Normal_OK) == 0)
 										{
 											error_code = AppControl.ErrorCode.SUCCESS;
 										}
@@ -1240,7 +1240,7 @@ namespace AppCtrl
 							error_code = AppControl.ErrorCode.NULL;
 							break;
 						case 1:
-							if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E02) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E04) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E17) == 0)
+							if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Receiving_ACK) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.Normal_OK) == 0)
 							{
 								timeout_timer.Start();
 								System.Threading.Thread.Sleep(WAIT_TIME_CMP);
@@ -1265,7 +1265,7 @@ namespace AppCtrl
 										error_code = AppControl.ErrorCode.NULL;
 										break;
 									case 1:
-										if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E04) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E17) == 0)
+										if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.Normal_OK) == 0)
 										{
 											error_code = AppControl.ErrorCode.SUCCESS;
 										}

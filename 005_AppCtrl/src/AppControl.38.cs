@@ -65,7 +65,7 @@ namespace AppCtrl
                             break;
 
                         case 1:
-                            if (this.returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.NO_ERROR) == 0)
+                            if (this.returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.Normal_OK) == 0)
                             {
                                 error_code = ErrorCode.SUCCESS;
                             }
@@ -213,7 +213,7 @@ namespace AppCtrl
                             break;
 
                         case 1:
-                            if (this.returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.NO_ERROR) == 0)
+                            if (this.returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.Normal_OK) == 0)
                             {
                                 error_code = ErrorCode.SUCCESS;
                             }
@@ -652,9 +652,9 @@ namespace AppCtrl
                             // The first phase accepts out-of-range and not-settable as well as
                             // NO_ERROR as leave to go on. The name bytes are then sent by setData
                             // as a second exchange on the same trial.
-                            if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.PARAMETER_OUT_OF_RANGE) == 0 ||
-                                returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.NOT_SETTABLE) == 0 ||
-                                returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.NO_ERROR) == 0)
+                            if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Receiving_ACK) == 0 ||
+                                returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0 ||
+                                returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.Normal_OK) == 0)
                             {
                                 timeout_timer.Start();
                                 // The second exchange reuses rcv_flag and rcv_status, so it must
@@ -683,9 +683,9 @@ namespace AppCtrl
                                         // The second phase counts the same three return codes as
                                         // success, so PARAMETER_OUT_OF_RANGE or NOT_SETTABLE still
                                         // ends with process_type DO.
-                                        if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.PARAMETER_OUT_OF_RANGE) == 0 ||
-                                            returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.NOT_SETTABLE) == 0 ||
-                                            returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.NO_ERROR) == 0)
+                                        if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Receiving_ACK) == 0 ||
+                                            returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0 ||
+                                            returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.Normal_OK) == 0)
                                         {
                                             error_code = ErrorCode.SUCCESS;
                                         }
@@ -1296,7 +1296,7 @@ namespace AppCtrl
                             break;
 
                         case 1:
-                            if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.NO_ERROR) == 0)
+                            if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.Normal_OK) == 0)
                             {
                                 error_code = ErrorCode.SUCCESS;
                             }

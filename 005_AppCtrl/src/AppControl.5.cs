@@ -786,7 +786,7 @@ namespace AppCtrl
                         case (int)ReceiveStatus.STATE_ERRORCODE:      //受信エラー
                             switch (returnCode)
                             {
-                                case CmdProc.ErrorParam.NO_ERROR:
+                                case CmdProc.ErrorParam.Normal_OK:
                                     // The internal-pattern flag follows the requested state: it is
                                     // set for any non-zero param and cleared for 0.
                                     if (param != 0)
@@ -1215,7 +1215,7 @@ namespace AppCtrl
                         case (int)ReceiveStatus.STATE_ERRORCODE:      //受信エラー
                             switch (returnCode)
                             {
-                                case CmdProc.ErrorParam.NO_ERROR:
+                                case CmdProc.ErrorParam.Normal_OK:
                                     error_code = ErrorCode.SUCCESS;
                                     break;
                                 default:

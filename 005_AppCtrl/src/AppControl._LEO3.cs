@@ -663,7 +663,7 @@ namespace AppCtrl
                      // Error ERR_0001 means the device is waiting for the block data. The same
                      // SSData buffer is then sent with setData as 384 bytes, which matches
                      // receive_data_length in setSSLD_MK6.
-                     if (returnCode.CompareTo(CmdProc.ErrorParam.ERR_0001) == 0) { 
+                     if (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Receiving_ACK) == 0) { 
                         /* グレースケール再送 */
                         timeout_timer.Start();
 
@@ -689,7 +689,7 @@ namespace AppCtrl
                            case 1:
                               // After the block is sent, ERR_0002 is the reply treated as success.
                               // Any other error code counts as a failure.
-                              if (returnCode.CompareTo(CmdProc.ErrorParam.ERR_0002) == 0) {
+                              if (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0) {
                                  error_code = ErrorCode.SUCCESS;
                               } else {
                                  error_code = ErrorCode.GET_ERRORCODE;
