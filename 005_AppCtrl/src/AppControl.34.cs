@@ -380,7 +380,7 @@ namespace AppCtrl
                 ctrlCmd.receive_data_length = 0;
                 // A set command expects no data back, so receive_data_length is 0 and the shortest
                 // timeout is used.
-                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.TIMEOUT_MINIMUM;
+                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.Timeout_6Sec;
                 LANCtrl.ParamNum = 1;
 
                 //send command
@@ -420,7 +420,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = false;
                 ctrlCmd.data_transmit_times = 0x00;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.TIMEOUT_MINIMUM;
+                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.Timeout_6Sec;
                 LANCtrl.ParamNum = 1;
 
                 //send command
@@ -1022,7 +1022,7 @@ namespace AppCtrl
                 // any other length.
                 ctrlCmd.receive_data_length = 16;
                 // Uses the middle timeout, which is longer than the one for register writes.
-                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.TIMEOUT_MIDDLE;
+                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.Timeout_10Sec;
                 LANCtrl.ParamNum = 1;
 
                 //send command
@@ -1244,7 +1244,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = true;
                 ctrlCmd.data_transmit_times = 0x00;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.TIMEOUT_MINIMUM;
+                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.Timeout_6Sec;
                 LANCtrl.ParamNum = 1;
 
                 //send command

@@ -363,7 +363,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = false;
                 ctrlCmd.data_transmit_times = 1;
                 ctrlCmd.receive_data_length = 10;
-                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.NORMAL;
+                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.Timeout_6Sec;
 
                 LANCtrl.ParamNum = 1;
                 LANCtrl.SendCommand(ctrlCmd); // ｺﾏﾝﾄﾞ送信
@@ -431,7 +431,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = true;
                 ctrlCmd.data_transmit_times = 1;
                 ctrlCmd.receive_data_length = 10;
-                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.NORMAL;
+                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.Timeout_6Sec;
 
                 LANCtrl.ParamNum = 1;
                 LANCtrl.SendCommand(ctrlCmd); // ｺﾏﾝﾄﾞ送信
@@ -828,7 +828,7 @@ namespace AppCtrl
                 // receive length. The reply size is taken from rcvLength after the exchange.
                 ctrlCmd.data_transmit_times = 0;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.NORMAL;
+                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.Timeout_6Sec;
 
                 LANCtrl.ParamNum = 1;
                 LANCtrl.SendCommand(ctrlCmd); // ｺﾏﾝﾄﾞ送信
@@ -1010,7 +1010,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = false;
                 ctrlCmd.data_transmit_times = 0;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.NORMAL;
+                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.Timeout_6Sec;
 
                 LANCtrl.ParamNum = 1;
                 LANCtrl.SendCommand(ctrlCmd); // ｺﾏﾝﾄﾞ送信
@@ -1207,7 +1207,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = true;
                 ctrlCmd.data_transmit_times = 0;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.NORMAL;
+                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.Timeout_6Sec;
 
                 LANCtrl.ParamNum = 1;
                 LANCtrl.SendCommand(ctrlCmd); // ｺﾏﾝﾄﾞ送信
@@ -1242,7 +1242,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = true;
                 ctrlCmd.data_transmit_times = 0;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.NORMAL;
+                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.Timeout_6Sec;
 
                 LANCtrl.ParamNum = 1;
                 LANCtrl.SendCommand(ctrlCmd); // ｺﾏﾝﾄﾞ送信

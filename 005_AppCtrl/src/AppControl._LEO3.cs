@@ -442,7 +442,7 @@ namespace AppCtrl
             ctrlCmd.b_set = true;
             ctrlCmd.data_transmit_times = 0;
             ctrlCmd.receive_data_length = 0;
-            ctrlCmd.timeout = CmdProc.TimeOutType.EXECUTE;
+            ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 
             switch (paramType) {
                // The DR, DG and DB items send one 512-byte data block with the longer CHART
@@ -452,7 +452,7 @@ namespace AppCtrl
                case EnvCmdTypeLEO3.DB:
                   ctrlCmd.data_transmit_times = 1;
                   ctrlCmd.receive_data_length = 512;
-                  ctrlCmd.timeout = CmdProc.TimeOutType.CHART;
+                  ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_10Sec;
                   bSkipParam = false;
                   break;
                default:
@@ -797,7 +797,7 @@ namespace AppCtrl
             // The command expects one follow-up transfer of 384 bytes, under the CHART timeout.
             ctrlCmd.data_transmit_times = 1;
             ctrlCmd.receive_data_length = 384;
-            ctrlCmd.timeout = CmdProc.TimeOutType.CHART;
+            ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_10Sec;
 
             LANCtrl.ParamNum = 1;
             LANCtrl.SendCommand(ctrlCmd);
@@ -925,7 +925,7 @@ namespace AppCtrl
             ctrlCmd.b_set = false;
             ctrlCmd.data_transmit_times = 0;
             ctrlCmd.receive_data_length = 0;
-            ctrlCmd.timeout = CmdProc.TimeOutType.EXECUTE;
+            ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 
             LANCtrl.ParamNum = 1;
             LANCtrl.SendCommand(ctrlCmd);
@@ -1065,7 +1065,7 @@ namespace AppCtrl
             ctrlCmd.b_set = true;
             ctrlCmd.data_transmit_times = 0;
             ctrlCmd.receive_data_length = 0;
-            ctrlCmd.timeout = CmdProc.TimeOutType.EXECUTE;
+            ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 
             LANCtrl.ParamNum = 1;
             LANCtrl.SendCommand(ctrlCmd);
@@ -1111,7 +1111,7 @@ namespace AppCtrl
             ctrlCmd.b_set = true;
             ctrlCmd.data_transmit_times = 0;
             ctrlCmd.receive_data_length = 0;
-            ctrlCmd.timeout = CmdProc.TimeOutType.EXECUTE;
+            ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 
             LANCtrl.ParamNum = 1;
             LANCtrl.SendCommand(ctrlCmd);
@@ -1149,7 +1149,7 @@ namespace AppCtrl
             ctrlCmd.b_set = true;
             ctrlCmd.data_transmit_times = 0;
             ctrlCmd.receive_data_length = 0;
-            ctrlCmd.timeout = CmdProc.TimeOutType.EXECUTE;
+            ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 
             LANCtrl.ParamNum = 1;
             LANCtrl.SendCommand(ctrlCmd);
@@ -1194,7 +1194,7 @@ namespace AppCtrl
             ctrlCmd.b_set = false;
             ctrlCmd.data_transmit_times = 0;
             ctrlCmd.receive_data_length = 0;
-            ctrlCmd.timeout = CmdProc.TimeOutType.EXECUTE;
+            ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 
             LANCtrl.ParamNum = 1;
             LANCtrl.SendCommand(ctrlCmd);
@@ -1228,7 +1228,7 @@ namespace AppCtrl
             ctrlCmd.b_set = false;
             ctrlCmd.data_transmit_times = 0;
             ctrlCmd.receive_data_length = 0;
-            ctrlCmd.timeout = CmdProc.TimeOutType.EXECUTE;
+            ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 
             LANCtrl.ParamNum = 1;
             LANCtrl.SendCommand(ctrlCmd);
@@ -1261,7 +1261,7 @@ namespace AppCtrl
             ctrlCmd.b_set = false;
             ctrlCmd.data_transmit_times = 0;
             ctrlCmd.receive_data_length = 0;
-            ctrlCmd.timeout = CmdProc.TimeOutType.EXECUTE;
+            ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 
             LANCtrl.ParamNum = 1;
             LANCtrl.SendCommand(ctrlCmd);
@@ -1294,7 +1294,7 @@ namespace AppCtrl
             ctrlCmd.b_set = false;
             ctrlCmd.data_transmit_times = 0;
             ctrlCmd.receive_data_length = 0;
-            ctrlCmd.timeout = CmdProc.TimeOutType.EXECUTE;
+            ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 
             LANCtrl.ParamNum = 1;
             LANCtrl.SendCommand(ctrlCmd);
@@ -1327,7 +1327,7 @@ namespace AppCtrl
             ctrlCmd.b_set = false;
             ctrlCmd.data_transmit_times = 0;
             ctrlCmd.receive_data_length = 0;
-            ctrlCmd.timeout = CmdProc.TimeOutType.EXECUTE;
+            ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 
             LANCtrl.ParamNum = 1;
             LANCtrl.SendCommand(ctrlCmd);
