@@ -430,6 +430,16 @@ namespace AppCtrl {
             CALIB_MODERATE
         }
         /// <summary>
+        /// getPctAdjParam codes: the value is the case number of its switch.
+        /// </summary>
+        public enum PCT_PARAM : byte {
+            PICTURE_MODE = 0,
+            COLOR_PROFILE,
+            CM_DRIVE = 4,
+            LENS_APERTURE,
+            LAMP_POWER
+        }
+        /// <summary>
         //h_ColorProf
         /// </summary>
         public struct h_ColorProf {
