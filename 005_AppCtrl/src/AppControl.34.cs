@@ -23,7 +23,7 @@ namespace AppCtrl
             setToCompatible();
 
             //receive init
-            rcv_status = (int)Rcv.NONE;
+            rcv_status = (int)ReceiveStatus.STATE_NONE;
 
             // Retry loop. Each trial sends once and waits for the reply. Success ends the loop by
             // setting i to TRIALNUM. An error code or a timeout simply tries again. A lost link or
@@ -63,12 +63,12 @@ namespace AppCtrl
                     {
                         // A plain SUCCESS status maps to ErrorCode.NULL. The error handling below
                         // turns that into CLOSE and returns.
-                        case (int)Rcv.SUCCESS:
+                        case (int)ReceiveStatus.STATE_SUCCESS:
                             error_code = ErrorCode.NULL;
                             break;
                         // For a set command, an ERRORCODE reply whose returnCode equals the
                         // default ErrorParam counts as success. Any other code is retried.
-                        case (int)Rcv.ERRORCODE:
+                        case (int)ReceiveStatus.STATE_ERRORCODE:
                             if (returnCode.CompareTo(default(Network_Library.CmdProc.ErrorParam)) == 0)
                             {
                                 error_code = ErrorCode.SUCCESS;
@@ -78,10 +78,10 @@ namespace AppCtrl
                                 error_code = ErrorCode.GET_ERRORCODE;
                             }
                             break;
-                        case (int)Rcv.TIMEOUT:
+                        case (int)ReceiveStatus.STATE_TIMEOUT:
                             error_code = ErrorCode.TIMEOUT;
                             break;
-                        case (int)Rcv.DISCONNECT:
+                        case (int)ReceiveStatus.STATE_CLOSED:
                             error_code = ErrorCode.DISCONNECT;
                             break;
                         default:
@@ -115,7 +115,7 @@ namespace AppCtrl
                     {
                         // Reconnects in CEDIA mode, up to CONNECT_TRIALNUM attempts. Each attempt
                         // waits WAIT_TIME before okNetWork is checked.
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -145,7 +145,7 @@ namespace AppCtrl
                     //connect retry loop
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -203,7 +203,7 @@ namespace AppCtrl
             setToCompatible();
 
             //receive init
-            rcv_status = (int)Rcv.NONE;
+            rcv_status = (int)ReceiveStatus.STATE_NONE;
 
             bool get_res;
             for (int i = 0; i < TRIALNUM; i++)
@@ -231,10 +231,10 @@ namespace AppCtrl
                     //receive status judge
                     switch (rcv_status)
                     {
-                        case (int)Rcv.SUCCESS:
+                        case (int)ReceiveStatus.STATE_SUCCESS:
                             error_code = ErrorCode.NULL;
                             break;
-                        case (int)Rcv.ERRORCODE:
+                        case (int)ReceiveStatus.STATE_ERRORCODE:
                             if (returnCode.CompareTo(default(Network_Library.CmdProc.ErrorParam)) == 0)
                             {
                                 error_code = ErrorCode.SUCCESS;
@@ -244,10 +244,10 @@ namespace AppCtrl
                                 error_code = ErrorCode.GET_ERRORCODE;
                             }
                             break;
-                        case (int)Rcv.TIMEOUT:
+                        case (int)ReceiveStatus.STATE_TIMEOUT:
                             error_code = ErrorCode.TIMEOUT;
                             break;
-                        case (int)Rcv.DISCONNECT:
+                        case (int)ReceiveStatus.STATE_CLOSED:
                             error_code = ErrorCode.DISCONNECT;
                             break;
                         default:
@@ -281,7 +281,7 @@ namespace AppCtrl
                     //connect retry loop
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -306,7 +306,7 @@ namespace AppCtrl
                     //connect retry loop
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -380,7 +380,7 @@ namespace AppCtrl
                 ctrlCmd.receive_data_length = 0;
                 // A set command expects no data back, so receive_data_length is 0 and the shortest
                 // timeout is used.
-                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.TIMEOUT_MINIMUM;
+                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.Timeout_6Sec;
                 LANCtrl.ParamNum = 1;
 
                 //send command
@@ -420,7 +420,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = false;
                 ctrlCmd.data_transmit_times = 0x00;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.TIMEOUT_MINIMUM;
+                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.Timeout_6Sec;
                 LANCtrl.ParamNum = 1;
 
                 //send command
@@ -448,7 +448,7 @@ namespace AppCtrl
             // also stops the timer. This matters because no reply will arrive to end the wait.
             setToCompatible();
             //receive init
-            rcv_status = (int)Rcv.NONE;
+            rcv_status = (int)ReceiveStatus.STATE_NONE;
             bool get_res;
 
             for (int i = 0; i < TRIALNUM; i++)
@@ -476,10 +476,10 @@ namespace AppCtrl
                     //receive status judge
                     switch (rcv_status)
                     {
-                        case (int)Rcv.SUCCESS:
+                        case (int)ReceiveStatus.STATE_SUCCESS:
                             error_code = ErrorCode.NULL;
                             break;
-                        case (int)Rcv.ERRORCODE:
+                        case (int)ReceiveStatus.STATE_ERRORCODE:
                             if (returnCode.CompareTo(default(Network_Library.CmdProc.ErrorParam)) == 0)
                             {
                                 error_code = ErrorCode.SUCCESS;
@@ -489,10 +489,10 @@ namespace AppCtrl
                                 error_code = ErrorCode.GET_ERRORCODE;
                             }
                             break;
-                        case (int)Rcv.TIMEOUT:
+                        case (int)ReceiveStatus.STATE_TIMEOUT:
                             error_code = ErrorCode.TIMEOUT;
                             break;
-                        case (int)Rcv.DISCONNECT:
+                        case (int)ReceiveStatus.STATE_CLOSED:
                             error_code = ErrorCode.DISCONNECT;
                             break;
                         default:
@@ -532,7 +532,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //connect
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         //judge
@@ -557,7 +557,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //connect
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         //judge
@@ -614,7 +614,7 @@ namespace AppCtrl
             }
 
             //receive init
-            rcv_status = (int)Rcv.NONE;
+            rcv_status = (int)ReceiveStatus.STATE_NONE;
             bool get_res;
             for (int i = 0; i < TRIALNUM; i++)
             {
@@ -641,7 +641,7 @@ namespace AppCtrl
                     //receive status judge
                     switch (rcv_status)
                     {
-                        case (int)Rcv.SUCCESS:
+                        case (int)ReceiveStatus.STATE_SUCCESS:
                             // A valid reply is exactly four bytes of ASCII hex. Any other length
                             // is treated like an error code and retried.
                             if (4 == rcvLength)
@@ -671,15 +671,15 @@ namespace AppCtrl
                                 error_code = ErrorCode.GET_ERRORCODE;
                             }
                             break;
-                        case (int)Rcv.ERRORCODE:
+                        case (int)ReceiveStatus.STATE_ERRORCODE:
                             // For a read, any ERRORCODE reply is a failure and is retried. Unlike
                             // the set methods, there is no default ErrorParam check here.
                             error_code = ErrorCode.GET_ERRORCODE;
                             break;
-                        case (int)Rcv.TIMEOUT:
+                        case (int)ReceiveStatus.STATE_TIMEOUT:
                             error_code = ErrorCode.TIMEOUT;
                             break;
-                        case (int)Rcv.DISCONNECT:
+                        case (int)ReceiveStatus.STATE_CLOSED:
                             error_code = ErrorCode.DISCONNECT;
                             break;
                         default:
@@ -717,7 +717,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //connect
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         //judge
@@ -742,7 +742,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //connect
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         //judge
@@ -1022,7 +1022,7 @@ namespace AppCtrl
                 // any other length.
                 ctrlCmd.receive_data_length = 16;
                 // Uses the middle timeout, which is longer than the one for register writes.
-                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.TIMEOUT_MIDDLE;
+                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.Timeout_10Sec;
                 LANCtrl.ParamNum = 1;
 
                 //send command
@@ -1056,7 +1056,7 @@ namespace AppCtrl
             setToCompatible();
 
             //receive init
-            rcv_status = (int)Rcv.NONE;
+            rcv_status = (int)ReceiveStatus.STATE_NONE;
             bool get_res;
 
             for (int i = 0; i < TRIALNUM; i++)
@@ -1084,7 +1084,7 @@ namespace AppCtrl
                     //receive status judge
                     switch (rcv_status)
                     {
-                        case (int)Rcv.SUCCESS:
+                        case (int)ReceiveStatus.STATE_SUCCESS:
                             // Only the first six of the 16 bytes are used. They are read as
                             // big-endian 16-bit red, green and blue values. For example, bytes
                             // 0x01 0x2C give 300.
@@ -1103,13 +1103,13 @@ namespace AppCtrl
                                 error_code = ErrorCode.NOT_RESPONSE;
                             }
                             break;
-                        case (int)Rcv.ERRORCODE:
+                        case (int)ReceiveStatus.STATE_ERRORCODE:
                             error_code = ErrorCode.GET_ERRORCODE;
                             break;
-                        case (int)Rcv.TIMEOUT:
+                        case (int)ReceiveStatus.STATE_TIMEOUT:
                             error_code = ErrorCode.TIMEOUT;
                             break;
-                        case (int)Rcv.DISCONNECT:
+                        case (int)ReceiveStatus.STATE_CLOSED:
                             error_code = ErrorCode.DISCONNECT;
                             break;
                         default:
@@ -1147,7 +1147,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //connect
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         //judge
@@ -1172,7 +1172,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //connect
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         //judge
@@ -1244,7 +1244,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = true;
                 ctrlCmd.data_transmit_times = 0x00;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.TIMEOUT_MINIMUM;
+                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.Timeout_6Sec;
                 LANCtrl.ParamNum = 1;
 
                 //send command
@@ -1274,7 +1274,7 @@ namespace AppCtrl
             setToCompatible();
 
             //receive init
-            rcv_status = (int)Rcv.NONE;
+            rcv_status = (int)ReceiveStatus.STATE_NONE;
             bool get_res;
             for (int i = 0; i < TRIALNUM; i++)
             {
@@ -1301,10 +1301,10 @@ namespace AppCtrl
                     //receive status judge
                     switch (rcv_status)
                     {
-                        case (int)Rcv.SUCCESS:
+                        case (int)ReceiveStatus.STATE_SUCCESS:
                             error_code = ErrorCode.NULL;
                             break;
-                        case (int)Rcv.ERRORCODE:
+                        case (int)ReceiveStatus.STATE_ERRORCODE:
                             // An ERRORCODE reply equal to the default ErrorParam is the success
                             // case for this write.
                             if (returnCode.CompareTo(default(Network_Library.CmdProc.ErrorParam)) == 0)
@@ -1316,10 +1316,10 @@ namespace AppCtrl
                                 error_code = ErrorCode.GET_ERRORCODE;
                             }
                             break;
-                        case (int)Rcv.TIMEOUT:
+                        case (int)ReceiveStatus.STATE_TIMEOUT:
                             error_code = ErrorCode.TIMEOUT;
                             break;
-                        case (int)Rcv.DISCONNECT:
+                        case (int)ReceiveStatus.STATE_CLOSED:
                             error_code = ErrorCode.DISCONNECT;
                             break;
                         default:
@@ -1357,7 +1357,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //connect
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         //judge
@@ -1382,7 +1382,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //connect
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         //judge

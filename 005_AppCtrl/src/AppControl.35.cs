@@ -207,7 +207,7 @@ namespace AppCtrl
 					int k;
 					for (k = 0; k < CONNECT_TRIALNUM; k++)
 					{
-						initNetwork(Network_Library.CmdProc.CommandMode.binary);
+						initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 						System.Threading.Thread.Sleep(WAIT_TIME);
 						if (okNetWork)
 						{
@@ -231,7 +231,7 @@ namespace AppCtrl
 					int k;
 					for (k = 0; k < CONNECT_TRIALNUM; k++)
 					{
-						initNetwork(Network_Library.CmdProc.CommandMode.binary);
+						initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 						System.Threading.Thread.Sleep(WAIT_TIME);
 						if (okNetWork)
 						{
@@ -446,7 +446,7 @@ namespace AppCtrl
 					int k;
 					for (k = 0; k < CONNECT_TRIALNUM; k++)
 					{
-						initNetwork(Network_Library.CmdProc.CommandMode.binary);
+						initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 						System.Threading.Thread.Sleep(WAIT_TIME);
 						if (okNetWork)
 						{
@@ -466,7 +466,7 @@ namespace AppCtrl
 					int k;
 					for (k = 0; k < CONNECT_TRIALNUM; k++)
 					{
-						initNetwork(Network_Library.CmdProc.CommandMode.binary);
+						initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 						System.Threading.Thread.Sleep(WAIT_TIME);
 						if (okNetWork)
 						{
@@ -580,7 +580,7 @@ namespace AppCtrl
 					int k;
 					for (k = 0; k < CONNECT_TRIALNUM; k++)
 					{
-						initNetwork(Network_Library.CmdProc.CommandMode.binary);
+						initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 						System.Threading.Thread.Sleep(WAIT_TIME);
 						if (okNetWork)
 						{
@@ -600,7 +600,7 @@ namespace AppCtrl
 					int k;
 					for (k = 0; k < CONNECT_TRIALNUM; k++)
 					{
-						initNetwork(Network_Library.CmdProc.CommandMode.binary);
+						initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 						System.Threading.Thread.Sleep(WAIT_TIME);
 						if (okNetWork)
 						{
@@ -767,7 +767,7 @@ namespace AppCtrl
 							error_code = AppControl.ErrorCode.NULL;
 							break;
 						case 1:
-							if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E02) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E04) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E17) == 0)
+							if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Receiving_ACK) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.Normal_OK) == 0)
 							{
 								timeout_timer.Start();
 								System.Threading.Thread.Sleep(WAIT_TIME_CMP);
@@ -792,7 +792,7 @@ namespace AppCtrl
 										error_code = AppControl.ErrorCode.NULL;
 										break;
 									case 1:
-										if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E04) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E17) == 0)
+										if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.Normal_OK) == 0)
 										{
 											error_code = AppControl.ErrorCode.SUCCESS;
 										}
@@ -862,7 +862,7 @@ namespace AppCtrl
 					int j;
 					for (j = 0; j < CONNECT_TRIALNUM; j++)
 					{
-						initNetwork(Network_Library.CmdProc.CommandMode.binary);
+						initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 						System.Threading.Thread.Sleep(WAIT_TIME);
 						if (okNetWork)
 						{
@@ -881,7 +881,7 @@ namespace AppCtrl
 					System.Threading.Thread.Sleep(WAIT_TIME);
 					for (int k = 0; k < CONNECT_TRIALNUM; k++)
 					{
-						initNetwork(Network_Library.CmdProc.CommandMode.binary);
+						initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 						System.Threading.Thread.Sleep(WAIT_TIME);
 						if (okNetWork)
 						{
@@ -1055,7 +1055,7 @@ namespace AppCtrl
 							// The write is two steps. Only a reply carrying E02, E04 or E17 to the
 							// address command lets the 256-byte payload go out. Any other code
 							// counts as GET_ERRORCODE and the address step is tried again.
-							if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E02) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E04) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E17) == 0)
+							if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Receiving_ACK) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.Normal_OK) == 0)
 							{
 								timeout_timer.Start();
 								System.Threading.Thread.Sleep(WAIT_TIME_CMP);
@@ -1083,7 +1083,7 @@ namespace AppCtrl
 										// After the payload, only E04 or E17 is taken as a
 										// completed write. E02 alone is not enough here, even
 										// though it was enough to open the write.
-										if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E04) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E17) == 0)
+										if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.Normal_OK) == 0)
 										{
 											error_code = AppControl.ErrorCode.SUCCESS;
 										}
@@ -1156,7 +1156,7 @@ namespace AppCtrl
 					int j;
 					for (j = 0; j < CONNECT_TRIALNUM; j++)
 					{
-						initNetwork(Network_Library.CmdProc.CommandMode.binary);
+						initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 						System.Threading.Thread.Sleep(WAIT_TIME);
 						if (okNetWork)
 						{
@@ -1175,7 +1175,7 @@ namespace AppCtrl
 					System.Threading.Thread.Sleep(WAIT_TIME);
 					for (int k = 0; k < CONNECT_TRIALNUM; k++)
 					{
-						initNetwork(Network_Library.CmdProc.CommandMode.binary);
+						initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 						System.Threading.Thread.Sleep(WAIT_TIME);
 						if (okNetWork)
 						{
@@ -1240,7 +1240,7 @@ namespace AppCtrl
 							error_code = AppControl.ErrorCode.NULL;
 							break;
 						case 1:
-							if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E02) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E04) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E17) == 0)
+							if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Receiving_ACK) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.Normal_OK) == 0)
 							{
 								timeout_timer.Start();
 								System.Threading.Thread.Sleep(WAIT_TIME_CMP);
@@ -1265,7 +1265,7 @@ namespace AppCtrl
 										error_code = AppControl.ErrorCode.NULL;
 										break;
 									case 1:
-										if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E04) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.E17) == 0)
+										if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.Normal_OK) == 0)
 										{
 											error_code = AppControl.ErrorCode.SUCCESS;
 										}
@@ -1335,7 +1335,7 @@ namespace AppCtrl
 					int j;
 					for (j = 0; j < CONNECT_TRIALNUM; j++)
 					{
-						initNetwork(Network_Library.CmdProc.CommandMode.binary);
+						initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 						System.Threading.Thread.Sleep(WAIT_TIME);
 						if (okNetWork)
 						{
@@ -1354,7 +1354,7 @@ namespace AppCtrl
 					System.Threading.Thread.Sleep(WAIT_TIME);
 					for (int k = 0; k < CONNECT_TRIALNUM; k++)
 					{
-						initNetwork(Network_Library.CmdProc.CommandMode.binary);
+						initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 						System.Threading.Thread.Sleep(WAIT_TIME);
 						if (okNetWork)
 						{

@@ -65,7 +65,7 @@ namespace AppCtrl
                             break;
 
                         case 1:
-                            if (this.returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.NO_ERROR) == 0)
+                            if (this.returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.Normal_OK) == 0)
                             {
                                 error_code = ErrorCode.SUCCESS;
                             }
@@ -120,7 +120,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //ネットワーク再接続
-                        initNetwork(Network_Library.CmdProc.CommandMode.LAN);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -141,7 +141,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //ネットワーク再接続
-                        initNetwork(Network_Library.CmdProc.CommandMode.LAN);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -213,7 +213,7 @@ namespace AppCtrl
                             break;
 
                         case 1:
-                            if (this.returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.NO_ERROR) == 0)
+                            if (this.returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.Normal_OK) == 0)
                             {
                                 error_code = ErrorCode.SUCCESS;
                             }
@@ -261,7 +261,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //ネットワーク再接続
-                        initNetwork(Network_Library.CmdProc.CommandMode.LAN);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -282,7 +282,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //ネットワーク再接続
-                        initNetwork(Network_Library.CmdProc.CommandMode.LAN);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -363,7 +363,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = false;
                 ctrlCmd.data_transmit_times = 1;
                 ctrlCmd.receive_data_length = 10;
-                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.NORMAL;
+                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.Timeout_6Sec;
 
                 LANCtrl.ParamNum = 1;
                 LANCtrl.SendCommand(ctrlCmd); // ｺﾏﾝﾄﾞ送信
@@ -431,7 +431,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = true;
                 ctrlCmd.data_transmit_times = 1;
                 ctrlCmd.receive_data_length = 10;
-                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.NORMAL;
+                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.Timeout_6Sec;
 
                 LANCtrl.ParamNum = 1;
                 LANCtrl.SendCommand(ctrlCmd); // ｺﾏﾝﾄﾞ送信
@@ -545,7 +545,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //ネットワーク再接続
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -566,7 +566,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //ネットワーク再接続
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -652,9 +652,9 @@ namespace AppCtrl
                             // The first phase accepts out-of-range and not-settable as well as
                             // NO_ERROR as leave to go on. The name bytes are then sent by setData
                             // as a second exchange on the same trial.
-                            if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.PARAMETER_OUT_OF_RANGE) == 0 ||
-                                returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.NOT_SETTABLE) == 0 ||
-                                returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.NO_ERROR) == 0)
+                            if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Receiving_ACK) == 0 ||
+                                returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0 ||
+                                returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.Normal_OK) == 0)
                             {
                                 timeout_timer.Start();
                                 // The second exchange reuses rcv_flag and rcv_status, so it must
@@ -683,9 +683,9 @@ namespace AppCtrl
                                         // The second phase counts the same three return codes as
                                         // success, so PARAMETER_OUT_OF_RANGE or NOT_SETTABLE still
                                         // ends with process_type DO.
-                                        if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.PARAMETER_OUT_OF_RANGE) == 0 ||
-                                            returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.NOT_SETTABLE) == 0 ||
-                                            returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.NO_ERROR) == 0)
+                                        if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Receiving_ACK) == 0 ||
+                                            returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0 ||
+                                            returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.Normal_OK) == 0)
                                         {
                                             error_code = ErrorCode.SUCCESS;
                                         }
@@ -756,7 +756,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //ネットワーク再接続
-                        initNetwork(Network_Library.CmdProc.CommandMode.LAN);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -777,7 +777,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //ネットワーク再接続
-                        initNetwork(Network_Library.CmdProc.CommandMode.LAN);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -828,7 +828,7 @@ namespace AppCtrl
                 // receive length. The reply size is taken from rcvLength after the exchange.
                 ctrlCmd.data_transmit_times = 0;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.NORMAL;
+                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.Timeout_6Sec;
 
                 LANCtrl.ParamNum = 1;
                 LANCtrl.SendCommand(ctrlCmd); // ｺﾏﾝﾄﾞ送信
@@ -941,7 +941,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //ネットワーク再接続
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -962,7 +962,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //ネットワーク再接続
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -1010,7 +1010,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = false;
                 ctrlCmd.data_transmit_times = 0;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.NORMAL;
+                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.Timeout_6Sec;
 
                 LANCtrl.ParamNum = 1;
                 LANCtrl.SendCommand(ctrlCmd); // ｺﾏﾝﾄﾞ送信
@@ -1118,7 +1118,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //ネットワーク再接続
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -1139,7 +1139,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //ネットワーク再接続
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -1207,7 +1207,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = true;
                 ctrlCmd.data_transmit_times = 0;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.NORMAL;
+                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.Timeout_6Sec;
 
                 LANCtrl.ParamNum = 1;
                 LANCtrl.SendCommand(ctrlCmd); // ｺﾏﾝﾄﾞ送信
@@ -1242,7 +1242,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = true;
                 ctrlCmd.data_transmit_times = 0;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.NORMAL;
+                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.Timeout_6Sec;
 
                 LANCtrl.ParamNum = 1;
                 LANCtrl.SendCommand(ctrlCmd); // ｺﾏﾝﾄﾞ送信
@@ -1296,7 +1296,7 @@ namespace AppCtrl
                             break;
 
                         case 1:
-                            if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.NO_ERROR) == 0)
+                            if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.Normal_OK) == 0)
                             {
                                 error_code = ErrorCode.SUCCESS;
                             }
@@ -1345,7 +1345,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //ネットワーク再接続
-                        initNetwork(Network_Library.CmdProc.CommandMode.LAN);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -1366,7 +1366,7 @@ namespace AppCtrl
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         //ネットワーク再接続
-                        initNetwork(Network_Library.CmdProc.CommandMode.LAN);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {

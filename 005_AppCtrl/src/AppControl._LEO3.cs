@@ -20,7 +20,7 @@ namespace AppCtrl
       private bool setPM3_LEO3(
          EnvCmdTypeLEO3 paramType)
       {
-         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.CEDIA) == 0) {
+         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.Cedia) == 0) {
             bool bSkipParam = false;
             byte[] param1 = new byte[2];
             switch (paramType) {
@@ -442,7 +442,7 @@ namespace AppCtrl
             ctrlCmd.b_set = true;
             ctrlCmd.data_transmit_times = 0;
             ctrlCmd.receive_data_length = 0;
-            ctrlCmd.timeout = CmdProc.TimeOutType.EXECUTE;
+            ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 
             switch (paramType) {
                // The DR, DG and DB items send one 512-byte data block with the longer CHART
@@ -452,7 +452,7 @@ namespace AppCtrl
                case EnvCmdTypeLEO3.DB:
                   ctrlCmd.data_transmit_times = 1;
                   ctrlCmd.receive_data_length = 512;
-                  ctrlCmd.timeout = CmdProc.TimeOutType.CHART;
+                  ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_10Sec;
                   bSkipParam = false;
                   break;
                default:
@@ -568,7 +568,7 @@ namespace AppCtrl
                // Reconnects up to CONNECT_TRIALNUM times, waiting WAIT_TIME after each attempt. If
                // the link never comes back, the state becomes RE_BOOT and the method returns.
                for (int j = 0; j < CONNECT_TRIALNUM; j++) {
-                  initNetwork(CmdProc.CommandMode.CEDIA);
+                  initNetwork(CmdProc.CommandMode.Cedia);
                   System.Threading.Thread.Sleep(WAIT_TIME);
                   if (okNetWork == true) {
                      break;
@@ -584,7 +584,7 @@ namespace AppCtrl
                shutDownNetwork();
                System.Threading.Thread.Sleep(WAIT_TIME);
                for (int j = 0; j < CONNECT_TRIALNUM; j++) {
-                  initNetwork(CmdProc.CommandMode.CEDIA);
+                  initNetwork(CmdProc.CommandMode.Cedia);
                   System.Threading.Thread.Sleep(WAIT_TIME);
                   if (okNetWork == true) {
                      break;
@@ -663,7 +663,7 @@ namespace AppCtrl
                      // Error ERR_0001 means the device is waiting for the block data. The same
                      // SSData buffer is then sent with setData as 384 bytes, which matches
                      // receive_data_length in setSSLD_MK6.
-                     if (returnCode.CompareTo(CmdProc.ErrorParam.ERR_0001) == 0) { 
+                     if (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Receiving_ACK) == 0) { 
                         /* グレースケール再送 */
                         timeout_timer.Start();
 
@@ -689,7 +689,7 @@ namespace AppCtrl
                            case 1:
                               // After the block is sent, ERR_0002 is the reply treated as success.
                               // Any other error code counts as a failure.
-                              if (returnCode.CompareTo(CmdProc.ErrorParam.ERR_0002) == 0) {
+                              if (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0) {
                                  error_code = ErrorCode.SUCCESS;
                               } else {
                                  error_code = ErrorCode.GET_ERRORCODE;
@@ -740,7 +740,7 @@ namespace AppCtrl
             } else if (error_code == ErrorCode.TIMEOUT) {	/* ネットワークタイムアウト */
             } else if (error_code == ErrorCode.DISCONNECT) {	/* 通信エラー */
                for (int j = 0; j < CONNECT_TRIALNUM; j++) {
-                  initNetwork(CmdProc.CommandMode.CEDIA);
+                  initNetwork(CmdProc.CommandMode.Cedia);
                   System.Threading.Thread.Sleep(WAIT_TIME);
                   if (okNetWork == true) {
                      break;
@@ -754,7 +754,7 @@ namespace AppCtrl
                shutDownNetwork();
                System.Threading.Thread.Sleep(WAIT_TIME);
                for (int j = 0; j < CONNECT_TRIALNUM; j++) {
-                  initNetwork(CmdProc.CommandMode.CEDIA);
+                  initNetwork(CmdProc.CommandMode.Cedia);
                   System.Threading.Thread.Sleep(WAIT_TIME);
                   if (okNetWork == true) {
                      break;
@@ -787,7 +787,7 @@ namespace AppCtrl
       private bool setSSLD_MK6(
          byte[] data)
       {
-         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.CEDIA) == 0) {
+         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.Cedia) == 0) {
             ctrlCmd.cmd = SS;
             // The data argument is not used here. The 384-byte block itself is sent later by
             // setData, after the device answers ERR_0001.
@@ -797,7 +797,7 @@ namespace AppCtrl
             // The command expects one follow-up transfer of 384 bytes, under the CHART timeout.
             ctrlCmd.data_transmit_times = 1;
             ctrlCmd.receive_data_length = 384;
-            ctrlCmd.timeout = CmdProc.TimeOutType.CHART;
+            ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_10Sec;
 
             LANCtrl.ParamNum = 1;
             LANCtrl.SendCommand(ctrlCmd);
@@ -822,7 +822,7 @@ namespace AppCtrl
       {
          // The Z-series commands are sent only in COMPATIBLE mode, while the PM, SS, IF and IS
          // commands need CEDIA mode.
-         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.COMPATIBLE) == 0) {
+         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.Compatible) == 0) {
             byte[] param1;
             switch (param) {
                case 0:
@@ -925,7 +925,7 @@ namespace AppCtrl
             ctrlCmd.b_set = false;
             ctrlCmd.data_transmit_times = 0;
             ctrlCmd.receive_data_length = 0;
-            ctrlCmd.timeout = CmdProc.TimeOutType.EXECUTE;
+            ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 
             LANCtrl.ParamNum = 1;
             LANCtrl.SendCommand(ctrlCmd);
@@ -947,7 +947,7 @@ namespace AppCtrl
       private bool setZ50(
          byte param)
       {
-         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.COMPATIBLE) == 0) {
+         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.Compatible) == 0) {
             // The send buffer is four bytes, holding param1 followed by param3. This assumes each
             // constant is two bytes; longer ones would make Array.Copy throw ArgumentException.
             byte[] paramData = new byte[4];
@@ -1065,7 +1065,7 @@ namespace AppCtrl
             ctrlCmd.b_set = true;
             ctrlCmd.data_transmit_times = 0;
             ctrlCmd.receive_data_length = 0;
-            ctrlCmd.timeout = CmdProc.TimeOutType.EXECUTE;
+            ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 
             LANCtrl.ParamNum = 1;
             LANCtrl.SendCommand(ctrlCmd);
@@ -1087,7 +1087,7 @@ namespace AppCtrl
       private bool setZE0(
          byte param)
       {
-         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.COMPATIBLE) == 0) {
+         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.Compatible) == 0) {
             byte[] param1;
             switch (param) {
                case 0:
@@ -1111,7 +1111,7 @@ namespace AppCtrl
             ctrlCmd.b_set = true;
             ctrlCmd.data_transmit_times = 0;
             ctrlCmd.receive_data_length = 0;
-            ctrlCmd.timeout = CmdProc.TimeOutType.EXECUTE;
+            ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 
             LANCtrl.ParamNum = 1;
             LANCtrl.SendCommand(ctrlCmd);
@@ -1135,7 +1135,7 @@ namespace AppCtrl
       private bool setZE1(
          byte red, byte green, byte blue)
       {
-         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.COMPATIBLE) == 0) {
+         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.Compatible) == 0) {
             byte[] param1;
             // Each channel is formatted as two uppercase hex digits, so red 255, green 128 and
             // blue 0 give "FF8000", six ASCII bytes.
@@ -1149,7 +1149,7 @@ namespace AppCtrl
             ctrlCmd.b_set = true;
             ctrlCmd.data_transmit_times = 0;
             ctrlCmd.receive_data_length = 0;
-            ctrlCmd.timeout = CmdProc.TimeOutType.EXECUTE;
+            ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 
             LANCtrl.ParamNum = 1;
             LANCtrl.SendCommand(ctrlCmd);
@@ -1173,7 +1173,7 @@ namespace AppCtrl
       private bool getIF(
          byte paramType)
       {
-         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.CEDIA) == 0) {
+         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.Cedia) == 0) {
             byte[] param1, param2;
             switch (paramType) {
                case 0:
@@ -1194,7 +1194,7 @@ namespace AppCtrl
             ctrlCmd.b_set = false;
             ctrlCmd.data_transmit_times = 0;
             ctrlCmd.receive_data_length = 0;
-            ctrlCmd.timeout = CmdProc.TimeOutType.EXECUTE;
+            ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 
             LANCtrl.ParamNum = 1;
             LANCtrl.SendCommand(ctrlCmd);
@@ -1217,7 +1217,7 @@ namespace AppCtrl
       //===================================================================
       private bool getISHD()
       {
-         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.CEDIA) == 0) {
+         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.Cedia) == 0) {
             byte[] param1, param2;
             param1 = HD;
             param2 = null;
@@ -1228,7 +1228,7 @@ namespace AppCtrl
             ctrlCmd.b_set = false;
             ctrlCmd.data_transmit_times = 0;
             ctrlCmd.receive_data_length = 0;
-            ctrlCmd.timeout = CmdProc.TimeOutType.EXECUTE;
+            ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 
             LANCtrl.ParamNum = 1;
             LANCtrl.SendCommand(ctrlCmd);
@@ -1251,7 +1251,7 @@ namespace AppCtrl
       //===================================================================
       private bool getISHL()
       {
-         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.CEDIA) == 0) {
+         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.Cedia) == 0) {
             byte[] param1, param2;
             param1 = HL;
             param2 = null;
@@ -1261,7 +1261,7 @@ namespace AppCtrl
             ctrlCmd.b_set = false;
             ctrlCmd.data_transmit_times = 0;
             ctrlCmd.receive_data_length = 0;
-            ctrlCmd.timeout = CmdProc.TimeOutType.EXECUTE;
+            ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 
             LANCtrl.ParamNum = 1;
             LANCtrl.SendCommand(ctrlCmd);
@@ -1284,7 +1284,7 @@ namespace AppCtrl
       //===================================================================
       private bool getISFS()
       {
-         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.CEDIA) == 0) {
+         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.Cedia) == 0) {
             byte[] param1, param2;
             param1 = FS;
             param2 = null;
@@ -1294,7 +1294,7 @@ namespace AppCtrl
             ctrlCmd.b_set = false;
             ctrlCmd.data_transmit_times = 0;
             ctrlCmd.receive_data_length = 0;
-            ctrlCmd.timeout = CmdProc.TimeOutType.EXECUTE;
+            ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 
             LANCtrl.ParamNum = 1;
             LANCtrl.SendCommand(ctrlCmd);
@@ -1317,7 +1317,7 @@ namespace AppCtrl
       //===================================================================
       private bool getIFHR()
       {
-         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.CEDIA) == 0) {
+         if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.Cedia) == 0) {
             byte[] param1, param2;
             param1 = HR;
             param2 = null;
@@ -1327,7 +1327,7 @@ namespace AppCtrl
             ctrlCmd.b_set = false;
             ctrlCmd.data_transmit_times = 0;
             ctrlCmd.receive_data_length = 0;
-            ctrlCmd.timeout = CmdProc.TimeOutType.EXECUTE;
+            ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 
             LANCtrl.ParamNum = 1;
             LANCtrl.SendCommand(ctrlCmd);
