@@ -61,10 +61,10 @@ namespace AppCtrl
 							this.error_code = AppControl.ErrorCode.NULL;
 							break;
 						case 1:
-							// The first send only announces the table. Only CMD_EXCUTED lets the
+							// The first send only announces the table. Only LONG_Receiving_ACK lets the
 							// 512-byte table follow; any other return code ends this attempt as
 							// GET_ERRORCODE without sending the data.
-							if(returnCode == Network_Library.CmdProc.ErrorParam.CMD_EXCUTED)
+							if(returnCode == Network_Library.CmdProc.ErrorParam.LONG_Receiving_ACK)
 							{
 								//ｺﾏﾝﾄﾞ送信
 								byte[] rcmd;
@@ -93,7 +93,7 @@ namespace AppCtrl
 										this.error_code = AppControl.ErrorCode.NULL;
 										break;
 									case 1:
-										if(returnCode == Network_Library.CmdProc.ErrorParam.CMD_SUCCESS)
+										if(returnCode == Network_Library.CmdProc.ErrorParam.LONG_Received_Over_ACK)
 										{
 											error_code = AppControl.ErrorCode.SUCCESS;
 										}
@@ -155,7 +155,7 @@ namespace AppCtrl
 					// 再接続
 					for(int j = 0; j < this.CONNECT_TRIALNUM; j++)
 					{
-						this.initNetwork(Network_Library.CmdProc.CommandMode.PT);
+						this.initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
 						Thread.Sleep(WAIT_TIME);
 						if(this.okNetWork == true) {break;}
 					}
@@ -172,7 +172,7 @@ namespace AppCtrl
 					Thread.Sleep(WAIT_TIME);
 					for(int j = 0; j < this.CONNECT_TRIALNUM; j++)
 					{
-						this.initNetwork(Network_Library.CmdProc.CommandMode.PT);
+						this.initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
 						Thread.Sleep(WAIT_TIME);
 						if(this.okNetWork == true) {break;}
 					}

@@ -882,7 +882,7 @@ namespace AppCtrl
                         //再接続を試みる
                         for (int cnt = 0; cnt < CONNECT_TRIALNUM; cnt++)
                         {
-                            this.initNetwork(Network_Library.CmdProc.CommandMode.NOTIFICATION);
+                            this.initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                             System.Threading.Thread.Sleep(WAIT_TIME);
 
                             if (this.okNetWork) { break; }
@@ -904,7 +904,7 @@ namespace AppCtrl
                         //再接続を試みる
                         for (int cnt = 0; cnt < CONNECT_TRIALNUM; cnt++)
                         {
-                            this.initNetwork(Network_Library.CmdProc.CommandMode.NOTIFICATION);
+                            this.initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (this.okNetWork) { break; }
                         }

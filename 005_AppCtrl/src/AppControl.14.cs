@@ -302,7 +302,7 @@ namespace AppCtrl
                                     error_code = ErrorCode.NULL;
                                     break;
                                 case 0x01:
-                                    if (returnCode == ErrorParam.SUCCESS)
+                                    if (returnCode == ErrorParam.Normal_OK)
                                         error_code = ErrorCode.SUCCESS;
                                     else
                                         error_code = ErrorCode.GET_ERRORCODE;
@@ -346,7 +346,7 @@ namespace AppCtrl
                             // it never works, RE_BOOT is set and the remaining values are skipped.
                             for (int r = 0; r < CONNECT_TRIALNUM; r++)
                             {
-                                initNetwork(CommandMode.SONY);
+                                initNetwork(CommandMode.Compatible);
                                 Thread.Sleep(WAIT_TIME);
                                 if (okNetWork) { break; }
                             }
@@ -361,7 +361,7 @@ namespace AppCtrl
                             Thread.Sleep(WAIT_TIME);
                             for (int r = 0; r < CONNECT_TRIALNUM; r++)
                             {
-                                initNetwork(CommandMode.SONY);
+                                initNetwork(CommandMode.Compatible);
                                 Thread.Sleep(WAIT_TIME);
                                 if (okNetWork) { break; }
                             }
@@ -473,7 +473,7 @@ namespace AppCtrl
                                 error_code = ErrorCode.NULL;
                                 break;
                             case 0x01:
-                                if (returnCode == ErrorParam.SUCCESS)
+                                if (returnCode == ErrorParam.Normal_OK)
                                     error_code = ErrorCode.SUCCESS;
                                 else
                                     error_code = ErrorCode.GET_ERRORCODE;
@@ -513,7 +513,7 @@ namespace AppCtrl
                     {
                         for (int r = 0; r < CONNECT_TRIALNUM; r++)
                         {
-                            initNetwork(CommandMode.SONY);
+                            initNetwork(CommandMode.Compatible);
                             Thread.Sleep(WAIT_TIME);
                             if (okNetWork) { break; }
                         }
@@ -526,7 +526,7 @@ namespace AppCtrl
                         Thread.Sleep(WAIT_TIME);
                         for (int r = 0; r < CONNECT_TRIALNUM; r++)
                         {
-                            initNetwork(CommandMode.SONY);
+                            initNetwork(CommandMode.Compatible);
                             Thread.Sleep(WAIT_TIME);
                             if (okNetWork) { break; }
                         }
@@ -700,7 +700,7 @@ namespace AppCtrl
                                 error_code = ErrorCode.NULL;
                                 break;
                             case 0x01:
-                                if (returnCode == ErrorParam.SUCCESS)
+                                if (returnCode == ErrorParam.Normal_OK)
                                     error_code = ErrorCode.SUCCESS;
                                 else
                                     error_code = ErrorCode.GET_ERRORCODE;
@@ -748,7 +748,7 @@ namespace AppCtrl
                         // same byte.
                         for (int r = 0; r < CONNECT_TRIALNUM; r++)
                         {
-                            initNetwork(CommandMode.SONY);
+                            initNetwork(CommandMode.Compatible);
                             Thread.Sleep(WAIT_TIME);
                             if (okNetWork) { break; }
                         }
@@ -763,7 +763,7 @@ namespace AppCtrl
                         Thread.Sleep(WAIT_TIME);
                         for (int r = 0; r < CONNECT_TRIALNUM; r++)
                         {
-                            initNetwork(CommandMode.SONY);
+                            initNetwork(CommandMode.Compatible);
                             Thread.Sleep(WAIT_TIME);
                             if (okNetWork) { break; }
                         }
@@ -941,7 +941,7 @@ namespace AppCtrl
                         {
                             for (int r = 0; r < CONNECT_TRIALNUM; r++)
                             {
-                                initNetwork(CommandMode.SONY);
+                                initNetwork(CommandMode.Compatible);
                                 Thread.Sleep(WAIT_TIME);
                                 if (okNetWork) { break; }
                             }
@@ -954,7 +954,7 @@ namespace AppCtrl
                             Thread.Sleep(WAIT_TIME);
                             for (int r = 0; r < CONNECT_TRIALNUM; r++)
                             {
-                                initNetwork(CommandMode.SONY);
+                                initNetwork(CommandMode.Compatible);
                                 Thread.Sleep(WAIT_TIME);
                                 if (okNetWork) { break; }
                             }
@@ -1120,7 +1120,7 @@ namespace AppCtrl
                     {
                         for (int r = 0; r < CONNECT_TRIALNUM; r++)
                         {
-                            initNetwork(CommandMode.SONY);
+                            initNetwork(CommandMode.Compatible);
                             Thread.Sleep(WAIT_TIME);
                             if (okNetWork) { break; }
                         }
@@ -1133,7 +1133,7 @@ namespace AppCtrl
                         Thread.Sleep(WAIT_TIME);
                         for (int r = 0; r < CONNECT_TRIALNUM; r++)
                         {
-                            initNetwork(CommandMode.SONY);
+                            initNetwork(CommandMode.Compatible);
                             Thread.Sleep(WAIT_TIME);
                             if (okNetWork) { break; }
                         }

@@ -96,8 +96,8 @@ namespace AppCtrl
                                        0xF0, 0xF8, 0xFF };
 
         //********送受信コントロール用のインスタンス・定数********
-        private CmdProc.CommandMode CEDIA = CmdProc.CommandMode.CEDIA;
-        private CmdProc.CommandMode COMPATIBLE = CmdProc.CommandMode.COMPATIBLE;
+        private CmdProc.CommandMode CEDIA = CmdProc.CommandMode.Cedia;
+        private CmdProc.CommandMode COMPATIBLE = CmdProc.CommandMode.Compatible;
 
         //********システム用の定数命令********
         private byte[] NULL = new byte[3] { 0x00, 0x00, 0x00 };

@@ -299,7 +299,7 @@ namespace AppCtrl
                     // after each attempt before checking okNetWork.
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.CMD_MODE_COMPATIBLE);
+                        initNetwork(CmdProc.CommandMode.Compatible);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                             break;
@@ -321,7 +321,7 @@ namespace AppCtrl
 
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.CMD_MODE_COMPATIBLE);
+                        initNetwork(CmdProc.CommandMode.Compatible);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                             break;
@@ -566,7 +566,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = false;
                 ctrlCmd.data_transmit_times = 0;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = CmdProc.TimeOutType.TIMEOUT_6S;
+                ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
                 // ParamNum is a shared setting on LANCtrl and ctrlCmd is a shared field, so each
                 // sender resets every field before SendCommand.
                 LANCtrl.ParamNum = 1;
@@ -598,7 +598,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = false;
                 ctrlCmd.data_transmit_times = 0;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = CmdProc.TimeOutType.TIMEOUT_6S;
+                ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
                 LANCtrl.ParamNum = 1;
                 LANCtrl.SendCommand(ctrlCmd);
                 rcv_flag = true;
@@ -665,7 +665,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = true;
                 ctrlCmd.data_transmit_times = 0;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = CmdProc.TimeOutType.TIMEOUT_6S;
+                ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
                 LANCtrl.ParamNum = 1;
                 LANCtrl.SendCommand(ctrlCmd);
                 rcv_flag = true;
@@ -731,7 +731,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = true;
                 ctrlCmd.data_transmit_times = 0;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = CmdProc.TimeOutType.TIMEOUT_6S;
+                ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
                 LANCtrl.ParamNum = 1;
                 LANCtrl.SendCommand(ctrlCmd);
                 rcv_flag = true;
@@ -760,7 +760,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = true;
                 ctrlCmd.data_transmit_times = 0;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = CmdProc.TimeOutType.TIMEOUT_6S;
+                ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
                 LANCtrl.ParamNum = 1;
                 LANCtrl.SendCommand(ctrlCmd);
                 rcv_flag = true;
@@ -822,7 +822,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = false;
                 ctrlCmd.data_transmit_times = 0;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = CmdProc.TimeOutType.TIMEOUT_6S;
+                ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
                 LANCtrl.ParamNum = 1;
                 LANCtrl.SendCommand(ctrlCmd);
                 rcv_flag = true;
@@ -850,7 +850,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = false;
                 ctrlCmd.data_transmit_times = 0;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = CmdProc.TimeOutType.TIMEOUT_6S;
+                ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
                 LANCtrl.ParamNum = 1;
                 LANCtrl.SendCommand(ctrlCmd);
                 rcv_flag = true;
@@ -878,7 +878,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = false;
                 ctrlCmd.data_transmit_times = 0;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = CmdProc.TimeOutType.TIMEOUT_6S;
+                ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
                 LANCtrl.ParamNum = 1;
                 LANCtrl.SendCommand(ctrlCmd);
                 rcv_flag = true;
@@ -929,7 +929,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = false;
                 ctrlCmd.data_transmit_times = 0;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = CmdProc.TimeOutType.TIMEOUT_6S;
+                ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
                 LANCtrl.ParamNum = 1;
                 LANCtrl.SendCommand(ctrlCmd);
                 rcv_flag = true;
@@ -1195,7 +1195,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = false;
                 ctrlCmd.data_transmit_times = 0;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = CmdProc.TimeOutType.TIMEOUT_6S;
+                ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
                 LANCtrl.ParamNum = 1;
                 LANCtrl.SendCommand(ctrlCmd);
                 rcv_flag = true;

@@ -129,17 +129,17 @@ namespace AppCtrl
 				ctrlCmd.b_set = false;
 				ctrlCmd.data_transmit_times = 0;
 				ctrlCmd.receive_data_length = 0;
-				ctrlCmd.timeout = CmdProc.TimeOutType.SETTING;
+				ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 				// The DR, DG and DB reads are the only items here that return a bulk block instead
 				// of a short reply. They ask for one extra data transfer of 512 bytes and use the
-				// longer GETDRDGDB timeout. If a type is added to this test, the receiving side
+				// longer 10-second timeout. If a type is added to this test, the receiving side
 				// must expect the same 512-byte block, or the reply will be cut short or the wait
 				// will end too early.
 				if (paramType == EnvCmdType.DR || paramType == EnvCmdType.DG || paramType == EnvCmdType.DB)
 				{
 					ctrlCmd.data_transmit_times = 1;
 					ctrlCmd.receive_data_length = 512;
-					ctrlCmd.timeout = CmdProc.TimeOutType.GETDRDGDB;
+					ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_10Sec;
 				}
 				// ParamNum must match the one parameter filled in above, because param2 is always
 				// null on this path.
@@ -259,14 +259,14 @@ namespace AppCtrl
 				ctrlCmd.b_set = false;
 				ctrlCmd.data_transmit_times = 0;
 				ctrlCmd.receive_data_length = 0;
-				ctrlCmd.timeout = CmdProc.TimeOutType.SETTING;
+				ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 				// This is the same bulk-block rule as for MK5: DR, DG and DB each expect one
-				// 512-byte transfer and use the GETDRDGDB timeout.
+				// 512-byte transfer and use the 10-second timeout.
 				if (paramType == EnvCmdType.DR || paramType == EnvCmdType.DG || paramType == EnvCmdType.DB)
 				{
 					ctrlCmd.data_transmit_times = 1;
 					ctrlCmd.receive_data_length = 512;
-					ctrlCmd.timeout = CmdProc.TimeOutType.GETDRDGDB;
+					ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_10Sec;
 				}
 				LANCtrl.ParamNum = 1;
 				LANCtrl.SendCommand(ctrlCmd);
@@ -369,14 +369,14 @@ namespace AppCtrl
 				ctrlCmd.b_set = false;
 				ctrlCmd.data_transmit_times = 0;
 				ctrlCmd.receive_data_length = 0;
-				ctrlCmd.timeout = CmdProc.TimeOutType.SETTING;
+				ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 				// This is the same bulk-block rule for the LEO3 enum: one 512-byte transfer with
-				// the GETDRDGDB timeout.
+				// the 10-second timeout.
 				if (paramType == EnvCmdTypeLEO3.DR || paramType == EnvCmdTypeLEO3.DG || paramType == EnvCmdTypeLEO3.DB)
 				{
 					ctrlCmd.data_transmit_times = 1;
 					ctrlCmd.receive_data_length = 512;
-					ctrlCmd.timeout = CmdProc.TimeOutType.GETDRDGDB;
+					ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_10Sec;
 				}
 				LANCtrl.ParamNum = 1;
 				LANCtrl.SendCommand(ctrlCmd);
@@ -402,11 +402,11 @@ namespace AppCtrl
                 ctrlCmd.param1 = SV;
                 ctrlCmd.param2 = null;
                 ctrlCmd.b_set = false;
-                // This reply is a bulk block of 384 bytes, not 512 bytes. It borrows the GETDRDGDB
+                // This reply is a bulk block of 384 bytes, not 512 bytes. It borrows the 10-second
                 // timeout because it arrives the same way, as one extra data transfer.
                 ctrlCmd.data_transmit_times = 1;
                 ctrlCmd.receive_data_length = 384;
-                ctrlCmd.timeout = CmdProc.TimeOutType.GETDRDGDB;
+                ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_10Sec;
                 
                 // There is one parameter, SV, and param2 stays null.
                 LANCtrl.ParamNum = 1;

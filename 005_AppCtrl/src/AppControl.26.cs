@@ -49,9 +49,9 @@ namespace AppCtrl {
 							this.error_code = AppControl.ErrorCode.NULL;
 							break;
 						case(1):	//コマンド送受信
-							// Status 1 means a reply arrived, but only a COMP return code counts
+							// Status 1 means a reply arrived, but only a Normal_OK return code counts
 							// as success. Any other code is passed up as GET_ERRORCODE.
-							if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.COMP) == 0)
+							if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.Normal_OK) == 0)
 								this.error_code = AppControl.ErrorCode.SUCCESS;
 							else 
 								this.error_code = AppControl.ErrorCode.GET_ERRORCODE;
@@ -93,7 +93,7 @@ namespace AppCtrl {
 					// WAIT_TIME after each attempt for okNetWork to settle. If this succeeds, the
 					// outer loop retries the command on its next trial.
 					for (int j = 0; j < CONNECT_TRIALNUM; j++) {
-						this.initNetwork(CmdProc.CommandMode.CEDIA);
+						this.initNetwork(CmdProc.CommandMode.Cedia);
 						System.Threading.Thread.Sleep(AppControl.WAIT_TIME);
 						if (this.okNetWork == true) 
 							break;
@@ -112,7 +112,7 @@ namespace AppCtrl {
 					this.shutDownNetwork();
 					System.Threading.Thread.Sleep(AppControl.WAIT_TIME);
 					for (int j = 0; j < CONNECT_TRIALNUM; j++) {
-						this.initNetwork(CmdProc.CommandMode.CEDIA);
+						this.initNetwork(CmdProc.CommandMode.Cedia);
 						System.Threading.Thread.Sleep(AppControl.WAIT_TIME);
 						if (this.okNetWork == true) 
 							break;
@@ -167,7 +167,7 @@ namespace AppCtrl {
 				this.ctrlCmd.data_transmit_times = 0;
 				this.ctrlCmd.receive_data_length = 0;
 				// The 6000-byte timeout type is used for all PM sends in this file.
-				this.ctrlCmd.timeout = CmdProc.TimeOutType.LENGTH_6000BYTE;
+				this.ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 
 				//パラメータの数を1に設定
 				this.LANCtrl.ParamNum = 1;
@@ -270,7 +270,7 @@ namespace AppCtrl {
 				this.ctrlCmd.b_set = true;
 				this.ctrlCmd.data_transmit_times = 0;
 				this.ctrlCmd.receive_data_length = 0;
-				this.ctrlCmd.timeout = CmdProc.TimeOutType.LENGTH_6000BYTE;
+				this.ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 
 				//パラメータの数を1に設定
 				this.LANCtrl.ParamNum = 1;
@@ -362,7 +362,7 @@ namespace AppCtrl {
 				this.ctrlCmd.b_set = true;
 				this.ctrlCmd.data_transmit_times = 0;
 				this.ctrlCmd.receive_data_length = 0;
-				this.ctrlCmd.timeout = CmdProc.TimeOutType.LENGTH_6000BYTE;
+				this.ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 
 				//パラメータの数を1に設定
 				this.LANCtrl.ParamNum = 1;
@@ -854,7 +854,7 @@ namespace AppCtrl {
 				this.ctrlCmd.b_set = true;
 				this.ctrlCmd.data_transmit_times = 0;
 				this.ctrlCmd.receive_data_length = 0;
-				this.ctrlCmd.timeout = CmdProc.TimeOutType.LENGTH_6000BYTE;
+				this.ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 
 				//パラメータの数を1に設定
 				this.LANCtrl.ParamNum = 1;

@@ -526,12 +526,12 @@ namespace AppCtrl
                 ctrlCmd.receive_data_length = 0;
                 // Six seconds is the wait for an ordinary setting; the readback items below
                 // lengthen it to ten because they return a 512-byte block.
-                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.TIMEOUT_SIX_SECOND;
+                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.Timeout_6Sec;
                 /* DR,DG,DB */
                 if( (paramType == EnvCmdType.DR) || (paramType == EnvCmdType.DG) || (paramType == EnvCmdType.DB) ) {
                     ctrlCmd.data_transmit_times = 1;
                     ctrlCmd.receive_data_length = 512;
-                    ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.TIMEOUT_TEN_SECOND;
+                    ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.Timeout_10Sec;
                 }
                 // Exactly one key/value pair goes with each command, so the method sends one
                 // setting per call.

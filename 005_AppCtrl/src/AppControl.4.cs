@@ -144,9 +144,9 @@ namespace AppCtrl
                     // followed by WAIT_TIME, and it stops at the first one that sets okNetWork.
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        // Reconnection here uses TEST_COMMAND mode. setTestpattern_sstp and
-                        // getInputType reconnect in COMMAND mode instead.
-                        initNetwork(CmdProc.CommandMode.TEST_COMMAND);
+                        // Reconnection here uses Cedia mode, as setTestpattern_sstp does;
+                        // getInputType reconnects in Compatible mode instead.
+                        initNetwork(CmdProc.CommandMode.Cedia);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -175,7 +175,7 @@ namespace AppCtrl
 
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.TEST_COMMAND);
+                        initNetwork(CmdProc.CommandMode.Cedia);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -253,9 +253,9 @@ namespace AppCtrl
 
                         case 1:
                             // A set is accepted only as status 1 with returnCode equal to
-                            // CmdProc.ErrorParam.NumericParam. Any other return code counts as
+                            // CmdProc.ErrorParam.Normal_OK. Any other return code counts as
                             // GET_ERRORCODE and is retried.
-                            if (returnCode.CompareTo(CmdProc.ErrorParam.NumericParam) == 0)
+                            if (returnCode.CompareTo(CmdProc.ErrorParam.Normal_OK) == 0)
                             {
                                 error_code = ErrorCode.SUCCESS;
                             }
@@ -310,9 +310,9 @@ namespace AppCtrl
                 {
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        // Reconnection for a set uses COMMAND mode, not the TEST_COMMAND mode used
+                        // Reconnection for a set uses Cedia mode, the same mode used
                         // by the read requests.
-                        initNetwork(CmdProc.CommandMode.COMMAND);
+                        initNetwork(CmdProc.CommandMode.Cedia);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -336,7 +336,7 @@ namespace AppCtrl
 
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.COMMAND);
+                        initNetwork(CmdProc.CommandMode.Cedia);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -481,8 +481,8 @@ namespace AppCtrl
                 {
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        // Reconnects in TEST_COMMAND mode, as getTestpattern does.
-                        initNetwork(CmdProc.CommandMode.TEST_COMMAND);
+                        // Reconnects in Cedia mode, as getTestpattern does.
+                        initNetwork(CmdProc.CommandMode.Cedia);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -506,7 +506,7 @@ namespace AppCtrl
 
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.TEST_COMMAND);
+                        initNetwork(CmdProc.CommandMode.Cedia);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -651,7 +651,7 @@ namespace AppCtrl
                 {
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.TEST_COMMAND);
+                        initNetwork(CmdProc.CommandMode.Cedia);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -675,7 +675,7 @@ namespace AppCtrl
 
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.TEST_COMMAND);
+                        initNetwork(CmdProc.CommandMode.Cedia);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -1268,8 +1268,8 @@ namespace AppCtrl
                     {
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            // Reconnects in COMMAND mode, matching the compatible-mode query.
-                            initNetwork(CmdProc.CommandMode.COMMAND);
+                            // Reconnects in Compatible mode, matching the compatible-mode query.
+                            initNetwork(CmdProc.CommandMode.Compatible);
 
                             System.Threading.Thread.Sleep(WAIT_TIME);
 
@@ -1293,7 +1293,7 @@ namespace AppCtrl
 
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.COMMAND);
+                            initNetwork(CmdProc.CommandMode.Compatible);
 
                             System.Threading.Thread.Sleep(WAIT_TIME);
 

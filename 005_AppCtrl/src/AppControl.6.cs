@@ -301,7 +301,7 @@ namespace AppCtrl
                                 // caller can ask for a restart.
                                 for (int i = 0; i < this.CONNECT_TRIALNUM; i++)
                                 {
-                                    this.initNetwork(Network_Library.CmdProc.CommandMode.Debug_GET);      // ハード接続初期化
+                                    this.initNetwork(Network_Library.CmdProc.CommandMode.Cedia);      // ハード接続初期化
 
                                     System.Threading.Thread.Sleep(250);
 
@@ -325,7 +325,7 @@ namespace AppCtrl
 
                                 for (int i = 0; i < this.CONNECT_TRIALNUM; i++)
                                 {
-                                    this.initNetwork(Network_Library.CmdProc.CommandMode.Debug_GET);      // ハード接続初期化
+                                    this.initNetwork(Network_Library.CmdProc.CommandMode.Cedia);      // ハード接続初期化
                                     System.Threading.Thread.Sleep(250);
 
                                     if (this.okNetWork) break;
@@ -564,9 +564,9 @@ namespace AppCtrl
                                 {
                                     for (int i = 0; i < this.CONNECT_TRIALNUM; i++)
                                     {
-                                        // Reconnects here use Debug_ADJ mode, unlike the Debug_GET
+                                        // Reconnects here use Compatible mode, unlike the Cedia
                                         // mode used by the plain parameter queries.
-                                        this.initNetwork(Network_Library.CmdProc.CommandMode.Debug_ADJ);      // ハード接続初期化
+                                        this.initNetwork(Network_Library.CmdProc.CommandMode.Compatible);      // ハード接続初期化
                                         System.Threading.Thread.Sleep(250);
 
                                         if (this.okNetWork) break;
@@ -587,7 +587,7 @@ namespace AppCtrl
 
                                     for (int i = 0; i < this.CONNECT_TRIALNUM; i++)
                                     {
-                                        this.initNetwork(Network_Library.CmdProc.CommandMode.Debug_ADJ);      // ハード接続初期化
+                                        this.initNetwork(Network_Library.CmdProc.CommandMode.Compatible);      // ハード接続初期化
                                         System.Threading.Thread.Sleep(250);
 
                                         if (this.okNetWork) break;
@@ -779,7 +779,7 @@ namespace AppCtrl
                         {
                             for (int i = 0; i < this.CONNECT_TRIALNUM; i++)
                             {
-                                this.initNetwork(Network_Library.CmdProc.CommandMode.Debug_GET);      // ハード接続初期化
+                                this.initNetwork(Network_Library.CmdProc.CommandMode.Cedia);      // ハード接続初期化
 
                                 System.Threading.Thread.Sleep(250);
 
@@ -800,7 +800,7 @@ namespace AppCtrl
 
                             for (int i = 0; i < this.CONNECT_TRIALNUM; i++)
                             {
-                                this.initNetwork(Network_Library.CmdProc.CommandMode.Debug_GET);      // ハード接続初期化
+                                this.initNetwork(Network_Library.CmdProc.CommandMode.Cedia);      // ハード接続初期化
                                 System.Threading.Thread.Sleep(250);
 
                                 if (this.okNetWork) break;
@@ -972,7 +972,7 @@ namespace AppCtrl
                         {
                             for (int i = 0; i < this.CONNECT_TRIALNUM; i++)
                             {
-                                this.initNetwork(Network_Library.CmdProc.CommandMode.Debug_GET);      // ハード接続初期化
+                                this.initNetwork(Network_Library.CmdProc.CommandMode.Cedia);      // ハード接続初期化
 
                                 System.Threading.Thread.Sleep(250);
 
@@ -993,7 +993,7 @@ namespace AppCtrl
 
                             for (int i = 0; i < this.CONNECT_TRIALNUM; i++)
                             {
-                                this.initNetwork(Network_Library.CmdProc.CommandMode.Debug_GET);      // ハード接続初期化
+                                this.initNetwork(Network_Library.CmdProc.CommandMode.Cedia);      // ハード接続初期化
                                 System.Threading.Thread.Sleep(250);
 
                                 if (this.okNetWork) break;
@@ -1140,7 +1140,7 @@ namespace AppCtrl
               {
                 for (int i = 0; i < this.CONNECT_TRIALNUM; i++)
                 {
-                  this.initNetwork(Network_Library.CmdProc.CommandMode.Debug_GET);      // ハード接続初期化
+                  this.initNetwork(Network_Library.CmdProc.CommandMode.Cedia);      // ハード接続初期化
 
                   System.Threading.Thread.Sleep(250);
 
@@ -1161,7 +1161,7 @@ namespace AppCtrl
 
                 for (int i = 0; i < this.CONNECT_TRIALNUM; i++)
                 {
-                  this.initNetwork(Network_Library.CmdProc.CommandMode.Debug_GET);      // ハード接続初期化
+                  this.initNetwork(Network_Library.CmdProc.CommandMode.Cedia);      // ハード接続初期化
                   System.Threading.Thread.Sleep(250);
 
                   if (this.okNetWork) break;
@@ -1318,7 +1318,7 @@ namespace AppCtrl
                     {
                         for (int i = 0; i < this.CONNECT_TRIALNUM; i++)
                         {
-                            this.initNetwork(Network_Library.CmdProc.CommandMode.Debug_GET);      // ハード接続初期化
+                            this.initNetwork(Network_Library.CmdProc.CommandMode.Cedia);      // ハード接続初期化
 
                             System.Threading.Thread.Sleep(250);
 
@@ -1339,7 +1339,7 @@ namespace AppCtrl
 
                         for (int i = 0; i < this.CONNECT_TRIALNUM; i++)
                         {
-                            this.initNetwork(Network_Library.CmdProc.CommandMode.Debug_GET);      // ハード接続初期化
+                            this.initNetwork(Network_Library.CmdProc.CommandMode.Cedia);      // ハード接続初期化
                             System.Threading.Thread.Sleep(250);
 
                             if (this.okNetWork) break;

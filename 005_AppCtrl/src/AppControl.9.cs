@@ -382,7 +382,7 @@ namespace AppCtrl
                     // on the next attempt.
                     for (int connect_count = 0; connect_count < CONNECT_TRIALNUM; connect_count++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.PROJECT);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -402,7 +402,7 @@ namespace AppCtrl
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (int connect_count = 0; connect_count < CONNECT_TRIALNUM; connect_count++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.PROJECT);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -731,7 +731,7 @@ namespace AppCtrl
                 {
                     for (int connect_count = 0; connect_count < CONNECT_TRIALNUM; connect_count++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.PROJECT);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -750,7 +750,7 @@ namespace AppCtrl
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (int connect_count = 0; connect_count < CONNECT_TRIALNUM; connect_count++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.PROJECT);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -884,7 +884,7 @@ namespace AppCtrl
                 {
                     for (int connect_count = 0; connect_count < CONNECT_TRIALNUM; connect_count++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.PROJECT);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -903,7 +903,7 @@ namespace AppCtrl
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (int connect_count = 0; connect_count < CONNECT_TRIALNUM; connect_count++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.PROJECT);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -1002,9 +1002,9 @@ namespace AppCtrl
                             this.error_code = ErrorCode.NULL;
                             break;
                         case 1:
-                            // Only ERR401 lets the upload go on. Any other device error code is
-                            // retried as GET_ERRORCODE.
-                            if (returnCode.CompareTo(ErrorParam.ERR401) == 0)
+                            // Only LONG_Receiving_ACK lets the upload go on. Any other device error
+                            // code is retried as GET_ERRORCODE.
+                            if (returnCode.CompareTo(ErrorParam.LONG_Receiving_ACK) == 0)
                             {
                                 // Restarts the timer so the data block has its own timeout.
                                 timeout_timer.Start();
@@ -1036,10 +1036,10 @@ namespace AppCtrl
                                         this.error_code = ErrorCode.NULL;
                                         break;
                                     case 1:
-                                        // After the data block, ERR402 is the expected answer and
-                                        // means success. A data reply (status 0) ends the run as
-                                        // NULL.
-                                        if (returnCode.CompareTo(ErrorParam.ERR402) == 0)
+                                        // After the data block, LONG_Received_Over_ACK is the expected
+                                        // answer and means success. A data reply (status 0) ends the
+                                        // run as NULL.
+                                        if (returnCode.CompareTo(ErrorParam.LONG_Received_Over_ACK) == 0)
                                         {
                                             this.error_code = ErrorCode.SUCCESS;
                                         }
@@ -1099,7 +1099,7 @@ namespace AppCtrl
                 {
                     for (int connect_count = 0; connect_count < CONNECT_TRIALNUM; connect_count++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.PROJECT);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -1118,7 +1118,7 @@ namespace AppCtrl
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (int connect_count = 0; connect_count < CONNECT_TRIALNUM; connect_count++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.PROJECT);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {

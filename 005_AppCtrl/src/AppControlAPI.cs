@@ -617,7 +617,7 @@ namespace AppCtrl
                 this.ctrlCmd.b_set = true;
                 this.ctrlCmd.data_transmit_times = 0;
                 this.ctrlCmd.receive_data_length = 0;
-                this.ctrlCmd.timeout = CmdProc.TimeOutType.SHORT_TIMEOUT;
+                this.ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 
                 // DR, DG and DB expect a reply of up to 512 bytes, so they use one data transmit
                 // and the long timeout instead.
@@ -625,7 +625,7 @@ namespace AppCtrl
                 {
                     this.ctrlCmd.data_transmit_times = 1;
                     this.ctrlCmd.receive_data_length = 512;
-                    this.ctrlCmd.timeout = CmdProc.TimeOutType.LONG_TIMEOUT;
+                    this.ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_10Sec;
                 }
 
                 // One parameter per command.
