@@ -600,11 +600,11 @@ namespace AppCtrl
             try
             {
                 // If the network is down and one reconnect attempt fails, RE_BOOT is set before
-                // showMessage runs. Because that is not CONNECT_NOW, showMessage aborts the
+                // showMessage runs. Because that is not DO, showMessage aborts the
                 // workers, reports the error and closes the form.
                 if (!Program.mainCtrl.OkNetWork)
                 {
-                    Program.mainCtrl.initNetwork(Network_Library.CmdProc.CommandMode.Command);
+                    Program.mainCtrl.initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                     if (!Program.mainCtrl.OkNetWork)
                     {
                         Program.mainCtrl.process_type = AppControl.ProcessType.RE_BOOT;
@@ -655,7 +655,7 @@ namespace AppCtrl
                 // with setToCEDIA afterwards. Every write in between depends on that mode.
                 Program.mainCtrl.setToCompatible();
                 // Each Invoke of showMessage is a connection check. It does nothing while
-                // process_type is CONNECT_NOW, and otherwise tears the form down.
+                // process_type is DO, and otherwise tears the form down.
                 Invoke(delShowMsg);
 
                 Program.mainCtrl.sendN_Comp();
@@ -873,7 +873,7 @@ namespace AppCtrl
                 {
                     if (!Program.mainCtrl.OkNetWork)
                     {
-                        Program.mainCtrl.initNetwork(Network_Library.CmdProc.CommandMode.Command);
+                        Program.mainCtrl.initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         if (!Program.mainCtrl.OkNetWork)
                         {
                             Program.mainCtrl.process_type = AppControl.ProcessType.RE_BOOT;
@@ -1065,7 +1065,7 @@ namespace AppCtrl
             {
                 if (!Program.mainCtrl.OkNetWork)
                 {
-                    Program.mainCtrl.initNetwork(Network_Library.CmdProc.CommandMode.Command);
+                    Program.mainCtrl.initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                     if (!Program.mainCtrl.OkNetWork)
                     {
                         Program.mainCtrl.process_type = AppControl.ProcessType.RE_BOOT;
@@ -1205,7 +1205,7 @@ namespace AppCtrl
             {
                 if (!Program.mainCtrl.OkNetWork)
                 {
-                    Program.mainCtrl.initNetwork(Network_Library.CmdProc.CommandMode.Command);
+                    Program.mainCtrl.initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                     if (!Program.mainCtrl.OkNetWork)
                     {
                         Program.mainCtrl.process_type = AppControl.ProcessType.RE_BOOT;
@@ -1242,7 +1242,7 @@ namespace AppCtrl
             {
                 if (!Program.mainCtrl.OkNetWork)
                 {
-                    Program.mainCtrl.initNetwork(Network_Library.CmdProc.CommandMode.Command);
+                    Program.mainCtrl.initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                     if (!Program.mainCtrl.OkNetWork)
                     {
                         Program.mainCtrl.process_type = AppControl.ProcessType.RE_BOOT;
@@ -1349,13 +1349,13 @@ namespace AppCtrl
 
         /// <summary>
         /// This is a connection check run after each projector command. While process_type is
-        /// CONNECT_NOW it does nothing. Otherwise it aborts every worker and animation thread,
+        /// DO it does nothing. Otherwise it aborts every worker and animation thread,
         /// shows the error, restores the projector state if still connected, and closes back to the
         /// top menu.
         /// </summary>
         private void showMessage()
         {
-            if (Program.mainCtrl.process_type != AppControl.ProcessType.CONNECT_NOW)
+            if (Program.mainCtrl.process_type != AppControl.ProcessType.DO)
             {
                 if (getJPDThread != null)
                 {
@@ -3839,7 +3839,7 @@ namespace AppCtrl
             this.menu_pm_jpd.BackgroundImage = ((Image)(resources.GetObject("menu_pm_jpd.BackgroundImage")));
             this.menu_pm_jpd.BackgroundImageLayout = ImageLayout.Center;
             this.menu_pm_jpd.Location = new Point(30, 30);
-            this.menu_pm_jpd.MenuType = Menu_text.MenuName.PICTURE;
+            this.menu_pm_jpd.MenuType = Menu_text.MenuName.PictureMode;
             this.menu_pm_jpd.Name = "menu_pm_jpd";
             this.menu_pm_jpd.selectIndex = 0;
             this.menu_pm_jpd.Size = new Size(320, 25);
@@ -3853,7 +3853,7 @@ namespace AppCtrl
             this.menu_cp_prof.BackgroundImage = ((Image)(resources.GetObject("menu_cp_prof.BackgroundImage")));
             this.menu_cp_prof.BackgroundImageLayout = ImageLayout.Center;
             this.menu_cp_prof.Location = new Point(30, 30);
-            this.menu_cp_prof.MenuType = Menu_text.MenuName.COLOR_PROFILE;
+            this.menu_cp_prof.MenuType = Menu_text.MenuName.ColorProfile;
             this.menu_cp_prof.Name = "menu_cp_prof";
             this.menu_cp_prof.selectIndex = 0;
             this.menu_cp_prof.Size = new Size(320, 25);
@@ -3891,7 +3891,7 @@ namespace AppCtrl
             this.menu_cp_jpd.BackgroundImage = ((Image)(resources.GetObject("menu_cp_jpd.BackgroundImage")));
             this.menu_cp_jpd.BackgroundImageLayout = ImageLayout.Center;
             this.menu_cp_jpd.Location = new Point(30, 70);
-            this.menu_cp_jpd.MenuType = Menu_text.MenuName.COLOR_PROFILE;
+            this.menu_cp_jpd.MenuType = Menu_text.MenuName.ColorProfile;
             this.menu_cp_jpd.Name = "menu_cp_jpd";
             this.menu_cp_jpd.selectIndex = 0;
             this.menu_cp_jpd.Size = new Size(320, 25);
@@ -4211,7 +4211,7 @@ namespace AppCtrl
             this.menu_gt_jgd.BackgroundImage = ((Image)(resources.GetObject("menu_gt_jgd.BackgroundImage")));
             this.menu_gt_jgd.BackgroundImageLayout = ImageLayout.Center;
             this.menu_gt_jgd.Location = new Point(30, 30);
-            this.menu_gt_jgd.MenuType = Menu_text.MenuName.GAMMADATA;
+            this.menu_gt_jgd.MenuType = Menu_text.MenuName.GammaTable;
             this.menu_gt_jgd.Name = "menu_gt_jgd";
             this.menu_gt_jgd.selectIndex = 0;
             this.menu_gt_jgd.Size = new Size(320, 25);

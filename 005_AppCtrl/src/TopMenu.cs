@@ -41,9 +41,9 @@ namespace AppCtrl
         private bool showMessage()
         {
             // Shared gate after every projector query (model, version, input, color profile). Any
-            // process_type other than OK shows one generic error box and returns false, so callers
+            // process_type other than DO shows one generic error box and returns false, so callers
             // must stop the sequence and restore the hand cursor themselves.
-            if (Program.mainCtrl.process_type != ProcessType.OK)
+            if (Program.mainCtrl.process_type != ProcessType.DO)
             {
                 // The dialog result is not used; the box only has an OK button, so it just blocks
                 // until the user dismisses it.
@@ -133,7 +133,7 @@ namespace AppCtrl
                 // 初期化(まだやっていなければ)：エラー処理は showMessage 内で
 
                 // ネットワーク設定
-                Program.mainCtrl.initNetwork(CommandMode.WIRED);
+                Program.mainCtrl.initNetwork(CommandMode.Cedia);
 
                 // Check ネットワーク
                 if (Program.mainCtrl.OkNetWork == false)
@@ -299,7 +299,7 @@ namespace AppCtrl
                                             // Both _NONE and _OTHER count as having no usable
                                             // signal, so the calibration screen opens only for a
                                             // recognised source type.
-                                            if ((Program.mainCtrl.source_type != SourceType._NONE) && Program.mainCtrl.source_type != SourceType._OTHER)
+                                            if ((Program.mainCtrl.source_type != SourceType.NOSIG) && Program.mainCtrl.source_type != SourceType._OTHER)
                                             {
                                                 m_input_check = true;
                                             }
@@ -444,7 +444,7 @@ namespace AppCtrl
             else
             {
                 // 初期化(まだやっていなければ)：エラー処理は showMessage 内で
-                Program.mainCtrl.initNetwork(CommandMode.WIRED);
+                Program.mainCtrl.initNetwork(CommandMode.Cedia);
 
                 // Check ネットワーク
                 if (Program.mainCtrl.OkNetWork == false)
@@ -575,7 +575,7 @@ namespace AppCtrl
                 //-----------------------------------
                 // 初期化(まだやっていなければ)
                 //-----------------------------------
-                Program.mainCtrl.initNetwork(CommandMode.WIRED);
+                Program.mainCtrl.initNetwork(CommandMode.Cedia);
 
                 if (Program.mainCtrl.OkNetWork == false)
                 {
@@ -664,7 +664,7 @@ namespace AppCtrl
                                 Program.mainCtrl.PJ_Type == ProjectorType.ZP
                             )
                             {
-                                if ((Program.mainCtrl.source_type != SourceType._NONE) && Program.mainCtrl.source_type != SourceType._OTHER)
+                                if ((Program.mainCtrl.source_type != SourceType.NOSIG) && Program.mainCtrl.source_type != SourceType._OTHER)
                                 {
                                     m_check = true;
                                 }
@@ -809,7 +809,7 @@ namespace AppCtrl
             else
             {
                 // 初期化(まだやっていなければ)：エラー処理は showMessage 内で
-                Program.mainCtrl.initNetwork(CommandMode.WIRED);
+                Program.mainCtrl.initNetwork(CommandMode.Cedia);
 
                 if (Program.mainCtrl.OkNetWork == false)
                 {
@@ -953,7 +953,7 @@ namespace AppCtrl
                                 Program.mainCtrl.PJ_Type == ProjectorType.ZP
                             )
                             {
-                                if ((Program.mainCtrl.source_type != SourceType._NONE) && Program.mainCtrl.source_type != SourceType._OTHER)
+                                if ((Program.mainCtrl.source_type != SourceType.NOSIG) && Program.mainCtrl.source_type != SourceType._OTHER)
                                 {
                                     m_input_check = true;
                                 }
@@ -1168,7 +1168,7 @@ namespace AppCtrl
             else
             {
                 // 初期化(まだやっていなければ)：エラー処理は showMessage 内で
-                Program.mainCtrl.initNetwork(CommandMode.WIRED);
+                Program.mainCtrl.initNetwork(CommandMode.Cedia);
 
                 // Check ネットワーク
                 if (Program.mainCtrl.OkNetWork == false)

@@ -343,10 +343,10 @@ namespace AppCtrl
         {
             bool dynamic;
 
-            // Runs on the UI thread after each device call. A process_type other than NONE is
+            // Runs on the UI thread after each device call. A process_type other than DO is
             // treated as a failure. The worker threads are stopped, the projector modes changed on
             // load are restored, and the form closes back to the top menu.
-            if (Program.mainCtrl.process_type != AppControl.ProcessType.NONE)
+            if (Program.mainCtrl.process_type != AppControl.ProcessType.DO)
             {
                 // showMessage is reached through Invoke from the worker itself, so aborting that
                 // thread here also aborts the thread waiting in Invoke.

@@ -862,11 +862,11 @@ namespace AppCtrl
             this.Invoke(onEnabled, new object[] {false});
             this.Invoke(swLoading, new object[] { true });
 
-            // The link is opened here in serial mode only when it is not already open. A failed
+            // The link is opened here in Cedia mode only when it is not already open. A failed
             // open ends the form through showMessage, and the values are not read.
             if (!Program.mainCtrl.OkNetWork)
             {
-                Program.mainCtrl.initNetwork(CommandMode.SERIAL_MODE);
+                Program.mainCtrl.initNetwork(CommandMode.Cedia);
                 if (!Program.mainCtrl.OkNetWork)
                 {
                     Program.mainCtrl.process_type = AppControl.ProcessType.RE_BOOT;
@@ -917,7 +917,7 @@ namespace AppCtrl
             // further clicks.
             if (!Program.mainCtrl.OkNetWork)
             {
-                Program.mainCtrl.initNetwork(CommandMode.SERIAL_MODE);
+                Program.mainCtrl.initNetwork(CommandMode.Cedia);
                 if (!Program.mainCtrl.OkNetWork)
                 {
                     Program.mainCtrl.process_type = AppControl.ProcessType.RE_BOOT;
@@ -947,9 +947,9 @@ namespace AppCtrl
         //　エラー終了前にメッセージを表示する。
         private void showMessage()
         {
-            // Anything other than NORMAL is treated as an error. After the dialog, control returns
+            // Anything other than DO is treated as an error. After the dialog, control returns
             // to the top menu and this form closes.
-            if (Program.mainCtrl.process_type != AppControl.ProcessType.NORMAL)
+            if (Program.mainCtrl.process_type != AppControl.ProcessType.DO)
             {
                 DialogResult result = MessageBox.Show(this,
                     Program.mainCtrl.rm.GetString("str_error_1"),

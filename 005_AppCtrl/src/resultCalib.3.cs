@@ -13,7 +13,7 @@ namespace AppCtrl
             resultCalib.delegateShowMessage showMessage = new resultCalib.delegateShowMessage(this.showMessage);
             if (!AppCtrl.Program.mainCtrl.OkNetWork)
             {
-                AppCtrl.Program.mainCtrl.initNetwork(Network_Library.CmdProc.CommandMode.PROJECTOR);
+                AppCtrl.Program.mainCtrl.initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                 // If reconnecting fails, the process type is set to RE_BOOT and the method returns
                 // before anything is written.
                 if (!AppCtrl.Program.mainCtrl.OkNetWork)

@@ -73,11 +73,11 @@ namespace AppCtrl
                 // Read once per level. It chooses the coefficient table for all steps of this
                 // level, so a change in ldCurrent during the steps would not change the bank.
                 bankNo = Program.mainCtrl.getM2BankNo_LEO3();
-                // Any process state other than NONE ends the method right here. ldCurrent,
+                // Any process state other than DO ends the method right here. ldCurrent,
                 // cineFilter and the aperture values are then left as this level set them, not
                 // restored.
                 Program.mainCtrl.setToCompatible();
-                if (Program.mainCtrl.process_type != ProcessType.NONE)
+                if (Program.mainCtrl.process_type != ProcessType.DO)
                 {
                     return;
                 }
@@ -1332,9 +1332,9 @@ namespace AppCtrl
             }
 
             // Switches back only after all four levels are written. A process state other than
-            // NONE here skips the restoration below.
+            // DO here skips the restoration below.
             Program.mainCtrl.setToCEDIA();
-            if (Program.mainCtrl.process_type != ProcessType.NONE)
+            if (Program.mainCtrl.process_type != ProcessType.DO)
             {
                 return;
             }

@@ -94,11 +94,11 @@ namespace AppCtrl
 			{
 				num = 0;
 			}
-			// If switching modes leaves process_type anything other than General, the method
+			// If switching modes leaves process_type anything other than DO, the method
 			// returns before anything is written. In that case nothing is changed and nothing
 			// needs to be restored.
 			Program.mainCtrl.setToCompatible();
-			if (Program.mainCtrl.process_type != ProcessType.General)
+			if (Program.mainCtrl.process_type != AppControl.ProcessType.DO)
 			{
 				return;
 			}
@@ -1286,10 +1286,10 @@ namespace AppCtrl
 				this.cntStep++;
 			}
             // This is the mode switch that pairs with setToCompatible above. If process_type is no
-            // longer General afterwards, the method returns before the measurements and settings
+            // longer DO afterwards, the method returns before the measurements and settings
             // are restored.
             Program.mainCtrl.setToCEDIA();
-			if (Program.mainCtrl.process_type != ProcessType.General)
+			if (Program.mainCtrl.process_type != AppControl.ProcessType.DO)
 			{
 				return;
 			}

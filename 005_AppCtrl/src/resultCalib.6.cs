@@ -16,9 +16,9 @@ namespace AppCtrl
         /// </summary>
         private void showMessage()
         {
-            // The warning and the rollback run only when the process type is not PG_ELAPSC.
+            // The warning and the rollback run only when the process type is not DO.
             // Otherwise this method does nothing.
-            if (Program.mainCtrl.process_type != AppControl.ProcessType.PG_ELAPSC)
+            if (Program.mainCtrl.process_type != AppControl.ProcessType.DO)
             {
                 if (saveThread != null)
                 {

@@ -451,7 +451,7 @@ namespace AppCtrl
             // ネットワークでつながれていない場合
             if (!Program.mainCtrl.OkNetWork)
             {
-                Program.mainCtrl.initNetwork(Network_Library.CmdProc.CommandMode.Monitor);
+                Program.mainCtrl.initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                 // If the network still cannot be reached after a retry, the process type is set to
                 // reboot, the message is shown and the save stops. formClose is not called in this
                 // case.
@@ -575,7 +575,7 @@ namespace AppCtrl
             // ネットワークでつながれていない場合
             if (!Program.mainCtrl.OkNetWork)
             {
-                Program.mainCtrl.initNetwork(Network_Library.CmdProc.CommandMode.Monitor);
+                Program.mainCtrl.initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                 if (!Program.mainCtrl.OkNetWork)
                 {
                     Program.mainCtrl.process_type = ProcessType.RE_BOOT;

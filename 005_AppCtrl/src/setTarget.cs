@@ -171,7 +171,7 @@ namespace AppCtrl
                 {
                     this.pictureAdjust.Visible = false;
                     this.osdItem10.Visible = true;
-                    this.osdItem9.MenuType = Menu_text.MenuName.GammaCalibResultKai;
+                    this.osdItem9.MenuType = Menu_text.MenuName.CalibResult;
                 }
                 this.osdItem9.Visible = true;
                 this.GammaCalibResult_name.Visible = true;
@@ -1205,7 +1205,7 @@ namespace AppCtrl
                 {
                     this.osdItem11.MenuType = Menu_slider.MenuName.LDCurrent;
                 }
-                this.osdItem6.MenuType = Menu_text.MenuName.LaserPower;
+                this.osdItem6.MenuType = Menu_text.MenuName.LDPower;
             }
             else
             {
@@ -1318,17 +1318,17 @@ namespace AppCtrl
 
                     case "2":
                         this.osdItem10.WindowText = "HDR10+";
-                        this.osdItem4.MenuType = Menu_text.MenuName.GammaHDR;
+                        this.osdItem4.MenuType = Menu_text.MenuName.ToneMapping;
                         break;
 
                     case "3":
                         this.osdItem10.WindowText = "HDR10";
-                        this.osdItem4.MenuType = Menu_text.MenuName.GammaHDR;
+                        this.osdItem4.MenuType = Menu_text.MenuName.ToneMapping;
                         break;
 
                     case "4":
                         this.osdItem10.WindowText = "HLG";
-                        this.osdItem4.MenuType = Menu_text.MenuName.GammaHDR;
+                        this.osdItem4.MenuType = Menu_text.MenuName.ToneMapping;
                         break;
 
                     default:
@@ -4036,7 +4036,7 @@ namespace AppCtrl
             this.getOSDVal();
             if (!Program.mainCtrl.OkNetWork)
             {
-                Program.mainCtrl.initNetwork(CommandMode.TCP_Command);
+                Program.mainCtrl.initNetwork(CommandMode.Cedia);
                 if (!Program.mainCtrl.OkNetWork)
                 {
                     return;
@@ -4086,7 +4086,7 @@ namespace AppCtrl
             base.Invoke(swLoading, new object[] { true });
             if (!Program.mainCtrl.OkNetWork)
             {
-                Program.mainCtrl.initNetwork(CommandMode.TCP_Command);
+                Program.mainCtrl.initNetwork(CommandMode.Cedia);
                 if (!Program.mainCtrl.OkNetWork)
                 {
                     return;
@@ -4544,7 +4544,7 @@ namespace AppCtrl
             this.osdItem7.BackgroundImageLayout = ImageLayout.Center;
             this.osdItem7.Enabled = false;
             this.osdItem7.Location = new Point(425, 394);
-            this.osdItem7.MenuType = Menu_text.MenuName.CineFilter;
+            this.osdItem7.MenuType = Menu_text.MenuName.Filter;
             this.osdItem7.Name = "osdItem7";
             this.osdItem7.selectIndex = 0;
             this.osdItem7.Size = new Size(320, 25);

@@ -322,7 +322,7 @@ namespace AppCtrl
             try
             {
                 /* [Update Calibration data] - Step 1 */
-                Program.mainCtrl.initNetwork(CommandMode.Normal);
+                Program.mainCtrl.initNetwork(CommandMode.Cedia);
 
                 if (Program.mainCtrl.OkNetWork)
                 {
@@ -1101,7 +1101,7 @@ namespace AppCtrl
                 }
 
                 /* [Write Calibration data] - Step 1 */
-                Program.mainCtrl.initNetwork(CommandMode.Normal);
+                Program.mainCtrl.initNetwork(CommandMode.Cedia);
                 if (Program.mainCtrl.OkNetWork)
                 {
                     Program.mainCtrl.getEcoMode();
@@ -1399,7 +1399,7 @@ namespace AppCtrl
             }
             else
             {
-                Program.mainCtrl.initNetwork(CommandMode.Normal);
+                Program.mainCtrl.initNetwork(CommandMode.Cedia);
 
                 if (Program.mainCtrl.OkNetWork)
                 {
