@@ -59,6 +59,11 @@ namespace AppCtrl
         /// readMatrixFromSAX calls, makeM0Data and two writeMatrixToSAX calls.
         /// </summary>
         private const int COLOR_CALC_STEP = 6;
+        /// <summary>
+        /// This is the number of 256-byte blocks in one colour's P1 table (4096 entries of 2
+        /// bytes), the offsets writeEachLutToSAX takes for type 2.
+        /// </summary>
+        private enum T_CODE_SPAN { MEAS = 32 }
 
         /// <summary>
         /// This wait is in milliseconds, taken before setBypass on the models that use it.

@@ -31,7 +31,7 @@ namespace AppCtrl
             // RE_BOOT and the message is shown, and nothing is written or counted.
             if (!Program.mainCtrl.OkNetWork)
             {
-                Program.mainCtrl.initNetwork(Network_Library.CmdProc.CommandMode.Normal);
+                Program.mainCtrl.initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                 if (!Program.mainCtrl.OkNetWork)
                 {
                     Program.mainCtrl.process_type = AppControl.ProcessType.RE_BOOT;
@@ -168,10 +168,10 @@ namespace AppCtrl
                         // null array, falls back to set 0.
                         type_x = 0;
                     }
-                    // Compatible mode must be active before the M2 writes. A non-NULL process_type
+                    // Compatible mode must be active before the M2 writes. A non-DO process_type
                     // after the switch aborts the stage before anything is written.
                     Program.mainCtrl.setToCompatible();	// Control Calc value
-                    if (Program.mainCtrl.process_type != ProcessType.NULL)
+                    if (Program.mainCtrl.process_type != ProcessType.DO)
                     {
                         return;
                     }
@@ -1422,10 +1422,10 @@ namespace AppCtrl
                         base.Invoke(show);
                         cntStep++;
                     }
-                    // Mode goes back to CEDIA after the last combination. A non-NULL process_type
+                    // Mode goes back to CEDIA after the last combination. A non-DO process_type
                     // here returns before the originals below are put back.
                     Program.mainCtrl.setToCEDIA();	//Dicom
-                    if (Program.mainCtrl.process_type != ProcessType.NULL)
+                    if (Program.mainCtrl.process_type != ProcessType.DO)
                     {
                         return;
                     }
@@ -1503,10 +1503,10 @@ namespace AppCtrl
             //complete
             if (Program.mainCtrl.aperture_before != null)
             {
-                // A saved aperture is written back to the DARKROOM_DARK target and then cleared,
+                // A saved aperture is written back with code 5 (lens aperture) and then cleared,
                 // so it is restored only once.
                 Program.mainCtrl.adjParam.lensAperture = Program.mainCtrl.aperture_before;
-                Program.mainCtrl.setPctAdjParam(MainControl.WriteTarget.DARKROOM_DARK);
+                Program.mainCtrl.setPctAdjParam(5);
                 Program.mainCtrl.aperture_before = null;
             }
             // The form is closed only at the end of a full pass. The early returns leave it open.
