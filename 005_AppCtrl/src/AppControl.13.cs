@@ -413,10 +413,10 @@ namespace AppCtrl
         {
             // In PJLink mode the projector is switched to CEDIA before pattern commands; each
             // command step aborts with 0 when process_type is no longer NORMAL_PROCESS.
-            if (LANCtrl.GetCommandMode() == CmdProc.CommandMode.PJLink)
+            if (LANCtrl.GetCommandMode() == CmdProc.CommandMode.Compatible)
             {
                 setToCEDIA();       // Set command mode to CEDIA
-                if (process_type != ProcessType.NORMAL_PROCESS)
+                if (process_type != ProcessType.DO)
                 {
                     return 0;
                 }
@@ -427,7 +427,7 @@ namespace AppCtrl
                 this.source_type == SourceType._2D4K24Hz)
             {
                 setSaxPattern((ushort)1, true);              // 2Dソース用のテストパターン出力
-                if (process_type != ProcessType.NORMAL_PROCESS)
+                if (process_type != ProcessType.DO)
                 {
                     return 0;
                 }
@@ -435,7 +435,7 @@ namespace AppCtrl
             else if (this.source_type == SourceType._3D24Hz)                      // elseif 映像入力が3D24Hzなら
             {
                 setSaxPattern((ushort)3, true);              // 3D24Hzソース用のテストパターン出力
-                if (process_type != ProcessType.NORMAL_PROCESS)
+                if (process_type != ProcessType.DO)
                 {
                     return 0;
                 }
@@ -443,7 +443,7 @@ namespace AppCtrl
             else if (this.source_type == SourceType._3D60Hz)                      // elseif 映像入力が3D60Hzなら
             {
                 setSaxPattern((ushort)5, true);              // 3D60Hzソース用のテストパターン出力
-                if (process_type != ProcessType.NORMAL_PROCESS)
+                if (process_type != ProcessType.DO)
                 {
                     return 0;
                 }
@@ -451,14 +451,14 @@ namespace AppCtrl
             else                                  // その他の映像入力なら
             {
                 setSaxPattern((ushort)1, false);             // 2Dソース用のテストパターン出力
-                if (process_type != ProcessType.NORMAL_PROCESS)
+                if (process_type != ProcessType.DO)
                 {
                     return 0;
                 }
             }
 
             setToCompatible();                             // 互換モードに設定
-            if (process_type != ProcessType.NORMAL_PROCESS)
+            if (process_type != ProcessType.DO)
             {
                 return 0;
             }
@@ -488,10 +488,10 @@ namespace AppCtrl
         }
         public int startCalib_leo3()
         {
-            if (LANCtrl.GetCommandMode() == CmdProc.CommandMode.PJLink)
+            if (LANCtrl.GetCommandMode() == CmdProc.CommandMode.Compatible)
             {
                 setToCEDIA();       // Set command mode to CEDIA
-                if (process_type != ProcessType.NORMAL_PROCESS)
+                if (process_type != ProcessType.DO)
                 {
                     return 0;
                 }
@@ -532,7 +532,7 @@ namespace AppCtrl
         public void stopCalib()
         {
             setToCEDIA();
-            if (process_type != ProcessType.NORMAL_PROCESS)
+            if (process_type != ProcessType.DO)
             {
                 return;
             }
@@ -584,7 +584,7 @@ namespace AppCtrl
                 // Step levels are 8-bit values shifted left by 4 to fill the 12-bit level field.
                 // Example: 128 becomes 2048.
                 setSaxPatternLevel((ushort)(data[step] << 4), 0, 0);         // 測定対象階調をセットする（R）
-                if (process_type != ProcessType.NORMAL_PROCESS)
+                if (process_type != ProcessType.DO)
                 {
                     return 0.0;
                 }
@@ -592,7 +592,7 @@ namespace AppCtrl
             else if (color == 1)
             {
                 setSaxPatternLevel(0, (ushort)(data[step] << 4), 0);         // 測定対象階調をセットする（G）
-                if (process_type != ProcessType.NORMAL_PROCESS)
+                if (process_type != ProcessType.DO)
                 {
                     return 0.0;
                 }
@@ -600,7 +600,7 @@ namespace AppCtrl
             else if (color == 2)
             {
                 setSaxPatternLevel(0, 0, (ushort)(data[step] << 4));         // 測定対象階調をセットする（B）
-                if (process_type != ProcessType.NORMAL_PROCESS)
+                if (process_type != ProcessType.DO)
                 {
                     return 0.0;
                 }
@@ -664,7 +664,7 @@ namespace AppCtrl
             if (color == 0)
             {
                 setSaxPatternLevel_leo3((ushort)(data[step] << 4), 0, 0);         // 測定対象階調をセットする（R）
-                if (process_type != ProcessType.NORMAL_PROCESS)
+                if (process_type != ProcessType.DO)
                 {
                     return 0.0;
                 }
@@ -672,7 +672,7 @@ namespace AppCtrl
             else if (color == 1)
             {
                 setSaxPatternLevel_leo3(0, (ushort)(data[step] << 4), 0);         // 測定対象階調をセットする（G）
-                if (process_type != ProcessType.NORMAL_PROCESS)
+                if (process_type != ProcessType.DO)
                 {
                     return 0.0;
                 }
@@ -680,7 +680,7 @@ namespace AppCtrl
             else if (color == 2)
             {
                 setSaxPatternLevel_leo3(0, 0, (ushort)(data[step] << 4));         // 測定対象階調をセットする（B）
-                if (process_type != ProcessType.NORMAL_PROCESS)
+                if (process_type != ProcessType.DO)
                 {
                     return 0.0;
                 }
@@ -724,7 +724,7 @@ namespace AppCtrl
             if (step == 0)
             {
                 setSaxPatternLevel((ushort)(this.COLOR_MEASUREVAL << 4), (ushort)(this.COLOR_MEASUREVAL << 4), (ushort)(this.COLOR_MEASUREVAL << 4));         // 測定対象階調をセットする（W）
-                if (process_type != ProcessType.NORMAL_PROCESS)
+                if (process_type != ProcessType.DO)
                 {
                     return 0.0;
                 }
@@ -732,7 +732,7 @@ namespace AppCtrl
             else if (step == 1)
             {
                 setSaxPatternLevel((ushort)(this.COLOR_MEASUREVAL << 4), 0, 0);         // 測定対象階調をセットする（R）
-                if (process_type != ProcessType.NORMAL_PROCESS)
+                if (process_type != ProcessType.DO)
                 {
                     return 0.0;
                 }
@@ -740,7 +740,7 @@ namespace AppCtrl
             else if (step == 2)
             {
                 setSaxPatternLevel(0, (ushort)(this.COLOR_MEASUREVAL << 4), 0);         // 測定対象階調をセットする（G）
-                if (process_type != ProcessType.NORMAL_PROCESS)
+                if (process_type != ProcessType.DO)
                 {
                     return 0.0;
                 }
@@ -748,7 +748,7 @@ namespace AppCtrl
             else if (step == 3)
             {
                 setSaxPatternLevel(0, 0, (ushort)(this.COLOR_MEASUREVAL << 4));         // 測定対象階調をセットする（B）
-                if (process_type != ProcessType.NORMAL_PROCESS)
+                if (process_type != ProcessType.DO)
                 {
                     return 0.0;
                 }
@@ -756,7 +756,7 @@ namespace AppCtrl
             else
             {
                 setSaxPatternLevel((ushort)(this.COLOR_MEASUREVAL << 4), (ushort)(this.COLOR_MEASUREVAL << 4), (ushort)(this.COLOR_MEASUREVAL << 4));         // 測定対象階調をセットする（W）
-                if (process_type != ProcessType.NORMAL_PROCESS)
+                if (process_type != ProcessType.DO)
                 {
                     return 0.0;
                 }
@@ -797,7 +797,7 @@ namespace AppCtrl
             if (step == 0)
             {
                 setSaxPatternLevel_leo3((ushort)(this.COLOR_MEASUREVAL << 4), (ushort)(this.COLOR_MEASUREVAL << 4), (ushort)(this.COLOR_MEASUREVAL << 4));         // 測定対象階調をセットする（W）
-                if (process_type != ProcessType.NORMAL_PROCESS)
+                if (process_type != ProcessType.DO)
                 {
                     return 0.0;
                 }
@@ -805,7 +805,7 @@ namespace AppCtrl
             else if (step == 1)
             {
                 setSaxPatternLevel_leo3((ushort)(this.COLOR_MEASUREVAL << 4), 0, 0);         // 測定対象階調をセットする（R）
-                if (process_type != ProcessType.NORMAL_PROCESS)
+                if (process_type != ProcessType.DO)
                 {
                     return 0.0;
                 }
@@ -813,7 +813,7 @@ namespace AppCtrl
             else if (step == 2)
             {
                 setSaxPatternLevel_leo3(0, (ushort)(this.COLOR_MEASUREVAL << 4), 0);         // 測定対象階調をセットする（G）
-                if (process_type != ProcessType.NORMAL_PROCESS)
+                if (process_type != ProcessType.DO)
                 {
                     return 0.0;
                 }
@@ -821,7 +821,7 @@ namespace AppCtrl
             else if (step == 3)
             {
                 setSaxPatternLevel_leo3(0, 0, (ushort)(this.COLOR_MEASUREVAL << 4));         // 測定対象階調をセットする（B）
-                if (process_type != ProcessType.NORMAL_PROCESS)
+                if (process_type != ProcessType.DO)
                 {
                     return 0.0;
                 }
@@ -829,7 +829,7 @@ namespace AppCtrl
             else
             {
                 setSaxPatternLevel_leo3((ushort)(this.COLOR_MEASUREVAL << 4), (ushort)(this.COLOR_MEASUREVAL << 4), (ushort)(this.COLOR_MEASUREVAL << 4));         // 測定対象階調をセットする（W）
-                if (process_type != ProcessType.NORMAL_PROCESS)
+                if (process_type != ProcessType.DO)
                 {
                     return 0.0;
                 }

@@ -33,7 +33,7 @@ namespace AppCtrl
                 // First attempt is the plain connect. On success the callbacks are wired up before
                 // the command mode is set, so no reply can come in with no handler.
                 result = LANCtrl.Connect(IP_adrs, portNum);
-                if (result.CompareTo(CmdProc.Result.SUCCESS) == 0)
+                if (result.CompareTo(CmdProc.Result.CON_OK) == 0)
                 {
                     LANCtrl.SetReceiveDataCallback(new Network_Library.CmdProc.SendReceiveDataToApp(RecieveData));
                     LANCtrl.SetErrorCallback(new Network_Library.CmdProc.SendErrorCodeToApp(ProcessErrorCode));
@@ -45,11 +45,11 @@ namespace AppCtrl
                     // checkComMode true means the link is in COMPATIBLE mode. setToCompatible
                     // returns early unless it is false, and setToCEDIA returns early if it is
                     // true.
-                    if (mode == Network_Library.CmdProc.CommandMode.COMPATIBLE)
+                    if (mode == Network_Library.CmdProc.CommandMode.Cedia)
                     {
                         checkComMode = true;
                     }
-                    else if (mode == Network_Library.CmdProc.CommandMode.CEDIA)
+                    else if (mode == Network_Library.CmdProc.CommandMode.Compatible)
                     {
                         checkComMode = false;
                     }
@@ -58,7 +58,7 @@ namespace AppCtrl
 
                     okNetWork = true;
                 }
-                else if (result.CompareTo(CmdProc.Result.NOT_CONNECT) == 0)
+                else if (result.CompareTo(CmdProc.Result.CON_NG) == 0)
                 {
                     okNetWork = false;
                 }
@@ -74,7 +74,7 @@ namespace AppCtrl
                 }
                 // A parameter error from the plain connect means the address itself was rejected,
                 // so a password attempt would fail the same way.
-                if (result.CompareTo(CmdProc.Result.PARAM_ERR) == 0)
+                if (result.CompareTo(CmdProc.Result.CON_NOTRES) == 0)
                 {//IPが不正であれば、通電検査を行わない
                     return;
                 }
@@ -94,7 +94,7 @@ namespace AppCtrl
             // Uses the password chosen by current_pass. That index has to be inside network_pass.
             result = LANCtrl.Connect_pass(IP_adrs, portNum, Program.mainCtrl.network_pass[Program.mainCtrl.current_pass]);
 
-            if (result.CompareTo(CmdProc.Result.SUCCESS) == 0)
+            if (result.CompareTo(CmdProc.Result.CON_OK) == 0)
             {
 
                 LANCtrl.SetReceiveDataCallback(new Network_Library.CmdProc.SendReceiveDataToApp(RecieveData));
@@ -105,18 +105,18 @@ namespace AppCtrl
                 // Either way it is in place before this method returns.
                 LocUS = true;
                 LANCtrl.SetCommandMode(mode);
-                if (mode == Network_Library.CmdProc.CommandMode.COMPATIBLE)
+                if (mode == Network_Library.CmdProc.CommandMode.Cedia)
                 {
                     checkComMode = true;
                 }
-                else if (mode == Network_Library.CmdProc.CommandMode.CEDIA)
+                else if (mode == Network_Library.CmdProc.CommandMode.Compatible)
                 {
                     checkComMode = false;
                 }
 
                 okNetWork = true;
             }
-            else if (result.CompareTo(CmdProc.Result.NOT_CONNECT) == 0)
+            else if (result.CompareTo(CmdProc.Result.CON_NG) == 0)
             {
                 okNetWork = false;
             }
@@ -207,7 +207,7 @@ namespace AppCtrl
                         case 1:
                             // A reply with no error code counts as success here. checkComMode is
                             // cleared both here and in the success branch below.
-                            if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.NotError) == 0)
+                            if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.Normal_OK) == 0)
                             {
                                 checkComMode = false;
                                 error_code = ErrorCode.SUCCESS;
@@ -256,7 +256,7 @@ namespace AppCtrl
                     // true.
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                         {
@@ -278,7 +278,7 @@ namespace AppCtrl
                     Thread.Sleep(WAIT_TIME);
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                         {
@@ -363,7 +363,7 @@ namespace AppCtrl
                             break;
 
                         case 1:
-                            if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.NotError) == 0)
+                            if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.Normal_OK) == 0)
                             {
                                 error_code = ErrorCode.SUCCESS;
                             }
@@ -408,7 +408,7 @@ namespace AppCtrl
                     // Reconnects in CEDIA mode, since that is the mode being set.
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                         {
@@ -428,7 +428,7 @@ namespace AppCtrl
                     Thread.Sleep(WAIT_TIME);
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                         {
@@ -689,7 +689,7 @@ namespace AppCtrl
                     // without switching.
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                         {
@@ -709,7 +709,7 @@ namespace AppCtrl
                     Thread.Sleep(WAIT_TIME);
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                         {
@@ -871,7 +871,7 @@ namespace AppCtrl
 
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                         {
@@ -891,7 +891,7 @@ namespace AppCtrl
                     Thread.Sleep(WAIT_TIME);
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                         {
@@ -1148,7 +1148,7 @@ namespace AppCtrl
 
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                         {
@@ -1168,7 +1168,7 @@ namespace AppCtrl
                     Thread.Sleep(WAIT_TIME);
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                         {
@@ -1312,7 +1312,7 @@ namespace AppCtrl
 
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                         {
@@ -1332,7 +1332,7 @@ namespace AppCtrl
                     Thread.Sleep(WAIT_TIME);
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                         {
