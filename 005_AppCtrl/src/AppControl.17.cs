@@ -116,9 +116,7 @@ namespace AppCtrl
                                 // After SE1, the codes PM_OK, PM_NG and PM_NG2 all allow the data
                                 // block to be sent. After the data block, only PM_OK and PM_NG
                                 // count as SUCCESS.
-                                if (returnCode == CmdProc.ErrorParam.PM_OK ||
-                                    returnCode == CmdProc.ErrorParam.PM_NG ||
-                                    returnCode == CmdProc.ErrorParam.PM_NG2)
+                                if (returnCode == CmdProc.ErrorParam.LONG_Receiving_ACK)
                                 {
                                     this.timeout_timer.Start();
                                     System.Threading.Thread.Sleep(WAIT_TIME_CMP);
@@ -143,8 +141,7 @@ namespace AppCtrl
                                     {
                                         case 0x00: this.error_code = ErrorCode.NULL; break;
                                         case 0x01:
-                                            if (returnCode == CmdProc.ErrorParam.PM_OK ||
-                                                returnCode == CmdProc.ErrorParam.PM_NG)
+                                            if (returnCode == CmdProc.ErrorParam.LONG_Received_Over_ACK)
                                             {
                                                 this.error_code = ErrorCode.SUCCESS;
                                             }
@@ -211,7 +208,7 @@ namespace AppCtrl
                         // with the next try. If it never works, the result is RE_BOOT.
                         for (int cnt2 = 0; cnt2 < CONNECT_TRIALNUM; cnt2++)
                         {
-                            this.initNetwork(CmdProc.CommandMode.OCP_NO);
+                            this.initNetwork(CmdProc.CommandMode.Compatible);
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (this.okNetWork)
                             {
@@ -233,7 +230,7 @@ namespace AppCtrl
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         for (int cnt2 = 0; cnt2 < CONNECT_TRIALNUM; cnt2++)
                         {
-                            this.initNetwork(CmdProc.CommandMode.OCP_NO);
+                            this.initNetwork(CmdProc.CommandMode.Compatible);
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (this.okNetWork)
                             {
@@ -365,9 +362,7 @@ namespace AppCtrl
                     {
                         case 0x00: this.error_code = ErrorCode.NULL; break;
                         case 0x01:
-                            if (returnCode == CmdProc.ErrorParam.PM_OK ||
-                                returnCode == CmdProc.ErrorParam.PM_NG ||
-                                returnCode == CmdProc.ErrorParam.PM_NG2)
+                            if (returnCode == CmdProc.ErrorParam.LONG_Receiving_ACK)
                             {
                                 this.timeout_timer.Start();
                                 System.Threading.Thread.Sleep(WAIT_TIME_CMP);
@@ -388,8 +383,7 @@ namespace AppCtrl
                                 {
                                     case 0x00: this.error_code = ErrorCode.NULL; break;
                                     case 0x01:
-                                        if (returnCode == CmdProc.ErrorParam.PM_OK ||
-                                            returnCode == CmdProc.ErrorParam.PM_NG)
+                                        if (returnCode == CmdProc.ErrorParam.LONG_Received_Over_ACK)
                                         {
                                             this.error_code = ErrorCode.SUCCESS;
                                         }
@@ -447,7 +441,7 @@ namespace AppCtrl
                 {
                     for (int cnt2 = 0; cnt2 < CONNECT_TRIALNUM; cnt2++)
                     {
-                        this.initNetwork(CmdProc.CommandMode.OCP_NO);
+                        this.initNetwork(CmdProc.CommandMode.Compatible);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -466,7 +460,7 @@ namespace AppCtrl
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (int cnt2 = 0; cnt2 < CONNECT_TRIALNUM; cnt2++)
                     {
-                        this.initNetwork(CmdProc.CommandMode.OCP_NO);
+                        this.initNetwork(CmdProc.CommandMode.Compatible);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -579,9 +573,7 @@ namespace AppCtrl
                     {
                         case 0x00: this.error_code = ErrorCode.NULL; break;
                         case 0x01:
-                            if (returnCode == CmdProc.ErrorParam.PM_OK ||
-                                returnCode == CmdProc.ErrorParam.PM_NG ||
-                                returnCode == CmdProc.ErrorParam.PM_NG2)
+                            if (returnCode == CmdProc.ErrorParam.LONG_Receiving_ACK)
                             {
                                 this.timeout_timer.Start();
                                 System.Threading.Thread.Sleep(WAIT_TIME_CMP);
@@ -602,8 +594,7 @@ namespace AppCtrl
                                 {
                                     case 0x00: this.error_code = ErrorCode.NULL; break;
                                     case 0x01:
-                                        if (returnCode == CmdProc.ErrorParam.PM_OK ||
-                                            returnCode == CmdProc.ErrorParam.PM_NG)
+                                        if (returnCode == CmdProc.ErrorParam.LONG_Received_Over_ACK)
                                         {
                                             this.error_code = ErrorCode.SUCCESS;
                                         }
@@ -661,7 +652,7 @@ namespace AppCtrl
                 {
                     for (int cnt2 = 0; cnt2 < CONNECT_TRIALNUM; cnt2++)
                     {
-                        this.initNetwork(CmdProc.CommandMode.OCP_NO);
+                        this.initNetwork(CmdProc.CommandMode.Compatible);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -680,7 +671,7 @@ namespace AppCtrl
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (int cnt2 = 0; cnt2 < CONNECT_TRIALNUM; cnt2++)
                     {
-                        this.initNetwork(CmdProc.CommandMode.OCP_NO);
+                        this.initNetwork(CmdProc.CommandMode.Compatible);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -864,7 +855,7 @@ namespace AppCtrl
                         // paths. If that fails, the result is RE_BOOT.
                         for (int cnt2 = 0; cnt2 < CONNECT_TRIALNUM; cnt2++)
                         {
-                            this.initNetwork(CmdProc.CommandMode.OCP_NO);
+                            this.initNetwork(CmdProc.CommandMode.Compatible);
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (this.okNetWork)
                             {
@@ -885,7 +876,7 @@ namespace AppCtrl
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         for (int cnt2 = 0; cnt2 < CONNECT_TRIALNUM; cnt2++)
                         {
-                            this.initNetwork(CmdProc.CommandMode.OCP_NO);
+                            this.initNetwork(CmdProc.CommandMode.Compatible);
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (this.okNetWork)
                             {
@@ -1064,7 +1055,7 @@ namespace AppCtrl
                 {
                     for (int cnt2 = 0; cnt2 < CONNECT_TRIALNUM; cnt2++)
                     {
-                        this.initNetwork(CmdProc.CommandMode.OCP_NO);
+                        this.initNetwork(CmdProc.CommandMode.Compatible);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {
@@ -1083,7 +1074,7 @@ namespace AppCtrl
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (int cnt2 = 0; cnt2 < CONNECT_TRIALNUM; cnt2++)
                     {
-                        this.initNetwork(CmdProc.CommandMode.OCP_NO);
+                        this.initNetwork(CmdProc.CommandMode.Compatible);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (this.okNetWork)
                         {

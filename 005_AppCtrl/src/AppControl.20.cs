@@ -230,7 +230,7 @@ namespace AppCtrl
                             case 1:
                                 // After address selection, DISABLE, ENABLE and SUCCESS all count
                                 // as accepted. The data step below accepts only ENABLE or SUCCESS.
-                                if (returnCode.CompareTo(CmdProc.ErrorParam.DISABLE) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.ENABLE) == 0|returnCode.CompareTo(CmdProc.ErrorParam.SUCCESS) == 0)
+                                if (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Receiving_ACK) == 0)
                                 {
                                     timeout_timer.Start();
                                     Thread.Sleep(WAIT_TIME_CMP);
@@ -249,7 +249,7 @@ namespace AppCtrl
                                             error_code = ErrorCode.NULL;
                                             break;
                                         case 1:
-                                            if (returnCode.CompareTo(CmdProc.ErrorParam.ENABLE) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.SUCCESS) == 0)
+                                            if (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0)
                                             {
                                                 error_code = ErrorCode.SUCCESS;
                                             }
@@ -321,7 +321,7 @@ namespace AppCtrl
                         // the result is RE_BOOT.
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.Endless);
+                            initNetwork(CmdProc.CommandMode.Compatible);
                             Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -342,7 +342,7 @@ namespace AppCtrl
                         Thread.Sleep(WAIT_TIME);
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.Endless);
+                            initNetwork(CmdProc.CommandMode.Compatible);
                             Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -468,7 +468,7 @@ namespace AppCtrl
 
                             for (int j = 0; j < CONNECT_TRIALNUM; j++)
                             {
-                                initNetwork(CmdProc.CommandMode.Endless);
+                                initNetwork(CmdProc.CommandMode.Compatible);
                                 Thread.Sleep(WAIT_TIME);
                                 if (okNetWork)
                                 {
@@ -490,7 +490,7 @@ namespace AppCtrl
                             Thread.Sleep(WAIT_TIME);
                             for (int j = 0; j < CONNECT_TRIALNUM; j++)
                             {
-                                initNetwork(CmdProc.CommandMode.Endless);
+                                initNetwork(CmdProc.CommandMode.Compatible);
                                 Thread.Sleep(WAIT_TIME);
                                 if (okNetWork)
                                 {
@@ -630,7 +630,7 @@ namespace AppCtrl
                                 error_code = ErrorCode.NULL;
                                 break;
                             case 1:
-                                if (returnCode.CompareTo(CmdProc.ErrorParam.DISABLE) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.ENABLE) == 0|returnCode.CompareTo(CmdProc.ErrorParam.SUCCESS) == 0)
+                                if (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Receiving_ACK) == 0)
                                 {
                                     timeout_timer.Start();
                                     Thread.Sleep(WAIT_TIME_CMP);
@@ -647,7 +647,7 @@ namespace AppCtrl
                                             error_code = ErrorCode.NULL;
                                             break;
                                         case 1:
-                                            if (returnCode.CompareTo(CmdProc.ErrorParam.ENABLE) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.SUCCESS) == 0)
+                                            if (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0)
                                             {
                                                 error_code = ErrorCode.SUCCESS;
                                             }
@@ -714,7 +714,7 @@ namespace AppCtrl
                     {
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.Endless);
+                            initNetwork(CmdProc.CommandMode.Compatible);
                             Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -733,7 +733,7 @@ namespace AppCtrl
                         Thread.Sleep(WAIT_TIME);
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.Endless);
+                            initNetwork(CmdProc.CommandMode.Compatible);
                             Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -846,7 +846,7 @@ namespace AppCtrl
 
                             for (int j = 0; j < CONNECT_TRIALNUM; j++)
                             {
-                                initNetwork(CmdProc.CommandMode.Endless);
+                                initNetwork(CmdProc.CommandMode.Compatible);
                                 Thread.Sleep(WAIT_TIME);
                                 if (okNetWork)
                                 {
@@ -868,7 +868,7 @@ namespace AppCtrl
                             Thread.Sleep(WAIT_TIME);
                             for (int j = 0; j < CONNECT_TRIALNUM; j++)
                             {
-                                initNetwork(CmdProc.CommandMode.Endless);
+                                initNetwork(CmdProc.CommandMode.Compatible);
                                 Thread.Sleep(WAIT_TIME);
                                 if (okNetWork)
                                 {
@@ -1010,7 +1010,7 @@ namespace AppCtrl
                                 error_code = ErrorCode.NULL;
                                 break;
                             case 1:
-                                if (returnCode.CompareTo(CmdProc.ErrorParam.DISABLE) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.ENABLE) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.SUCCESS) == 0)
+                                if (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Receiving_ACK) == 0)
                                 {
                                     timeout_timer.Start();
                                     Thread.Sleep(WAIT_TIME_CMP);
@@ -1029,7 +1029,7 @@ namespace AppCtrl
                                             error_code = ErrorCode.NULL;
                                             break;
                                         case 1:
-                                            if (returnCode.CompareTo(CmdProc.ErrorParam.ENABLE) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.SUCCESS) == 0)
+                                            if (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0)
                                             {
                                                 error_code = ErrorCode.SUCCESS;
                                             }
@@ -1096,7 +1096,7 @@ namespace AppCtrl
                     {
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.Endless);
+                            initNetwork(CmdProc.CommandMode.Compatible);
                             Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -1115,7 +1115,7 @@ namespace AppCtrl
                         Thread.Sleep(WAIT_TIME);
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.Endless);
+                            initNetwork(CmdProc.CommandMode.Compatible);
                             Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -1227,7 +1227,7 @@ namespace AppCtrl
 
                             for (int j = 0; j < CONNECT_TRIALNUM; j++)
                             {
-                                initNetwork(CmdProc.CommandMode.Endless);
+                                initNetwork(CmdProc.CommandMode.Compatible);
                                 Thread.Sleep(WAIT_TIME);
                                 if (okNetWork)
                                 {
@@ -1249,7 +1249,7 @@ namespace AppCtrl
                             Thread.Sleep(WAIT_TIME);
                             for (int j = 0; j < CONNECT_TRIALNUM; j++)
                             {
-                                initNetwork(CmdProc.CommandMode.Endless);
+                                initNetwork(CmdProc.CommandMode.Compatible);
                                 Thread.Sleep(WAIT_TIME);
                                 if (okNetWork)
                                 {

@@ -221,7 +221,7 @@ namespace AppCtrl
                             case 1:
                                 // NEXT, ALL or QUIT means the device is ready to take the block.
                                 // Any other parameter code is treated as a rejection and retried.
-                                if (returnCode.CompareTo(CmdProc.ErrorParam.NEXT) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.ALL) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.QUIT) == 0)
+                                if (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Receiving_ACK) == 0)
                                 {
                                     // TCP/IP受信タイマスタート
                                     timeout_timer.Start();
@@ -253,7 +253,7 @@ namespace AppCtrl
                                             // After the data, only ALL or QUIT counts as success.
                                             // NEXT here is treated as an error and the whole
                                             // command is retried.
-                                            if (returnCode.CompareTo(CmdProc.ErrorParam.ALL) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.QUIT) == 0)
+                                            if (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0)
                                             {
                                                 error_code = ErrorCode.SUCCESS;
                                             }
@@ -335,7 +335,7 @@ namespace AppCtrl
                         // 再接続試行開始！
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.LAN); // 通信オブジェクトの初期化
+                            initNetwork(CmdProc.CommandMode.Compatible); // 通信オブジェクトの初期化
                             Thread.Sleep(WAIT_TIME);
 
                             if (okNetWork == true)
@@ -361,7 +361,7 @@ namespace AppCtrl
                         // 再接続試行開始！
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.LAN); // 通信オブジェクトの初期化
+                            initNetwork(CmdProc.CommandMode.Compatible); // 通信オブジェクトの初期化
                             Thread.Sleep(WAIT_TIME);
 
                             if (okNetWork == true)
@@ -505,7 +505,7 @@ namespace AppCtrl
                             // 再接続試行開始！
                             for (int j = 0; j < CONNECT_TRIALNUM; j++)
                             {
-                                initNetwork(CmdProc.CommandMode.LAN); // 通信オブジェクトの初期化
+                                initNetwork(CmdProc.CommandMode.Compatible); // 通信オブジェクトの初期化
                                 Thread.Sleep(WAIT_TIME);
 
                                 if (okNetWork == true)
@@ -531,7 +531,7 @@ namespace AppCtrl
                             // 再接続試行開始！
                             for (int j = 0; j < CONNECT_TRIALNUM; j++)
                             {
-                                initNetwork(CmdProc.CommandMode.LAN); // 通信オブジェクトの初期化
+                                initNetwork(CmdProc.CommandMode.Compatible); // 通信オブジェクトの初期化
                                 Thread.Sleep(WAIT_TIME);
 
                                 if (okNetWork == true)
@@ -681,7 +681,7 @@ namespace AppCtrl
                     // 再接続試行開始！
                     for (int j = 0; j < this.CONNECT_TRIALNUM; j++)
                     {
-                        this.initNetwork(CmdProc.CommandMode.LAN); // 通信オブジェクトの初期化
+                        this.initNetwork(CmdProc.CommandMode.Compatible); // 通信オブジェクトの初期化
                         Thread.Sleep(WAIT_TIME);
 
                         if (this.okNetWork == true)
@@ -707,7 +707,7 @@ namespace AppCtrl
                     // 再接続試行開始！
                     for (int j = 0; j < this.CONNECT_TRIALNUM; j++)
                     {
-                        this.initNetwork(CmdProc.CommandMode.LAN); // 通信オブジェクトの初期化
+                        this.initNetwork(CmdProc.CommandMode.Compatible); // 通信オブジェクトの初期化
                         Thread.Sleep(WAIT_TIME);
 
                         if (this.okNetWork == true)
@@ -815,7 +815,7 @@ namespace AppCtrl
                                 break;
 
                             case 1:
-                                if (returnCode.CompareTo(CmdProc.ErrorParam.NEXT) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.ALL) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.QUIT) == 0)
+                                if (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Receiving_ACK) == 0)
                                 {
                                     // TCP/IP受信タイマスタート
                                     timeout_timer.Start();
@@ -844,7 +844,7 @@ namespace AppCtrl
                                         case 1:
                                             // Only ALL or QUIT after the data counts as success.
                                             // NEXT causes another full attempt.
-                                            if (returnCode.CompareTo(CmdProc.ErrorParam.ALL) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.QUIT) == 0)
+                                            if (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0)
                                             {
                                                 error_code = ErrorCode.SUCCESS;
                                             }
@@ -924,7 +924,7 @@ namespace AppCtrl
                         // 再接続試行開始！
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.LAN); // 通信オブジェクトの初期化
+                            initNetwork(CmdProc.CommandMode.Compatible); // 通信オブジェクトの初期化
                             Thread.Sleep(WAIT_TIME);
 
                             if (okNetWork == true)
@@ -950,7 +950,7 @@ namespace AppCtrl
                         // 再接続試行開始！
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.LAN); // 通信オブジェクトの初期化
+                            initNetwork(CmdProc.CommandMode.Compatible); // 通信オブジェクトの初期化
                             Thread.Sleep(WAIT_TIME);
 
                             if (okNetWork == true)
@@ -1171,7 +1171,7 @@ namespace AppCtrl
                             case 1:
                                 // NEXT, ALL or QUIT lets the block follow. Any other code is a
                                 // rejection and retried up to TRIALNUM times.
-                                if (returnCode.CompareTo(CmdProc.ErrorParam.NEXT) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.ALL) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.QUIT) == 0)
+                                if (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Receiving_ACK) == 0)
                                 {
                                     // TCP/IP受信タイマスタート
                                     timeout_timer.Start();
@@ -1200,7 +1200,7 @@ namespace AppCtrl
                                         case 1:
                                             // Only ALL or QUIT after the data is success. NEXT
                                             // triggers another attempt.
-                                            if (returnCode.CompareTo(CmdProc.ErrorParam.ALL) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.QUIT) == 0)
+                                            if (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0)
                                             {
                                                 error_code = ErrorCode.SUCCESS;
                                             }
@@ -1280,7 +1280,7 @@ namespace AppCtrl
                         // 再接続試行開始！
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.LAN); // 通信オブジェクトの初期化
+                            initNetwork(CmdProc.CommandMode.Compatible); // 通信オブジェクトの初期化
                             Thread.Sleep(WAIT_TIME);
 
                             if (okNetWork == true)
@@ -1306,7 +1306,7 @@ namespace AppCtrl
                         // 再接続試行開始！
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.LAN); // 通信オブジェクトの初期化
+                            initNetwork(CmdProc.CommandMode.Compatible); // 通信オブジェクトの初期化
                             Thread.Sleep(WAIT_TIME);
 
                             if (okNetWork == true)
@@ -1444,7 +1444,7 @@ namespace AppCtrl
                             // 再接続試行開始！
                             for (int j = 0; j < CONNECT_TRIALNUM; j++)
                             {
-                                initNetwork(CmdProc.CommandMode.LAN); // 通信オブジェクトの初期化
+                                initNetwork(CmdProc.CommandMode.Compatible); // 通信オブジェクトの初期化
                                 Thread.Sleep(WAIT_TIME);
 
                                 if (okNetWork == true)
@@ -1470,7 +1470,7 @@ namespace AppCtrl
                             // 再接続試行開始！
                             for (int j = 0; j < CONNECT_TRIALNUM; j++)
                             {
-                                initNetwork(CmdProc.CommandMode.LAN); // 通信オブジェクトの初期化
+                                initNetwork(CmdProc.CommandMode.Compatible); // 通信オブジェクトの初期化
                                 Thread.Sleep(WAIT_TIME);
 
                                 if (okNetWork == true)
