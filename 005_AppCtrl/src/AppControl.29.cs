@@ -19,7 +19,7 @@ namespace AppCtrl {
         /// verdict block at the end of the loop turns it into process_type.
         /// </summary>
         public void setManualGammaData(ushort target, ushort channel, ushort[] data) {
-            rcv_status = (int)ErrorMode.NG;
+            rcv_status = (int)ReceiveStatus.STATE_NONE;
             for (int i = 0; i < TRIALNUM; i++) {
                 // The timer starts before the pre-send sleep, so WAIT_TIME_CMP counts against the
                 // timeout window.
@@ -37,15 +37,13 @@ namespace AppCtrl {
                     }
                     if (timeout_timer.Enabled) timeout_timer.Stop();
                     switch (rcv_status) {
-                        case (int)ErrorMode.NULL: //エンドポイントなし
+                        case (int)ReceiveStatus.STATE_SUCCESS: //エンドポイントなし
                             error_code = ErrorCode.NULL;
                             break;
-                        case (int)ErrorMode.OK:   //応答データ受信
+                        case (int)ReceiveStatus.STATE_ERRORCODE:   //応答データ受信
                             // The non-short-circuit | evaluates all three comparisons. OK, OK_WARN
                             // and SUSPEND are all accepted as a successful reply to the command.
-                            if (returnCode.CompareTo(ErrorParam.OK) == 0 |
-                                returnCode.CompareTo(ErrorParam.OK_WARN) == 0 |
-                                returnCode.CompareTo(ErrorParam.SUSPEND) == 0) {
+                            if (returnCode.CompareTo(ErrorParam.LONG_Receiving_ACK) == 0) {
 
                                 // Restarted for the data phase, because the timer was stopped
                                 // after the command reply.
@@ -73,22 +71,20 @@ namespace AppCtrl {
                                 }
                                 if (timeout_timer.Enabled) timeout_timer.Stop();
                                 switch (rcv_status) {
-                                    case (int)ErrorMode.NULL://エンドポイントなし
+                                    case (int)ReceiveStatus.STATE_SUCCESS://エンドポイントなし
                                         error_code = ErrorCode.NULL;
                                         break;
-                                    case (int)ErrorMode.OK:  //応答データ受信
-                                        if (returnCode.CompareTo(ErrorParam.OK) == 0 |
-                                            returnCode.CompareTo(ErrorParam.OK_WARN) == 0 |
-                                            returnCode.CompareTo(ErrorParam.SUSPEND) == 0) {
+                                    case (int)ReceiveStatus.STATE_ERRORCODE:  //応答データ受信
+                                        if (returnCode.CompareTo(ErrorParam.LONG_Received_Over_ACK) == 0) {
                                             error_code = ErrorCode.SUCCESS;
                                         } else {
                                             error_code = ErrorCode.GET_ERRORCODE;
                                         }
                                         break;
-                                    case (int)ErrorMode.TIMEOUT:
+                                    case (int)ReceiveStatus.STATE_TIMEOUT:
                                         error_code = ErrorCode.TIMEOUT;
                                         break;
-                                    case (int)ErrorMode.DISCONECT:
+                                    case (int)ReceiveStatus.STATE_CLOSED:
                                         error_code = ErrorCode.DISCONNECT;
                                         break;
                                     default:
@@ -99,10 +95,10 @@ namespace AppCtrl {
                                 error_code = ErrorCode.GET_ERRORCODE;
                             }
                             break;
-                        case (int)ErrorMode.TIMEOUT:
+                        case (int)ReceiveStatus.STATE_TIMEOUT:
                             error_code = ErrorCode.TIMEOUT;
                             break;
-                        case (int)ErrorMode.DISCONECT:
+                        case (int)ReceiveStatus.STATE_CLOSED:
                             error_code = ErrorCode.DISCONNECT;
                             break;
                         default:
@@ -129,7 +125,7 @@ namespace AppCtrl {
                     //切断時の応答
                     //再接続を試行
                     for (int j = 0; j < CONNECT_TRIALNUM; j++) {
-                        initNetwork(CommandMode.ON);
+                        initNetwork(CommandMode.Compatible);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork) {
                             break;
@@ -147,7 +143,7 @@ namespace AppCtrl {
                     Thread.Sleep(WAIT_TIME);
                     //再接続を試行
                     for (int j = 0; j < CONNECT_TRIALNUM; j++) {
-                        initNetwork(CommandMode.ON);
+                        initNetwork(CommandMode.Compatible);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork) {
                             break;
@@ -209,7 +205,7 @@ namespace AppCtrl {
         /// retried.
         /// </summary>
         public void reloadCMSData() {
-            rcv_status = (int)ErrorMode.NG;
+            rcv_status = (int)ReceiveStatus.STATE_NONE;
             for (int i = 0; i < TRIALNUM; i++) {
                 timeout_timer.Start();                      //コマンド発行後にタイムアウトタイマを計測開始
                 System.Threading.Thread.Sleep(WAIT_TIME_CMP); //コマンド発行前にWAIT_TIME_CMP[ms]だけスリープ
@@ -222,20 +218,20 @@ namespace AppCtrl {
                     }
                     if (timeout_timer.Enabled) timeout_timer.Stop();
                     switch (rcv_status) {
-                        case (int)ErrorMode.NULL: //エンドポイントなし
+                        case (int)ReceiveStatus.STATE_SUCCESS: //エンドポイントなし
                             error_code = ErrorCode.NULL;
                             break;
-                        case (int)ErrorMode.OK:   //応答データ受信
-                            if (returnCode.CompareTo(ErrorParam.SUSPEND) == 0) {
+                        case (int)ReceiveStatus.STATE_ERRORCODE:   //応答データ受信
+                            if (returnCode.CompareTo(ErrorParam.Normal_OK) == 0) {
                                 error_code = ErrorCode.SUCCESS;
                             } else {
                                 error_code = ErrorCode.GET_ERRORCODE;
                             }
                             break;
-                        case (int)ErrorMode.TIMEOUT:
+                        case (int)ReceiveStatus.STATE_TIMEOUT:
                             error_code = ErrorCode.TIMEOUT;
                             break;
-                        case (int)ErrorMode.DISCONECT:
+                        case (int)ReceiveStatus.STATE_CLOSED:
                             error_code = ErrorCode.DISCONNECT;
                             break;
                         default:
@@ -259,7 +255,7 @@ namespace AppCtrl {
                     //切断時の応答
                     //再接続を試行
                     for (int j = 0; j < CONNECT_TRIALNUM; j++) {
-                        initNetwork(CommandMode.ON);
+                        initNetwork(CommandMode.Compatible);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork) {
                             break;
@@ -277,7 +273,7 @@ namespace AppCtrl {
                     Thread.Sleep(WAIT_TIME);
                     //再接続を試行
                     for (int j = 0; j < CONNECT_TRIALNUM; j++) {
-                        initNetwork(CommandMode.ON);
+                        initNetwork(CommandMode.Compatible);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork) {
                             break;

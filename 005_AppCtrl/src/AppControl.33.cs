@@ -136,7 +136,7 @@ namespace AppCtrl
                         // This read reconnects in HID mode, while the set-methods and register
                         // reads reconnect in RS232C mode. Keep the mode matched to the command
                         // when copying this block.
-                        initNetwork(CommandMode.HID);
+                        initNetwork(CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true)
                             break;
@@ -157,7 +157,7 @@ namespace AppCtrl
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (Int32 cnt = 0; cnt < CONNECT_TRIALNUM; cnt++)
                     {
-                        initNetwork(CommandMode.HID);
+                        initNetwork(CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true)
                             break;
@@ -275,7 +275,7 @@ namespace AppCtrl
                 {
                     for (Int32 cnt = 0; cnt < CONNECT_TRIALNUM; cnt++)
                     {
-                        initNetwork(CommandMode.HID);
+                        initNetwork(CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true)
                             break;
@@ -293,7 +293,7 @@ namespace AppCtrl
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (Int32 cnt = 0; cnt < CONNECT_TRIALNUM; cnt++)
                     {
-                        initNetwork(CommandMode.HID);
+                        initNetwork(CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true)
                             break;
@@ -363,7 +363,7 @@ namespace AppCtrl
                             // Success only when returnCode equals ErrorParam.NONE. Any other code
                             // becomes GET_ERRORCODE, and the command is sent again on the next
                             // trial.
-                            if (returnCode.CompareTo(ErrorParam.NONE) == 0)
+                            if (returnCode.CompareTo(ErrorParam.Normal_OK) == 0)
                                 error_code = ErrorCode.SUCCESS;
                             else
                                 error_code = ErrorCode.GET_ERRORCODE;
@@ -401,7 +401,7 @@ namespace AppCtrl
                     for (Int32 cnt = 0; cnt < CONNECT_TRIALNUM; cnt++)
                     {
                         // Set commands reconnect in RS232C mode.
-                        initNetwork(CommandMode.RS232C);
+                        initNetwork(CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true)
                             break;
@@ -418,7 +418,7 @@ namespace AppCtrl
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (Int32 cnt = 0; cnt < CONNECT_TRIALNUM; cnt++)
                     {
-                        initNetwork(CommandMode.RS232C);
+                        initNetwork(CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true)
                             break;
@@ -484,7 +484,7 @@ namespace AppCtrl
                         case 1:
                             // Only ErrorParam.NONE counts as success. Other codes are retried
                             // until TRIALNUM runs out.
-                            if (returnCode.CompareTo(ErrorParam.NONE) == 0)
+                            if (returnCode.CompareTo(ErrorParam.Normal_OK) == 0)
                                 error_code = ErrorCode.SUCCESS;
                             else
                                 error_code = ErrorCode.GET_ERRORCODE;
@@ -521,7 +521,7 @@ namespace AppCtrl
                 {
                     for (Int32 cnt = 0; cnt < CONNECT_TRIALNUM; cnt++)
                     {
-                        initNetwork(CommandMode.RS232C);
+                        initNetwork(CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true)
                             break;
@@ -538,7 +538,7 @@ namespace AppCtrl
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (Int32 cnt = 0; cnt < CONNECT_TRIALNUM; cnt++)
                     {
-                        initNetwork(CommandMode.RS232C);
+                        initNetwork(CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true)
                             break;
@@ -602,7 +602,7 @@ namespace AppCtrl
                         case 1:
                             // Only ErrorParam.NONE counts as success. Other codes are retried on
                             // the next trial.
-                            if (returnCode.CompareTo(ErrorParam.NONE) == 0)
+                            if (returnCode.CompareTo(ErrorParam.Normal_OK) == 0)
                                 error_code = ErrorCode.SUCCESS;
                             else
                                 error_code = ErrorCode.GET_ERRORCODE;
@@ -639,7 +639,7 @@ namespace AppCtrl
                 {
                     for (Int32 cnt = 0; cnt < CONNECT_TRIALNUM; cnt++)
                     {
-                        initNetwork(CommandMode.RS232C);
+                        initNetwork(CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true)
                             break;
@@ -656,7 +656,7 @@ namespace AppCtrl
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (Int32 cnt = 0; cnt < CONNECT_TRIALNUM; cnt++)
                     {
-                        initNetwork(CommandMode.RS232C);
+                        initNetwork(CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true)
                             break;
@@ -718,7 +718,7 @@ namespace AppCtrl
                             error_code = ErrorCode.NULL;
                             break;
                         case 1:
-                            if (returnCode.CompareTo(ErrorParam.NONE) == 0)
+                            if (returnCode.CompareTo(ErrorParam.Normal_OK) == 0)
                                 error_code = ErrorCode.SUCCESS;
                             else
                                 error_code = ErrorCode.GET_ERRORCODE;
@@ -755,7 +755,7 @@ namespace AppCtrl
                 {
                     for (Int32 cnt = 0; cnt < CONNECT_TRIALNUM; cnt++)
                     {
-                        initNetwork(CommandMode.RS232C);
+                        initNetwork(CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true)
                             break;
@@ -772,7 +772,7 @@ namespace AppCtrl
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (Int32 cnt = 0; cnt < CONNECT_TRIALNUM; cnt++)
                     {
-                        initNetwork(CommandMode.RS232C);
+                        initNetwork(CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true)
                             break;
@@ -834,7 +834,7 @@ namespace AppCtrl
                             error_code = ErrorCode.NULL;
                             break;
                         case 1:
-                            if (returnCode.CompareTo(ErrorParam.NONE) == 0)
+                            if (returnCode.CompareTo(ErrorParam.Normal_OK) == 0)
                                 error_code = ErrorCode.SUCCESS;
                             else
                                 error_code = ErrorCode.GET_ERRORCODE;
@@ -871,7 +871,7 @@ namespace AppCtrl
                 {
                     for (Int32 cnt = 0; cnt < CONNECT_TRIALNUM; cnt++)
                     {
-                        initNetwork(CommandMode.RS232C);
+                        initNetwork(CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true)
                             break;
@@ -888,7 +888,7 @@ namespace AppCtrl
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (Int32 cnt = 0; cnt < CONNECT_TRIALNUM; cnt++)
                     {
-                        initNetwork(CommandMode.RS232C);
+                        initNetwork(CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true)
                             break;
@@ -1004,7 +1004,7 @@ namespace AppCtrl
                 {
                     for (Int32 cnt = 0; cnt < CONNECT_TRIALNUM; cnt++)
                     {
-                        initNetwork(CommandMode.RS232C);
+                        initNetwork(CommandMode.Compatible);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true)
                             break;
@@ -1025,7 +1025,7 @@ namespace AppCtrl
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (Int32 cnt = 0; cnt < CONNECT_TRIALNUM; cnt++)
                     {
-                        initNetwork(CommandMode.RS232C);
+                        initNetwork(CommandMode.Compatible);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true)
                             break;
@@ -1142,7 +1142,7 @@ namespace AppCtrl
                 {
                     for (Int32 cnt = 0; cnt < CONNECT_TRIALNUM; cnt++)
                     {
-                        initNetwork(CommandMode.RS232C);
+                        initNetwork(CommandMode.Compatible);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true)
                             break;
@@ -1159,7 +1159,7 @@ namespace AppCtrl
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (Int32 cnt = 0; cnt < CONNECT_TRIALNUM; cnt++)
                     {
-                        initNetwork(CommandMode.RS232C);
+                        initNetwork(CommandMode.Compatible);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true)
                             break;

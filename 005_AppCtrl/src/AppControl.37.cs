@@ -30,7 +30,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = false;
                 ctrlCmd.data_transmit_times = 0x00;
                 ctrlCmd.receive_data_length = 0x00;
-                ctrlCmd.timeout = CmdProc.TimeOutType.TIMEOUT6000;
+                ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 
                 LANCtrl.ParamNum = 1;
 
@@ -191,7 +191,7 @@ namespace AppCtrl
                         // Reconnection here uses NORMAL mode even though the request needed CEDIA;
                         // the next attempt calls getDSBC again, which only sends when the command
                         // mode is CEDIA, otherwise it ends with NOT_SETCOMMAND.
-                        initNetwork(CmdProc.CommandMode.NORMAL);
+                        initNetwork(CmdProc.CommandMode.Cedia);
 
                         Thread.Sleep(250);
 
@@ -218,7 +218,7 @@ namespace AppCtrl
                     //切断された場合は、再接続
                     for (int k = 0; k < CONNECT_TRIALNUM; k++)
                     {
-                        initNetwork(CmdProc.CommandMode.NORMAL);
+                        initNetwork(CmdProc.CommandMode.Cedia);
 
                         Thread.Sleep(250);
 
@@ -284,7 +284,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = true;
                 ctrlCmd.data_transmit_times = 0x00;
                 ctrlCmd.receive_data_length = 0x00;
-                ctrlCmd.timeout = CmdProc.TimeOutType.TIMEOUT6000;
+                ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 
                 LANCtrl.ParamNum = 1;
 
@@ -357,7 +357,7 @@ namespace AppCtrl
 
                             // Only NotDefinedCode is accepted as success; any other NACK code is
                             // retried as GET_ERRORCODE.
-                            if (returnCode == CmdProc.ErrorParam.NotDefinedCode)
+                            if (returnCode == CmdProc.ErrorParam.Normal_OK)
                             {
                                 error_code = ErrorCode.SUCCESS;
                             }
@@ -422,7 +422,7 @@ namespace AppCtrl
                     for (int k = 0; k < CONNECT_TRIALNUM; k++)
                     {
                         // Unlike the get path, reconnection for the set path uses CEDIA mode.
-                        initNetwork(CmdProc.CommandMode.CEDIA);
+                        initNetwork(CmdProc.CommandMode.Cedia);
 
                         Thread.Sleep(250);
 
@@ -447,7 +447,7 @@ namespace AppCtrl
                     //切断された場合は、再接続
                     for (int k = 0; k < CONNECT_TRIALNUM; k++)
                     {
-                        initNetwork(CmdProc.CommandMode.CEDIA);
+                        initNetwork(CmdProc.CommandMode.Cedia);
 
                         Thread.Sleep(250);
 
@@ -617,7 +617,7 @@ namespace AppCtrl
                     //切断された場合は、再接続
                     for (int k = 0; k < CONNECT_TRIALNUM; k++)
                     {
-                        initNetwork(CmdProc.CommandMode.CEDIA);
+                        initNetwork(CmdProc.CommandMode.Compatible);
 
                         Thread.Sleep(250);
 
@@ -642,7 +642,7 @@ namespace AppCtrl
                     //切断された場合は、再接続
                     for (int k = 0; k < CONNECT_TRIALNUM; k++)
                     {
-                        initNetwork(CmdProc.CommandMode.CEDIA);
+                        initNetwork(CmdProc.CommandMode.Compatible);
 
                         Thread.Sleep(250);
 
@@ -802,7 +802,7 @@ namespace AppCtrl
                     //切断された場合は、再接続
                     for (int k = 0; k < CONNECT_TRIALNUM; k++)
                     {
-                        initNetwork(CmdProc.CommandMode.CEDIA);
+                        initNetwork(CmdProc.CommandMode.Compatible);
 
                         Thread.Sleep(250);
 
@@ -826,7 +826,7 @@ namespace AppCtrl
                     //切断された場合は、再接続
                     for (int k = 0; k < CONNECT_TRIALNUM; k++)
                     {
-                        initNetwork(CmdProc.CommandMode.CEDIA);
+                        initNetwork(CmdProc.CommandMode.Compatible);
 
                         Thread.Sleep(250);
 
@@ -905,9 +905,7 @@ namespace AppCtrl
 
                             // These NACK codes mean the device wants the data itself; the block is
                             // then sent with setData and its own reply decides the outcome.
-                            if (returnCode == CmdProc.ErrorParam.NotSelectedByDefaultFirst ||
-                                returnCode == CmdProc.ErrorParam.NotAvailableCurrentStatus ||
-                                returnCode == CmdProc.ErrorParam.NotDefinedCode)
+                            if (returnCode == CmdProc.ErrorParam.LONG_Receiving_ACK)
                             {
                                 //=========================================================
                                 //NACK:098fの対応 setSE1(AppControl.MAX_LEN)を行い、処理中の場合には
@@ -944,8 +942,7 @@ namespace AppCtrl
                                         // On the setData reply, NotAvailableCurrentStatus or
                                         // NotDefinedCode is accepted as success, while a plain ACK
                                         // maps to NULL and closes.
-                                        if (returnCode == CmdProc.ErrorParam.NotAvailableCurrentStatus ||
-                                            returnCode == CmdProc.ErrorParam.NotDefinedCode)
+                                        if (returnCode == CmdProc.ErrorParam.LONG_Received_Over_ACK)
                                         {
                                             error_code = ErrorCode.SUCCESS;
                                         }
@@ -1046,7 +1043,7 @@ namespace AppCtrl
                     //切断された場合は、再接続
                     for (int k = 0; k < CONNECT_TRIALNUM; k++)
                     {
-                        initNetwork(CmdProc.CommandMode.CEDIA);
+                        initNetwork(CmdProc.CommandMode.Compatible);
 
                         Thread.Sleep(250);
 
@@ -1071,7 +1068,7 @@ namespace AppCtrl
                     //切断された場合は、再接続
                     for (int k = 0; k < CONNECT_TRIALNUM; k++)
                     {
-                        initNetwork(CmdProc.CommandMode.CEDIA);
+                        initNetwork(CmdProc.CommandMode.Compatible);
 
                         Thread.Sleep(250);
 
@@ -1143,7 +1140,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = true;
                 ctrlCmd.data_transmit_times = 0x00;
                 ctrlCmd.receive_data_length = 0x00;
-                ctrlCmd.timeout = CmdProc.TimeOutType.TIMEOUT6000;
+                ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 
                 LANCtrl.ParamNum = 1;
 
@@ -1214,7 +1211,7 @@ namespace AppCtrl
 
                         case 1://NACK：受信
 
-                            if (returnCode == CmdProc.ErrorParam.NotDefinedCode)
+                            if (returnCode == CmdProc.ErrorParam.Normal_OK)
                             {
                                 error_code = ErrorCode.SUCCESS;
                             }
@@ -1277,7 +1274,7 @@ namespace AppCtrl
                     //切断された場合は、再接続
                     for (int k = 0; k < CONNECT_TRIALNUM; k++)
                     {
-                        initNetwork(CmdProc.CommandMode.NORMAL);
+                        initNetwork(CmdProc.CommandMode.Cedia);
 
                         Thread.Sleep(250);
 
@@ -1302,7 +1299,7 @@ namespace AppCtrl
                     //切断された場合は、再接続
                     for (int k = 0; k < CONNECT_TRIALNUM; k++)
                     {
-                        initNetwork(CmdProc.CommandMode.NORMAL);
+                        initNetwork(CmdProc.CommandMode.Cedia);
 
                         Thread.Sleep(250);
 
@@ -1371,7 +1368,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = true;
                 ctrlCmd.data_transmit_times = 0x00;
                 ctrlCmd.receive_data_length = 0x00;
-                ctrlCmd.timeout = CmdProc.TimeOutType.TIMEOUT6000;
+                ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 
                 LANCtrl.ParamNum = 1;
 
@@ -1407,7 +1404,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = true;
                 ctrlCmd.data_transmit_times = 0x00;
                 ctrlCmd.receive_data_length = 0x00;
-                ctrlCmd.timeout = CmdProc.TimeOutType.TIMEOUT6000;
+                ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 
                 LANCtrl.ParamNum = 1;
 
@@ -1557,7 +1554,7 @@ namespace AppCtrl
                     {
                         // Reconnects in NORMAL mode; the next attempt then fails at the CEDIA
                         // check unless the mode changes back.
-                        initNetwork(CmdProc.CommandMode.NORMAL);
+                        initNetwork(CmdProc.CommandMode.Cedia);
 
                         Thread.Sleep(250);
 
@@ -1582,7 +1579,7 @@ namespace AppCtrl
                     //切断された場合は、再接続
                     for (int k = 0; k < CONNECT_TRIALNUM; k++)
                     {
-                        initNetwork(CmdProc.CommandMode.NORMAL);
+                        initNetwork(CmdProc.CommandMode.Cedia);
 
                         Thread.Sleep(250);
 
