@@ -411,8 +411,8 @@ namespace AppCtrl
 
         public int startCalib()
         {
-            // In PJLink mode the projector is switched to CEDIA before pattern commands; each
-            // command step aborts with 0 when process_type is no longer NORMAL_PROCESS.
+            // In COMPATIBLE mode the projector is switched to CEDIA before pattern commands; each
+            // command step aborts with 0 when process_type is no longer DO.
             if (LANCtrl.GetCommandMode() == CmdProc.CommandMode.Compatible)
             {
                 setToCEDIA();       // Set command mode to CEDIA

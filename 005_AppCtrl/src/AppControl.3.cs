@@ -42,9 +42,9 @@ namespace AppCtrl
                     LANCtrl.SetCommandMode(mode);
                     // Clearing LocUS makes later reconnects try the plain connect first again.
                     LocUS = false;
-                    // checkComMode true means the link is in COMPATIBLE mode. setToCompatible
-                    // returns early unless it is false, and setToCEDIA returns early if it is
-                    // true.
+                    // checkComMode true means the link is in CEDIA mode, as setCEDIA and
+                    // setCompatible leave it: setToCompatible returns early when it is false, and
+                    // setToCEDIA returns early when it is true.
                     if (mode == Network_Library.CmdProc.CommandMode.Cedia)
                     {
                         checkComMode = true;
@@ -684,9 +684,8 @@ namespace AppCtrl
                 else if (error_code == ErrorCode.DISCONNECT)
                 {
 
-                    // The reconnects use CEDIA even though the query ran in COMPATIBLE mode.
-                    // checkComMode is set to false then, so the setToCEDIA at the end returns
-                    // without switching.
+                    // The reconnects come back in COMPATIBLE mode, where the query runs, so the
+                    // setToCEDIA at the end still switches back.
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
                         initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
@@ -936,7 +935,7 @@ namespace AppCtrl
         /// <summary>
         /// Reads the firmware version and sets the feature flags by comparing it against
         /// thresholds. It does not switch the command mode first. A reconnect brings the link back
-        /// in COMPATIBLE mode.
+        /// in CEDIA mode, where the query runs.
         /// </summary>
         public void getVersion()
         {
