@@ -124,6 +124,8 @@ namespace AppCtrl {
             TM,                 //温度検出
             TL,                 //温度警告
             GM,                 //ガンマ選択
+            PT,                 //色調
+            AD,                 //ブラックレベル
             DUMMY_END,
         };
         /// <summary>

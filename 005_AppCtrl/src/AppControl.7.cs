@@ -95,7 +95,7 @@ namespace AppCtrl {
             // After a disconnect the link is rebuilt in CEDIA mode without a shutdown first. There
             // are up to CONNECT_TRIALNUM attempts, each followed by WAIT_TIME ms.
             for (int j = 0; j < CONNECT_TRIALNUM; j++) {
-              initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+              initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
               System.Threading.Thread.Sleep(WAIT_TIME);
               if (okNetWork) break;
             }
@@ -113,7 +113,7 @@ namespace AppCtrl {
             System.Threading.Thread.Sleep(WAIT_TIME);
 
             for (int j = 0; j < CONNECT_TRIALNUM; j++) {
-              initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+              initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
               System.Threading.Thread.Sleep(WAIT_TIME);
               if (okNetWork) break;
             }
@@ -223,7 +223,7 @@ namespace AppCtrl {
           
           else if (error_code == ErrorCode.DISCONNECT) {
             for (int i = 0; i < CONNECT_TRIALNUM; i++) {
-              initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+              initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
               System.Threading.Thread.Sleep(WAIT_TIME);
               if (okNetWork) break;
             } 
@@ -239,7 +239,7 @@ namespace AppCtrl {
             System.Threading.Thread.Sleep(WAIT_TIME);
 
             for (int i = 0; i < CONNECT_TRIALNUM; i++) {
-              initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+              initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
               System.Threading.Thread.Sleep(WAIT_TIME);
               if (okNetWork) break;
             }
@@ -362,7 +362,7 @@ namespace AppCtrl {
           
           else if (error_code == ErrorCode.DISCONNECT) {
             for (int i = 0; i < CONNECT_TRIALNUM; i++) {
-              initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+              initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
               System.Threading.Thread.Sleep(WAIT_TIME);
               if (okNetWork) break;
             } 
@@ -376,7 +376,7 @@ namespace AppCtrl {
             System.Threading.Thread.Sleep(WAIT_TIME);
 
             for (int i = 0; i < CONNECT_TRIALNUM; i++) {
-              initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+              initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
               System.Threading.Thread.Sleep(WAIT_TIME);
               if (okNetWork) break;
             }
@@ -508,7 +508,7 @@ namespace AppCtrl {
           }
           else if (error_code == ErrorCode.DISCONNECT) {
             for (int i = 0; i<CONNECT_TRIALNUM; i++) {
-              initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+              initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
               System.Threading.Thread.Sleep(WAIT_TIME);
               if (okNetWork) break;
             } 
@@ -522,7 +522,7 @@ namespace AppCtrl {
             System.Threading.Thread.Sleep(WAIT_TIME);
 
             for (int i = 0; i<CONNECT_TRIALNUM; i++) {
-              initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+              initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
               System.Threading.Thread.Sleep(WAIT_TIME);
               if (okNetWork) break;
             }
@@ -582,7 +582,7 @@ namespace AppCtrl {
       // The profile command is only sent in compatible mode. If switching leaves process_type
       // other than NOT_STANDBY, nothing is sent.
       setToCompatible();
-      if(process_type != ProcessType.NOT_STANDBY) return;
+      if(process_type != ProcessType.DO) return;
       Program.mainCtrl.sendN_Comp();
       rcv_status = -1;
       for (int trial = 0; trial < TRIALNUM; trial++) {
@@ -608,7 +608,7 @@ namespace AppCtrl {
             case 1:
               // An acknowledgement counts as success only when returnCode is OK. Any other return
               // code is retried as an error reply.
-              if (returnCode == Network_Library.CmdProc.ErrorParam.OK) {
+              if (returnCode == Network_Library.CmdProc.ErrorParam.Normal_OK) {
                 error_code = ErrorCode.SUCCESS;
               }
               else {
@@ -644,7 +644,7 @@ namespace AppCtrl {
           for (int i = 0; i<CONNECT_TRIALNUM; i++) {
             // Reconnects stay in COMPATIBLE mode so the remaining trials still reach the
             // compatible command set.
-            initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
+            initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
             System.Threading.Thread.Sleep(WAIT_TIME);
             if (okNetWork) break;
           } 
@@ -660,7 +660,7 @@ namespace AppCtrl {
           System.Threading.Thread.Sleep(WAIT_TIME);
 
           for (int i = 0; i<CONNECT_TRIALNUM; i++) {
-            initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
+            initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
             System.Threading.Thread.Sleep(WAIT_TIME);
             if (okNetWork) break;
           }
@@ -687,7 +687,7 @@ namespace AppCtrl {
       
       // Switches back to CEDIA mode so that later CEDIA get and set calls work.
       setToCEDIA();
-      if(process_type != ProcessType.NOT_STANDBY) return;
+      if(process_type != ProcessType.DO) return;
     }
 
     /// <summary>
@@ -716,7 +716,7 @@ namespace AppCtrl {
                 error_code = ErrorCode.NULL;
                 break;
               case 1:
-                if (returnCode == Network_Library.CmdProc.ErrorParam.OK) {
+                if (returnCode == Network_Library.CmdProc.ErrorParam.Normal_OK) {
                   error_code = ErrorCode.SUCCESS;
                 }
                 else {
@@ -750,7 +750,7 @@ namespace AppCtrl {
           }
           else if (error_code == ErrorCode.DISCONNECT) {
             for (int i = 0;i < CONNECT_TRIALNUM; i++) {
-              initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+              initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
               System.Threading.Thread.Sleep(WAIT_TIME);
               if (okNetWork) break;
             } 
@@ -766,7 +766,7 @@ namespace AppCtrl {
             System.Threading.Thread.Sleep(WAIT_TIME);
 
             for (int i = 0; i < CONNECT_TRIALNUM; i++) {
-              initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+              initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
               System.Threading.Thread.Sleep(WAIT_TIME);
               if (okNetWork) break;
             }
@@ -984,7 +984,7 @@ namespace AppCtrl {
         // Entering compatible mode and calling sendN_Comp must come before setZ50. When the mode
         // switch does not leave NOT_STANDBY, the method returns still in CEDIA mode.
         setToCompatible();
-        if(process_type != ProcessType.NOT_STANDBY) return;
+        if(process_type != ProcessType.DO) return;
         Program.mainCtrl.sendN_Comp(); 
         rcv_status = -1;
         for (int trial = 0; trial < TRIALNUM; trial++) {
@@ -1004,7 +1004,7 @@ namespace AppCtrl {
                 error_code = ErrorCode.NULL;
                 break;
               case 1:
-                if (returnCode == Network_Library.CmdProc.ErrorParam.OK) {
+                if (returnCode == Network_Library.CmdProc.ErrorParam.Normal_OK) {
                   error_code = ErrorCode.SUCCESS;
                 }
                 else {
@@ -1038,7 +1038,7 @@ namespace AppCtrl {
           }
           else if (error_code == ErrorCode.DISCONNECT) {
             for (int i = 0; i < CONNECT_TRIALNUM; i++) {
-              initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
+              initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
               System.Threading.Thread.Sleep(WAIT_TIME);
               if (okNetWork) break;
             }
@@ -1052,7 +1052,7 @@ namespace AppCtrl {
             System.Threading.Thread.Sleep(WAIT_TIME);
 
             for (int i = 0; i < CONNECT_TRIALNUM; i++) {
-              initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
+              initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
               System.Threading.Thread.Sleep(WAIT_TIME);
               if (okNetWork) break;
             }
@@ -1081,7 +1081,7 @@ namespace AppCtrl {
         // includes the case where every trial ended in an error reply or a timeout.
         setToCEDIA();
         
-        if(process_type != ProcessType.NOT_STANDBY) return;
+        if(process_type != ProcessType.DO) return;
       }
     }
   }

@@ -61,7 +61,7 @@ namespace AppCtrl
                         case 1:
                             // A reply only counts as success when its return code equals OK. Any
                             // other code goes round the loop again.
-                            if (returnCode.CompareTo(CmdProc.ErrorParam.OK) == 0)
+                            if (returnCode.CompareTo(CmdProc.ErrorParam.Normal_OK) == 0)
                             {
                                 error_code = ErrorCode.SUCCESS;
                             }
@@ -111,7 +111,7 @@ namespace AppCtrl
                         // reconnect in REQUEST mode.
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.ACK);
+                            initNetwork(CmdProc.CommandMode.Compatible);
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -134,7 +134,7 @@ namespace AppCtrl
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.ACK);
+                            initNetwork(CmdProc.CommandMode.Compatible);
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -216,7 +216,7 @@ namespace AppCtrl
                             error_code = ErrorCode.NULL;
                             break;
                         case 1:
-                            if (returnCode.CompareTo(CmdProc.ErrorParam.OK) == 0)
+                            if (returnCode.CompareTo(CmdProc.ErrorParam.Normal_OK) == 0)
                             {
                                 error_code = ErrorCode.SUCCESS;
                             }
@@ -272,7 +272,7 @@ namespace AppCtrl
                     {
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.REQUEST);
+                            initNetwork(CmdProc.CommandMode.Cedia);
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -291,7 +291,7 @@ namespace AppCtrl
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.REQUEST);
+                            initNetwork(CmdProc.CommandMode.Cedia);
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -395,7 +395,7 @@ namespace AppCtrl
                             error_code = ErrorCode.NULL;
                             break;
                         case 1:
-                            if (returnCode.CompareTo(CmdProc.ErrorParam.OK) == 0)
+                            if (returnCode.CompareTo(CmdProc.ErrorParam.Normal_OK) == 0)
                             {
                                 error_code = ErrorCode.SUCCESS;
                             }
@@ -450,7 +450,7 @@ namespace AppCtrl
                     {
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.REQUEST);
+                            initNetwork(CmdProc.CommandMode.Cedia);
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -469,7 +469,7 @@ namespace AppCtrl
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.REQUEST);
+                            initNetwork(CmdProc.CommandMode.Cedia);
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -567,7 +567,7 @@ namespace AppCtrl
                             error_code = ErrorCode.NULL;
                             break;
                         case 1:
-                            if (returnCode.CompareTo(CmdProc.ErrorParam.OK) == 0)
+                            if (returnCode.CompareTo(CmdProc.ErrorParam.Normal_OK) == 0)
                             {
                                 error_code = ErrorCode.SUCCESS;
                             }
@@ -622,7 +622,7 @@ namespace AppCtrl
                     {
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.REQUEST);
+                            initNetwork(CmdProc.CommandMode.Cedia);
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -641,7 +641,7 @@ namespace AppCtrl
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.REQUEST);
+                            initNetwork(CmdProc.CommandMode.Cedia);
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -866,7 +866,7 @@ namespace AppCtrl
                     {
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.REQUEST);
+                            initNetwork(CmdProc.CommandMode.Cedia);
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -885,7 +885,7 @@ namespace AppCtrl
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.REQUEST);
+                            initNetwork(CmdProc.CommandMode.Cedia);
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
