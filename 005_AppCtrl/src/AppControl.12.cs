@@ -14,7 +14,7 @@ namespace AppCtrl
             // Switches to the compatible command set before sending. A nonzero process_type on
             // return means that step failed, and the method stops without touching the projector.
             this.setToCompatible();
-            if (this.process_type != AppControl.ProcessType.NULL)
+            if (this.process_type != AppControl.ProcessType.DO)
             {
                 return;
             }
@@ -117,7 +117,7 @@ namespace AppCtrl
                     {
                         for (int num2 = 0; num2 < this.CONNECT_TRIALNUM; num2++)
                         {
-                            this.initNetwork(Network_Library.CmdProc.CommandMode.LEVEL);
+                            this.initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
                             System.Threading.Thread.Sleep(250);
                             if (this.okNetWork)
                             {
@@ -154,7 +154,7 @@ namespace AppCtrl
                         System.Threading.Thread.Sleep(250);
                         for (int num3 = 0; num3 < this.CONNECT_TRIALNUM; num3++)
                         {
-                            this.initNetwork(Network_Library.CmdProc.CommandMode.LEVEL);
+                            this.initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
                             System.Threading.Thread.Sleep(250);
                             if (this.okNetWork)
                             {
@@ -253,7 +253,7 @@ namespace AppCtrl
                     {
                         for (int num2 = 0; num2 < this.CONNECT_TRIALNUM; num2++)
                         {
-                            this.initNetwork(Network_Library.CmdProc.CommandMode.LEVEL);
+                            this.initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
                             System.Threading.Thread.Sleep(250);
                             if (this.okNetWork)
                             {
@@ -287,7 +287,7 @@ namespace AppCtrl
                         System.Threading.Thread.Sleep(250);
                         for (int num3 = 0; num3 < this.CONNECT_TRIALNUM; num3++)
                         {
-                            this.initNetwork(Network_Library.CmdProc.CommandMode.LEVEL);
+                            this.initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
                             System.Threading.Thread.Sleep(250);
                             if (this.okNetWork)
                             {
@@ -321,7 +321,7 @@ namespace AppCtrl
                 Program.mainCtrl.getBackColor(out num);
             }
             this.setToCompatible();
-            if (this.process_type != AppControl.ProcessType.NULL)
+            if (this.process_type != AppControl.ProcessType.DO)
             {
                 return;
             }
@@ -511,7 +511,7 @@ namespace AppCtrl
                     {
                         for (int num5 = 0; num5 < this.CONNECT_TRIALNUM; num5++)
                         {
-                            this.initNetwork(Network_Library.CmdProc.CommandMode.LEVEL);
+                            this.initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
                             System.Threading.Thread.Sleep(250);
                             if (this.okNetWork)
                             {
@@ -545,7 +545,7 @@ namespace AppCtrl
                         System.Threading.Thread.Sleep(250);
                         for (int num6 = 0; num6 < this.CONNECT_TRIALNUM; num6++)
                         {
-                            this.initNetwork(Network_Library.CmdProc.CommandMode.LEVEL);
+                            this.initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
                             System.Threading.Thread.Sleep(250);
                             if (this.okNetWork)
                             {
@@ -594,7 +594,7 @@ namespace AppCtrl
                 Program.mainCtrl.getBackColor(out num);
             }
             this.setToCompatible();
-            if (this.process_type != AppControl.ProcessType.NULL)
+            if (this.process_type != AppControl.ProcessType.DO)
             {
                 return;
             }
@@ -856,7 +856,7 @@ namespace AppCtrl
                         {
                             for (int num16 = 0; num16 < this.CONNECT_TRIALNUM; num16++)
                             {
-                                this.initNetwork(Network_Library.CmdProc.CommandMode.LEVEL);
+                                this.initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
                                 System.Threading.Thread.Sleep(250);
                                 if (this.okNetWork)
                                 {
@@ -890,7 +890,7 @@ namespace AppCtrl
                             System.Threading.Thread.Sleep(250);
                             for (int num17 = 0; num17 < this.CONNECT_TRIALNUM; num17++)
                             {
-                                this.initNetwork(Network_Library.CmdProc.CommandMode.LEVEL);
+                                this.initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
                                 System.Threading.Thread.Sleep(250);
                                 if (this.okNetWork)
                                 {
@@ -999,7 +999,7 @@ namespace AppCtrl
         {
             profile_name = "-";
             this.setToCompatible();
-            if (this.process_type != AppControl.ProcessType.NULL)
+            if (this.process_type != AppControl.ProcessType.DO)
             {
                 return;
             }
@@ -1081,7 +1081,7 @@ namespace AppCtrl
                     {
                         for (int num3 = 0; num3 < this.CONNECT_TRIALNUM; num3++)
                         {
-                            this.initNetwork(Network_Library.CmdProc.CommandMode.LEVEL);
+                            this.initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
                             System.Threading.Thread.Sleep(250);
                             if (this.okNetWork)
                             {
@@ -1115,7 +1115,7 @@ namespace AppCtrl
                         System.Threading.Thread.Sleep(250);
                         for (int num4 = 0; num4 < this.CONNECT_TRIALNUM; num4++)
                         {
-                            this.initNetwork(Network_Library.CmdProc.CommandMode.LEVEL);
+                            this.initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
                             System.Threading.Thread.Sleep(250);
                             if (this.okNetWork)
                             {
@@ -1140,7 +1140,7 @@ namespace AppCtrl
         public void setProfileName(byte profile_num, byte[] profile_name)
         {
             this.setToCompatible();
-            if (this.process_type != AppControl.ProcessType.NULL)
+            if (this.process_type != AppControl.ProcessType.DO)
             {
                 return;
             }
@@ -1217,7 +1217,7 @@ namespace AppCtrl
                     {
                         for (int num2 = 0; num2 < this.CONNECT_TRIALNUM; num2++)
                         {
-                            this.initNetwork(Network_Library.CmdProc.CommandMode.LEVEL);
+                            this.initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
                             System.Threading.Thread.Sleep(250);
                             if (this.okNetWork)
                             {
@@ -1251,7 +1251,7 @@ namespace AppCtrl
                         System.Threading.Thread.Sleep(250);
                         for (int num3 = 0; num3 < this.CONNECT_TRIALNUM; num3++)
                         {
-                            this.initNetwork(Network_Library.CmdProc.CommandMode.LEVEL);
+                            this.initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
                             System.Threading.Thread.Sleep(250);
                             if (this.okNetWork)
                             {

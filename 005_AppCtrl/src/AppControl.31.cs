@@ -349,7 +349,7 @@ namespace AppCtrl
                     // goes on to the next trial of the same command.
                     for (int re_cnt = 0; re_cnt < CONNECT_TRIALNUM; re_cnt++)
                     {
-                        initNetwork(CmdProc.CommandMode.ASCII); Thread.Sleep(WAIT_TIME);
+                        initNetwork(CmdProc.CommandMode.Compatible); Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                             break;
                     }
@@ -371,7 +371,7 @@ namespace AppCtrl
 
                     for (int re_cnt = 0; re_cnt < CONNECT_TRIALNUM; re_cnt++)
                     {
-                        initNetwork(CmdProc.CommandMode.ASCII); Thread.Sleep(WAIT_TIME);
+                        initNetwork(CmdProc.CommandMode.Compatible); Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                             break;
                     }
@@ -458,7 +458,7 @@ namespace AppCtrl
                     }
                     else if (rcv_status == 1)
                     {//Get C01-18 Get return ERRORCODE:1
-                        if (returnCode.CompareTo(CmdProc.ErrorParam.NONE) == 0)
+                        if (returnCode.CompareTo(CmdProc.ErrorParam.Normal_OK) == 0)
                         {
                             error_code = AppControl.ErrorCode.SUCCESS;
                         }
@@ -502,7 +502,7 @@ namespace AppCtrl
 
                     for (int re_cnt = 0; re_cnt < CONNECT_TRIALNUM; re_cnt++)
                     {
-                        initNetwork(CmdProc.CommandMode.ASCII); Thread.Sleep(WAIT_TIME);
+                        initNetwork(CmdProc.CommandMode.Compatible); Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                             break;
                     }
@@ -522,7 +522,7 @@ namespace AppCtrl
 
                     for (int re_cnt = 0; re_cnt < CONNECT_TRIALNUM; re_cnt++)
                     {
-                        initNetwork(CmdProc.CommandMode.ASCII); Thread.Sleep(WAIT_TIME);
+                        initNetwork(CmdProc.CommandMode.Compatible); Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                             break;
                     }
@@ -666,7 +666,7 @@ namespace AppCtrl
 
                     for (int re_cnt = 0; re_cnt < CONNECT_TRIALNUM; re_cnt++)
                     {
-                        initNetwork(CmdProc.CommandMode.ASCII); Thread.Sleep(WAIT_TIME);
+                        initNetwork(CmdProc.CommandMode.Compatible); Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                             break;
                     }
@@ -686,7 +686,7 @@ namespace AppCtrl
 
                     for (int re_cnt = 0; re_cnt < CONNECT_TRIALNUM; re_cnt++)
                     {
-                        initNetwork(CmdProc.CommandMode.ASCII); Thread.Sleep(WAIT_TIME);
+                        initNetwork(CmdProc.CommandMode.Compatible); Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                             break;
                     }
@@ -770,7 +770,7 @@ namespace AppCtrl
                     }
                     else if (rcv_status == 1)
                     {//Get C01-18 Get return ERRORCODE:1
-                        if (returnCode.CompareTo(CmdProc.ErrorParam.NONE) == 0)
+                        if (returnCode.CompareTo(CmdProc.ErrorParam.Normal_OK) == 0)
                         {
                             error_code = AppControl.ErrorCode.SUCCESS;
                         }
@@ -814,7 +814,7 @@ namespace AppCtrl
 
                     for (int re_cnt = 0; re_cnt < CONNECT_TRIALNUM; re_cnt++)
                     {
-                        initNetwork(CmdProc.CommandMode.ASCII); Thread.Sleep(WAIT_TIME);
+                        initNetwork(CmdProc.CommandMode.Compatible); Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                             break;
                     }
@@ -834,7 +834,7 @@ namespace AppCtrl
 
                     for (int re_cnt = 0; re_cnt < CONNECT_TRIALNUM; re_cnt++)
                     {
-                        initNetwork(CmdProc.CommandMode.ASCII); Thread.Sleep(WAIT_TIME);
+                        initNetwork(CmdProc.CommandMode.Compatible); Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                             break;
                     }
@@ -1019,7 +1019,7 @@ namespace AppCtrl
 
                     for (int re_cnt = 0; re_cnt < CONNECT_TRIALNUM; re_cnt++)
                     {
-                        initNetwork(CmdProc.CommandMode.ASCII); Thread.Sleep(WAIT_TIME);
+                        initNetwork(CmdProc.CommandMode.Compatible); Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                             break;
                     }
@@ -1039,7 +1039,7 @@ namespace AppCtrl
 
                     for (int re_cnt = 0; re_cnt < CONNECT_TRIALNUM; re_cnt++)
                     {
-                        initNetwork(CmdProc.CommandMode.ASCII); Thread.Sleep(WAIT_TIME);
+                        initNetwork(CmdProc.CommandMode.Compatible); Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                             break;
                     }
@@ -1115,7 +1115,7 @@ namespace AppCtrl
                     }
                     else if (rcv_status == 1)
                     {//Get C01-18 Get return ERRORCODE:1
-                        if (returnCode.CompareTo(CmdProc.ErrorParam.NONE) == 0)
+                        if (returnCode.CompareTo(CmdProc.ErrorParam.Normal_OK) == 0)
                         {
                             error_code = AppControl.ErrorCode.SUCCESS;
                         }
@@ -1159,7 +1159,7 @@ namespace AppCtrl
 
                     for (int re_cnt = 0; re_cnt < CONNECT_TRIALNUM; re_cnt++)
                     {
-                        initNetwork(CmdProc.CommandMode.ASCII); Thread.Sleep(WAIT_TIME);
+                        initNetwork(CmdProc.CommandMode.Compatible); Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                             break;
                     }
@@ -1179,7 +1179,7 @@ namespace AppCtrl
 
                     for (int re_cnt = 0; re_cnt < CONNECT_TRIALNUM; re_cnt++)
                     {
-                        initNetwork(CmdProc.CommandMode.ASCII); Thread.Sleep(WAIT_TIME);
+                        initNetwork(CmdProc.CommandMode.Compatible); Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                             break;
                     }
@@ -1263,7 +1263,7 @@ namespace AppCtrl
                     }
                     else if (rcv_status == 1)
                     {//Get C01-18 Get return ERRORCODE:1
-                        if (returnCode.CompareTo(CmdProc.ErrorParam.NONE) == 0)
+                        if (returnCode.CompareTo(CmdProc.ErrorParam.Normal_OK) == 0)
                         {
                             error_code = AppControl.ErrorCode.SUCCESS;
                         }
@@ -1307,7 +1307,7 @@ namespace AppCtrl
 
                     for (int re_cnt = 0; re_cnt < CONNECT_TRIALNUM; re_cnt++)
                     {
-                        initNetwork(CmdProc.CommandMode.ASCII); Thread.Sleep(WAIT_TIME);
+                        initNetwork(CmdProc.CommandMode.Compatible); Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                             break;
                     }
@@ -1327,7 +1327,7 @@ namespace AppCtrl
 
                     for (int re_cnt = 0; re_cnt < CONNECT_TRIALNUM; re_cnt++)
                     {
-                        initNetwork(CmdProc.CommandMode.ASCII); Thread.Sleep(WAIT_TIME);
+                        initNetwork(CmdProc.CommandMode.Compatible); Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                             break;
                     }

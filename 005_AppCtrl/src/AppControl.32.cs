@@ -81,7 +81,7 @@ namespace AppCtrl
                         case 1: //（正常終了）正常受信
                             // The frame arrived, but only a NO_ERROR return code counts as
                             // success. Any other code is retried without reconnecting.
-                            if (returnCode == Network_Library.CmdProc.ErrorParam.NO_ERROR)   // Return Code正常,
+                            if (returnCode == Network_Library.CmdProc.ErrorParam.Normal_OK)   // Return Code正常,
                                 error_code = ErrorCode.SUCCESS;
                             else
                                 error_code = ErrorCode.GET_ERRORCODE;
@@ -118,7 +118,7 @@ namespace AppCtrl
                     // up to CONNECT_TRIALNUM tries of WAIT_TIME each.
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE_MODE);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork) break;
                     }
@@ -140,7 +140,7 @@ namespace AppCtrl
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE_MODE);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork) break;
                     }
@@ -220,7 +220,7 @@ namespace AppCtrl
                             error_code = ErrorCode.NULL;
                             break;
                         case 1: //（正常終了）正常受信
-                            if (returnCode == Network_Library.CmdProc.ErrorParam.NO_ERROR)   // Return Code正常,
+                            if (returnCode == Network_Library.CmdProc.ErrorParam.Normal_OK)   // Return Code正常,
                                 error_code = ErrorCode.SUCCESS;
                             else
                                 error_code = ErrorCode.GET_ERRORCODE;
@@ -257,7 +257,7 @@ namespace AppCtrl
                     // sent in.
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE_MODE);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork) break;
                     }
@@ -277,7 +277,7 @@ namespace AppCtrl
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE_MODE);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork) break;
                     }
@@ -361,7 +361,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = false;
                 ctrlCmd.data_transmit_times = 0;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.OTHER_COMMAND;
+                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.Timeout_6Sec;
                 LANCtrl.ParamNum = 1;
                 LANCtrl.SendCommand(ctrlCmd);
                 // Raised after SendCommand and cleared by the reply path, and the caller polls on
@@ -397,7 +397,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = true;
                 ctrlCmd.data_transmit_times = 0;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.OTHER_COMMAND;
+                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.Timeout_6Sec;
                 LANCtrl.ParamNum = 1;
                 LANCtrl.SendCommand(ctrlCmd);
                 rcv_flag = true;
@@ -428,7 +428,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = true;
                 ctrlCmd.data_transmit_times = 0;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.OTHER_COMMAND;
+                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.Timeout_6Sec;
                 LANCtrl.ParamNum = 1;
                 LANCtrl.SendCommand(ctrlCmd);
                 rcv_flag = true;
@@ -459,7 +459,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = true;
                 ctrlCmd.data_transmit_times = 0;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.OTHER_COMMAND;
+                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.Timeout_6Sec;
                 LANCtrl.ParamNum = 1;
                 LANCtrl.SendCommand(ctrlCmd);
                 rcv_flag = true;
@@ -489,7 +489,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = true;
                 ctrlCmd.data_transmit_times = 0;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.OTHER_COMMAND;
+                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.Timeout_6Sec;
                 LANCtrl.ParamNum = 1;
                 LANCtrl.SendCommand(ctrlCmd);
                 rcv_flag = true;
@@ -519,7 +519,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = true;
                 ctrlCmd.data_transmit_times = 0;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.OTHER_COMMAND;
+                ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.Timeout_6Sec;
                 LANCtrl.ParamNum = 1;
                 LANCtrl.SendCommand(ctrlCmd);
                 rcv_flag = true;
@@ -621,7 +621,7 @@ namespace AppCtrl
                     // reads run under CEDIA.
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.NORMAL_OPERATION_MODE);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork) break;
                     }
@@ -641,7 +641,7 @@ namespace AppCtrl
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.NORMAL_OPERATION_MODE);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork) break;
                     }
@@ -749,7 +749,7 @@ namespace AppCtrl
                 {
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.NORMAL_OPERATION_MODE);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork) break;
                     }
@@ -767,7 +767,7 @@ namespace AppCtrl
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.NORMAL_OPERATION_MODE);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork) break;
                     }
@@ -872,7 +872,7 @@ namespace AppCtrl
                 {
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.NORMAL_OPERATION_MODE);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork) break;
                     }
@@ -890,7 +890,7 @@ namespace AppCtrl
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.NORMAL_OPERATION_MODE);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork) break;
                     }
@@ -995,7 +995,7 @@ namespace AppCtrl
                 {
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.NORMAL_OPERATION_MODE);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork) break;
                     }
@@ -1013,7 +1013,7 @@ namespace AppCtrl
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.NORMAL_OPERATION_MODE);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork) break;
                     }
@@ -1120,7 +1120,7 @@ namespace AppCtrl
                 {
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.NORMAL_OPERATION_MODE);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork) break;
                     }
@@ -1138,7 +1138,7 @@ namespace AppCtrl
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.NORMAL_OPERATION_MODE);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork) break;
                     }

@@ -407,7 +407,7 @@ namespace AppCtrl
                         // method returns without further tries.
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.CEDIA);
+                            initNetwork(CmdProc.CommandMode.Cedia);
                             Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -428,7 +428,7 @@ namespace AppCtrl
                         Thread.Sleep(WAIT_TIME);
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.CEDIA);
+                            initNetwork(CmdProc.CommandMode.Cedia);
                             Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -484,7 +484,7 @@ namespace AppCtrl
                 ctrlCmd.b_set = false;
                 ctrlCmd.data_transmit_times = 0;
                 ctrlCmd.receive_data_length = 0;
-                ctrlCmd.timeout = CmdProc.TimeOutType.s6;
+                ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
                 LANCtrl.ParamNum = 1;
                 LANCtrl.SendCommand(ctrlCmd);
 
@@ -595,7 +595,7 @@ namespace AppCtrl
                 {
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.COMPATIBLE);
+                        initNetwork(CmdProc.CommandMode.Compatible);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                         {
@@ -614,7 +614,7 @@ namespace AppCtrl
                     Thread.Sleep(WAIT_TIME);
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.COMPATIBLE);
+                        initNetwork(CmdProc.CommandMode.Compatible);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                         {
@@ -685,7 +685,7 @@ namespace AppCtrl
                         case 1:
                             // Status 1 on a write carries a return code. Only RESULT_OK counts as
                             // success; any other code is retried like an error.
-                            if (returnCode.CompareTo(CmdProc.ErrorParam.RESULT_OK) == 0)
+                            if (returnCode.CompareTo(CmdProc.ErrorParam.Normal_OK) == 0)
                             {
                                 error_code = ErrorCode.SUCCESS;
                             }
@@ -725,7 +725,7 @@ namespace AppCtrl
                 {
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.COMPATIBLE);
+                        initNetwork(CmdProc.CommandMode.Compatible);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                         {
@@ -744,7 +744,7 @@ namespace AppCtrl
                     Thread.Sleep(WAIT_TIME);
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.COMPATIBLE);
+                        initNetwork(CmdProc.CommandMode.Compatible);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                         {
@@ -880,7 +880,7 @@ namespace AppCtrl
                 {
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.COMPATIBLE);
+                        initNetwork(CmdProc.CommandMode.Compatible);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                         {
@@ -899,7 +899,7 @@ namespace AppCtrl
                     Thread.Sleep(WAIT_TIME);
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.COMPATIBLE);
+                        initNetwork(CmdProc.CommandMode.Compatible);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                         {
@@ -966,7 +966,7 @@ namespace AppCtrl
                             error_code = ErrorCode.NULL;
                             break;
                         case 1:
-                            if (returnCode.CompareTo(CmdProc.ErrorParam.RESULT_OK) == 0)
+                            if (returnCode.CompareTo(CmdProc.ErrorParam.Normal_OK) == 0)
                             {
                                 error_code = ErrorCode.SUCCESS;
                             }
@@ -1005,7 +1005,7 @@ namespace AppCtrl
                 {
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.COMPATIBLE);
+                        initNetwork(CmdProc.CommandMode.Compatible);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                         {
@@ -1024,7 +1024,7 @@ namespace AppCtrl
                     Thread.Sleep(WAIT_TIME);
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.COMPATIBLE);
+                        initNetwork(CmdProc.CommandMode.Compatible);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                         {
@@ -1107,7 +1107,7 @@ namespace AppCtrl
                             error_code = ErrorCode.NULL;
                             break;
                         case 1:
-                            if (returnCode.CompareTo(CmdProc.ErrorParam.RESULT_OK) == 0)
+                            if (returnCode.CompareTo(CmdProc.ErrorParam.Normal_OK) == 0)
                             {
                                 error_code = ErrorCode.SUCCESS;
                             }
@@ -1146,7 +1146,7 @@ namespace AppCtrl
                 {
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.COMPATIBLE);
+                        initNetwork(CmdProc.CommandMode.Compatible);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                         {
@@ -1165,7 +1165,7 @@ namespace AppCtrl
                     Thread.Sleep(WAIT_TIME);
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.COMPATIBLE);
+                        initNetwork(CmdProc.CommandMode.Compatible);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork)
                         {
