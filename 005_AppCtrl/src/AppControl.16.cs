@@ -122,9 +122,9 @@ namespace AppCtrl
                                             // ERROR_NONE, ERROR_READY_TIMEOUT or ERROR_CMP_LUT_DT.
                                             // Any other returned code ends this trial as
                                             // GET_ERRORCODE.
-                                            if (returnCode.CompareTo(ErrorParam.ERROR_NONE) == 0 || returnCode.CompareTo(ErrorParam.ERROR_READY_TIMEOUT) == 0 || returnCode.CompareTo(ErrorParam.ERROR_CMP_LUT_DT) == 0)
+                                            if (returnCode.CompareTo(ErrorParam.Normal_OK) == 0 || returnCode.CompareTo(ErrorParam.LONG_Receiving_ACK) == 0 || returnCode.CompareTo(ErrorParam.LONG_Received_Over_ACK) == 0)
                                             {
-                                                if (returnCode.CompareTo(ErrorParam.ERROR_READY_TIMEOUT) == 0) System.Diagnostics.Debug.WriteLine("ERROR_READY_TIMEOUT");
+                                                if (returnCode.CompareTo(ErrorParam.LONG_Receiving_ACK) == 0) System.Diagnostics.Debug.WriteLine("ERROR_READY_TIMEOUT");
                                                 // The timer is restarted and the same settle delay
                                                 // is used for the data transfer as for the address
                                                 // command.
@@ -155,9 +155,9 @@ namespace AppCtrl
                                                         // An error reply carrying one of these three codes
                                                         // is the only result that counts as SUCCESS for the
                                                         // whole write.
-                                                        if (returnCode.CompareTo(ErrorParam.ERROR_NONE) == 0 || returnCode.CompareTo(ErrorParam.ERROR_READY_TIMEOUT) == 0 || returnCode.CompareTo(ErrorParam.ERROR_CMP_LUT_DT) == 0)
+                                                        if (returnCode.CompareTo(ErrorParam.Normal_OK) == 0 || returnCode.CompareTo(ErrorParam.LONG_Receiving_ACK) == 0 || returnCode.CompareTo(ErrorParam.LONG_Received_Over_ACK) == 0)
                                                         {
-                                                            if (returnCode.CompareTo(ErrorParam.ERROR_READY_TIMEOUT) == 0) System.Diagnostics.Debug.WriteLine("ERROR_READY_TIMEOUT");
+                                                            if (returnCode.CompareTo(ErrorParam.LONG_Receiving_ACK) == 0) System.Diagnostics.Debug.WriteLine("ERROR_READY_TIMEOUT");
                                                             error_code = ErrorCode.SUCCESS;
                                                         }
                                                         else
@@ -231,7 +231,7 @@ namespace AppCtrl
                             // on the next trial. If it never comes back, the result is RE_BOOT.
                             for (int discon = 0; discon < CONNECT_TRIALNUM; discon++)
                             {
-                                initNetwork(CommandMode.NEW);
+                                initNetwork(CommandMode.Compatible);
                                 Thread.Sleep(WAIT_TIME);
                                 if (okNetWork) break;
                             }
@@ -250,7 +250,7 @@ namespace AppCtrl
                             Thread.Sleep(WAIT_TIME);
                             for (int discon = 0; discon < CONNECT_TRIALNUM; discon++)
                             {
-                                initNetwork(CommandMode.NEW);
+                                initNetwork(CommandMode.Compatible);
                                 Thread.Sleep(WAIT_TIME);
                                 if (okNetWork) break;
                             }
@@ -650,7 +650,7 @@ namespace AppCtrl
                                 // never comes back, the result is RE_BOOT.
                                 for (int discon = 0; discon < CONNECT_TRIALNUM; discon++)
                                 {
-                                    initNetwork(CommandMode.NEW);
+                                    initNetwork(CommandMode.Compatible);
                                     Thread.Sleep(WAIT_TIME);
                                     if (okNetWork) break;
                                 }
@@ -668,7 +668,7 @@ namespace AppCtrl
                                 Thread.Sleep(WAIT_TIME);
                                 for (int discon = 0; discon < CONNECT_TRIALNUM; discon++)
                                 {
-                                    initNetwork(CommandMode.NEW);
+                                    initNetwork(CommandMode.Compatible);
                                     Thread.Sleep(WAIT_TIME);
                                     if (okNetWork) break;
                                 }
@@ -1050,7 +1050,7 @@ namespace AppCtrl
                             // only if every attempt fails.
                             for (int discon = 0; discon < CONNECT_TRIALNUM; discon++)
                             {
-                                initNetwork(CommandMode.NEW);
+                                initNetwork(CommandMode.Compatible);
                                 Thread.Sleep(WAIT_TIME);
                                 if (okNetWork) break;
                             }
@@ -1068,7 +1068,7 @@ namespace AppCtrl
                             Thread.Sleep(WAIT_TIME);
                             for (int discon = 0; discon < CONNECT_TRIALNUM; discon++)
                             {
-                                initNetwork(CommandMode.NEW);
+                                initNetwork(CommandMode.Compatible);
                                 Thread.Sleep(WAIT_TIME);
                                 if (okNetWork) break;
                             }

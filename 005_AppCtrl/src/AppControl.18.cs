@@ -246,7 +246,7 @@ namespace AppCtrl
                     //再接続(再試行を繰り返す回数指定)
                     for (int i = 0; i < (Int32)CONNECT_TRIALNUM; i++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.RS232C);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork) break;
                     }
@@ -263,7 +263,7 @@ namespace AppCtrl
                     Thread.Sleep(WAIT_TIME);
                     for (int i = 0; i < (Int32)CONNECT_TRIALNUM; i++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.RS232C);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork) break;
                     }
@@ -475,9 +475,9 @@ namespace AppCtrl
                                 // EXECUTING_OTHER_COMMAND counts as accepted, and only then are
                                 // the 256 data bytes sent. Any other return code here is treated
                                 // as GET_ERRORCODE and goes to the retry rules below.
-                                if (returnCode == CmdProc.ErrorParam.NORMAL ||
-                                    returnCode == CmdProc.ErrorParam.COMMAND_QUEUE_FULL ||
-                                    returnCode == CmdProc.ErrorParam.EXECUTING_OTHER_COMMAND)
+                                if (returnCode == CmdProc.ErrorParam.Normal_OK ||
+                                    returnCode == CmdProc.ErrorParam.LONG_Receiving_ACK ||
+                                    returnCode == CmdProc.ErrorParam.LONG_Received_Over_ACK)
                                 {
                                     timeout_timer.Start();
                                     Thread.Sleep(WAIT_TIME_CMP);
@@ -505,8 +505,8 @@ namespace AppCtrl
                                             // the data phase must end with status 1 and NORMAL or
                                             // EXECUTING_OTHER_COMMAND. COMMAND_QUEUE_FULL is
                                             // accepted in the address phase but not here.
-                                            if (returnCode == CmdProc.ErrorParam.EXECUTING_OTHER_COMMAND ||
-                                                returnCode == CmdProc.ErrorParam.NORMAL)
+                                            if (returnCode == CmdProc.ErrorParam.LONG_Received_Over_ACK ||
+                                                returnCode == CmdProc.ErrorParam.Normal_OK)
                                             {
                                                 error_code = ErrorCode.SUCCESS;
                                             }
@@ -588,7 +588,7 @@ namespace AppCtrl
                         //再接続(再試行を繰り返す回数指定)
                         for (int i = 0; i < (Int32)CONNECT_TRIALNUM; i++)
                         {
-                            initNetwork(Network_Library.CmdProc.CommandMode.RS232C);
+                            initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
                             Thread.Sleep(WAIT_TIME);
                             if (okNetWork) break;
                         }
@@ -605,7 +605,7 @@ namespace AppCtrl
                         Thread.Sleep(WAIT_TIME);
                         for (int i = 0; i < (Int32)CONNECT_TRIALNUM; i++)
                         {
-                            initNetwork(Network_Library.CmdProc.CommandMode.RS232C);
+                            initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
                             Thread.Sleep(WAIT_TIME);
                             if (okNetWork) break;
                         }
@@ -831,9 +831,9 @@ namespace AppCtrl
                             // This follows the same two-phase write as the generic path: the
                             // address is sent first, and the 256 bytes follow only if the address
                             // phase is accepted.
-                            if (returnCode == CmdProc.ErrorParam.NORMAL ||
-                                returnCode == CmdProc.ErrorParam.COMMAND_QUEUE_FULL ||
-                                returnCode == CmdProc.ErrorParam.EXECUTING_OTHER_COMMAND)
+                            if (returnCode == CmdProc.ErrorParam.Normal_OK ||
+                                returnCode == CmdProc.ErrorParam.LONG_Receiving_ACK ||
+                                returnCode == CmdProc.ErrorParam.LONG_Received_Over_ACK)
                             {
                                 timeout_timer.Start();
                                 Thread.Sleep(WAIT_TIME_CMP);
@@ -855,8 +855,8 @@ namespace AppCtrl
                                         break;
 
                                     case 1: //getErrorcode
-                                        if (returnCode == CmdProc.ErrorParam.EXECUTING_OTHER_COMMAND ||
-                                            returnCode == CmdProc.ErrorParam.NORMAL)
+                                        if (returnCode == CmdProc.ErrorParam.LONG_Received_Over_ACK ||
+                                            returnCode == CmdProc.ErrorParam.Normal_OK)
                                         {
                                             error_code = ErrorCode.SUCCESS;
                                         }
@@ -934,7 +934,7 @@ namespace AppCtrl
                     //再接続(再試行を繰り返す回数指定)
                     for (int i = 0; i < (Int32)CONNECT_TRIALNUM; i++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.RS232C);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork) break;
                     }
@@ -951,7 +951,7 @@ namespace AppCtrl
                     Thread.Sleep(WAIT_TIME);
                     for (int i = 0; i < (Int32)CONNECT_TRIALNUM; i++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.RS232C);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork) break;
                     }
@@ -1175,9 +1175,9 @@ namespace AppCtrl
                             // This follows the same two-phase write as the generic path: the
                             // address is sent first, and the 256 bytes follow only if the address
                             // phase is accepted.
-                            if (returnCode == CmdProc.ErrorParam.NORMAL ||
-                                returnCode == CmdProc.ErrorParam.COMMAND_QUEUE_FULL ||
-                                returnCode == CmdProc.ErrorParam.EXECUTING_OTHER_COMMAND)
+                            if (returnCode == CmdProc.ErrorParam.Normal_OK ||
+                                returnCode == CmdProc.ErrorParam.LONG_Receiving_ACK ||
+                                returnCode == CmdProc.ErrorParam.LONG_Received_Over_ACK)
                             {
                                 timeout_timer.Start();
                                 Thread.Sleep(WAIT_TIME_CMP);
@@ -1199,8 +1199,8 @@ namespace AppCtrl
                                         break;
 
                                     case 1: //getErrorcode
-                                        if (returnCode == CmdProc.ErrorParam.EXECUTING_OTHER_COMMAND ||
-                                            returnCode == CmdProc.ErrorParam.NORMAL)
+                                        if (returnCode == CmdProc.ErrorParam.LONG_Received_Over_ACK ||
+                                            returnCode == CmdProc.ErrorParam.Normal_OK)
                                         {
                                             error_code = ErrorCode.SUCCESS;
                                         }
@@ -1278,7 +1278,7 @@ namespace AppCtrl
                     //再接続(再試行を繰り返す回数指定)
                     for (int i = 0; i < (Int32)CONNECT_TRIALNUM; i++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.RS232C);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork) break;
                     }
@@ -1295,7 +1295,7 @@ namespace AppCtrl
                     Thread.Sleep(WAIT_TIME);
                     for (int i = 0; i < (Int32)CONNECT_TRIALNUM; i++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.RS232C);
+                        initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork) break;
                     }

@@ -253,9 +253,9 @@ namespace AppCtrl
                                     // handshake that lets the 256-byte block be sent. Any other
                                     // return code at this point is GET_ERRORCODE, and no data is
                                     // sent.
-                                    if ((returnCode == CmdProc.ErrorParam.DP_GAMMA_TABLE_EMPTY) || (returnCode == CmdProc.ErrorParam.DP_GAMMA_TABLE_BROKEN) || (returnCode == CmdProc.ErrorParam.DP_GAMMA_LOAD_INTPHASE_TIMEOUT))
+                                    if ((returnCode == CmdProc.ErrorParam.LONG_Receiving_ACK) || (returnCode == CmdProc.ErrorParam.Normal_OK) || (returnCode == CmdProc.ErrorParam.LONG_Received_Over_ACK))
                                     {
-                                        if (returnCode == CmdProc.ErrorParam.DP_GAMMA_TABLE_BROKEN)
+                                        if (returnCode == CmdProc.ErrorParam.Normal_OK)
                                         {
                                         }
                                         //指令送信
@@ -285,7 +285,7 @@ namespace AppCtrl
                                                 // INTPHASE_TIMEOUT counts as success. TABLE_EMPTY,
                                                 // which was accepted before the data, becomes
                                                 // GET_ERRORCODE at this point.
-                                                if ((returnCode == CmdProc.ErrorParam.DP_GAMMA_TABLE_BROKEN) || (returnCode == CmdProc.ErrorParam.DP_GAMMA_LOAD_INTPHASE_TIMEOUT))
+                                                if ((returnCode == CmdProc.ErrorParam.Normal_OK) || (returnCode == CmdProc.ErrorParam.LONG_Received_Over_ACK))
                                                 {
                                                     error_code = ErrorCode.SUCCESS;
                                                 }
@@ -364,7 +364,7 @@ namespace AppCtrl
                             // tries. The reconnect uses up one of the TRIALNUM trials.
                             for (int k = 0; k < CONNECT_TRIALNUM; k++)
                             {
-                                initNetwork(CmdProc.CommandMode.TCP);
+                                initNetwork(CmdProc.CommandMode.Compatible);
                                 System.Threading.Thread.Sleep(WAIT_TIME);
                                 if (okNetWork)
                                     break;
@@ -386,7 +386,7 @@ namespace AppCtrl
                             Thread.Sleep(WAIT_TIME);
                             for (int k = 0; k < CONNECT_TRIALNUM; k++)
                             {
-                                initNetwork(CmdProc.CommandMode.TCP);
+                                initNetwork(CmdProc.CommandMode.Compatible);
                                 System.Threading.Thread.Sleep(WAIT_TIME);
                                 if (okNetWork)
                                     break;
@@ -520,7 +520,7 @@ namespace AppCtrl
                             {
                                 for (int k = 0; k < CONNECT_TRIALNUM; k++)
                                 {
-                                    initNetwork(CmdProc.CommandMode.TCP);
+                                    initNetwork(CmdProc.CommandMode.Compatible);
                                     System.Threading.Thread.Sleep(WAIT_TIME);
                                     if (okNetWork)
                                         break;
@@ -537,7 +537,7 @@ namespace AppCtrl
                                 Thread.Sleep(WAIT_TIME);
                                 for (int k = 0; k < CONNECT_TRIALNUM; k++)
                                 {
-                                    initNetwork(CmdProc.CommandMode.TCP);
+                                    initNetwork(CmdProc.CommandMode.Compatible);
                                     System.Threading.Thread.Sleep(WAIT_TIME);
                                     if (okNetWork)
                                         break;
@@ -795,9 +795,9 @@ namespace AppCtrl
                             case 1:
                                 // These gamma return codes are the go-ahead for sending the data
                                 // block. Other codes fail as GET_ERRORCODE.
-                                if ((returnCode == CmdProc.ErrorParam.DP_GAMMA_TABLE_EMPTY) || (returnCode == CmdProc.ErrorParam.DP_GAMMA_TABLE_BROKEN) || (returnCode == CmdProc.ErrorParam.DP_GAMMA_LOAD_INTPHASE_TIMEOUT))
+                                if ((returnCode == CmdProc.ErrorParam.LONG_Receiving_ACK) || (returnCode == CmdProc.ErrorParam.Normal_OK) || (returnCode == CmdProc.ErrorParam.LONG_Received_Over_ACK))
                                 {
-                                    if (returnCode == CmdProc.ErrorParam.DP_GAMMA_TABLE_BROKEN)
+                                    if (returnCode == CmdProc.ErrorParam.Normal_OK)
                                     {
                                     }
                                     //指令送信
@@ -826,7 +826,7 @@ namespace AppCtrl
                                             // Only BROKEN or INTPHASE_TIMEOUT after the data
                                             // counts as success. TABLE_EMPTY at this point does
                                             // not.
-                                            if ((returnCode == CmdProc.ErrorParam.DP_GAMMA_TABLE_BROKEN) || (returnCode == CmdProc.ErrorParam.DP_GAMMA_LOAD_INTPHASE_TIMEOUT))
+                                            if ((returnCode == CmdProc.ErrorParam.Normal_OK) || (returnCode == CmdProc.ErrorParam.LONG_Received_Over_ACK))
                                             {
                                                 error_code = ErrorCode.SUCCESS;
                                             }
@@ -902,7 +902,7 @@ namespace AppCtrl
                         // set if the network cannot be brought back.
                         for (int k = 0; k < CONNECT_TRIALNUM; k++)
                         {
-                            initNetwork(CmdProc.CommandMode.TCP);
+                            initNetwork(CmdProc.CommandMode.Compatible);
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                                 break;
@@ -921,7 +921,7 @@ namespace AppCtrl
                         Thread.Sleep(WAIT_TIME);
                         for (int k = 0; k < CONNECT_TRIALNUM; k++)
                         {
-                            initNetwork(CmdProc.CommandMode.TCP);
+                            initNetwork(CmdProc.CommandMode.Compatible);
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                                 break;
@@ -1047,7 +1047,7 @@ namespace AppCtrl
                         {
                             for (int k = 0; k < CONNECT_TRIALNUM; k++)
                             {
-                                initNetwork(CmdProc.CommandMode.TCP);
+                                initNetwork(CmdProc.CommandMode.Compatible);
                                 System.Threading.Thread.Sleep(WAIT_TIME);
                                 if (okNetWork)
                                     break;
@@ -1064,7 +1064,7 @@ namespace AppCtrl
                             Thread.Sleep(WAIT_TIME);
                             for (int k = 0; k < CONNECT_TRIALNUM; k++)
                             {
-                                initNetwork(CmdProc.CommandMode.TCP);
+                                initNetwork(CmdProc.CommandMode.Compatible);
                                 System.Threading.Thread.Sleep(WAIT_TIME);
                                 if (okNetWork)
                                     break;

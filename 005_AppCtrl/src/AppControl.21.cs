@@ -190,9 +190,9 @@ namespace AppCtrl
                                     // Only a locked, unlocked or no-error return code lets the
                                     // data stage go ahead. Any other code counts as a command
                                     // error and is retried.
-                                    if (returnCode.CompareTo(ErrorParam.V_STD_LOCKED) == 0  //非同期ですが処理を流す
-                                        || returnCode.CompareTo(ErrorParam.V_STD_UNLOCKED) == 0
-                                        || returnCode.CompareTo(ErrorParam.NO_ERROR) == 0)
+                                    if (returnCode.CompareTo(ErrorParam.LONG_Receiving_ACK) == 0  //非同期ですが処理を流す
+                                        || returnCode.CompareTo(ErrorParam.LONG_Received_Over_ACK) == 0
+                                        || returnCode.CompareTo(ErrorParam.Normal_OK) == 0)
                                     {
                                         timeout_timer.Start();
                                         Thread.Sleep(WAIT_TIME_CMP);
@@ -220,8 +220,8 @@ namespace AppCtrl
                                                 // After the data stage, only unlocked or no-error
                                                 // codes count as success. A locked code at this
                                                 // point is treated as an error.
-                                                if (returnCode.CompareTo(ErrorParam.V_STD_UNLOCKED) == 0  //非同期ですが処理を流す
-                                                || returnCode.CompareTo(ErrorParam.NO_ERROR) == 0)
+                                                if (returnCode.CompareTo(ErrorParam.LONG_Received_Over_ACK) == 0  //非同期ですが処理を流す
+                                                || returnCode.CompareTo(ErrorParam.Normal_OK) == 0)
                                                 {
                                                     error_code = ErrorCode.SUCCESS;
                                                 }
@@ -298,7 +298,7 @@ namespace AppCtrl
                             // back, a reboot is requested and the method returns.
                             for (int cnt = 0; cnt < CONNECT_TRIALNUM; cnt++)
                             {
-                                initNetwork(CommandMode.uNETWORK_SCREEN);
+                                initNetwork(CommandMode.Compatible);
                                 Thread.Sleep(WAIT_TIME);
                                 if (okNetWork)
                                 {
@@ -320,7 +320,7 @@ namespace AppCtrl
                             Thread.Sleep(WAIT_TIME);
                             for (int cnt = 0; cnt < CONNECT_TRIALNUM; cnt++)
                             {
-                                initNetwork(CommandMode.uNETWORK_SCREEN);
+                                initNetwork(CommandMode.Compatible);
                                 Thread.Sleep(WAIT_TIME);
                                 if (okNetWork)
                                 {
@@ -451,7 +451,7 @@ namespace AppCtrl
                             {
                                 for (int cnt = 0; cnt < CONNECT_TRIALNUM; cnt++)
                                 {
-                                    initNetwork(CommandMode.uNETWORK_SCREEN);
+                                    initNetwork(CommandMode.Compatible);
                                     Thread.Sleep(WAIT_TIME);
                                     if (okNetWork)
                                     {
@@ -470,7 +470,7 @@ namespace AppCtrl
                                 Thread.Sleep(WAIT_TIME);
                                 for (int cnt = 0; cnt < CONNECT_TRIALNUM; cnt++)
                                 {
-                                    initNetwork(CommandMode.uNETWORK_SCREEN);
+                                    initNetwork(CommandMode.Compatible);
                                     Thread.Sleep(WAIT_TIME);
                                     if (okNetWork)
                                     {
@@ -662,9 +662,9 @@ namespace AppCtrl
                             case (int)ReceiveStatus.STATE_ERRORCODE:                //正常受信だがERROR
                                 // The data stage is sent only after an error-status reply to
                                 // setSE1 with a locked, unlocked or no-error return code.
-                                if (returnCode.CompareTo(ErrorParam.V_STD_LOCKED) == 0  //非同期ですが処理を流す
-                                    || returnCode.CompareTo(ErrorParam.V_STD_UNLOCKED) == 0
-                                    || returnCode.CompareTo(ErrorParam.NO_ERROR) == 0)
+                                if (returnCode.CompareTo(ErrorParam.LONG_Receiving_ACK) == 0  //非同期ですが処理を流す
+                                    || returnCode.CompareTo(ErrorParam.LONG_Received_Over_ACK) == 0
+                                    || returnCode.CompareTo(ErrorParam.Normal_OK) == 0)
                                 {
                                     timeout_timer.Start();
                                     Thread.Sleep(WAIT_TIME_CMP);
@@ -689,8 +689,8 @@ namespace AppCtrl
                                         case (int)ReceiveStatus.STATE_ERRORCODE:                //正常受信だがERROR
                                             // After the data stage, a locked code is not accepted.
                                             // Only unlocked or no-error codes count as success.
-                                            if (returnCode.CompareTo(ErrorParam.V_STD_UNLOCKED) == 0  //非同期ですが処理を流す
-                                            || returnCode.CompareTo(ErrorParam.NO_ERROR) == 0)
+                                            if (returnCode.CompareTo(ErrorParam.LONG_Received_Over_ACK) == 0  //非同期ですが処理を流す
+                                            || returnCode.CompareTo(ErrorParam.Normal_OK) == 0)
                                             {
                                                 error_code = ErrorCode.SUCCESS;
                                             }
@@ -762,7 +762,7 @@ namespace AppCtrl
                     {
                         for (int cnt = 0; cnt < CONNECT_TRIALNUM; cnt++)
                         {
-                            initNetwork(CommandMode.uNETWORK_SCREEN);
+                            initNetwork(CommandMode.Compatible);
                             Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -783,7 +783,7 @@ namespace AppCtrl
                         Thread.Sleep(WAIT_TIME);
                         for (int cnt = 0; cnt < CONNECT_TRIALNUM; cnt++)
                         {
-                            initNetwork(CommandMode.uNETWORK_SCREEN);
+                            initNetwork(CommandMode.Compatible);
                             Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -901,7 +901,7 @@ namespace AppCtrl
                         {
                             for (int cnt = 0; cnt < CONNECT_TRIALNUM; cnt++)
                             {
-                                initNetwork(CommandMode.uNETWORK_SCREEN);
+                                initNetwork(CommandMode.Compatible);
                                 Thread.Sleep(WAIT_TIME);
                                 if (okNetWork)
                                 {
@@ -920,7 +920,7 @@ namespace AppCtrl
                             Thread.Sleep(WAIT_TIME);
                             for (int cnt = 0; cnt < CONNECT_TRIALNUM; cnt++)
                             {
-                                initNetwork(CommandMode.uNETWORK_SCREEN);
+                                initNetwork(CommandMode.Compatible);
                                 Thread.Sleep(WAIT_TIME);
                                 if (okNetWork)
                                 {

@@ -171,16 +171,16 @@ namespace AppCtrl
                                    case 1:
                                         // The address command accepts NORMAL_END, SKIP or
                                         // NORMAL_END_WAIT.
-                                        if ((returnCode.CompareTo(CmdProc.ErrorParam.NORMAL_END) == 0)
-                                             || (returnCode.CompareTo(CmdProc.ErrorParam.SKIP) == 0)
-                                             || (returnCode.CompareTo(CmdProc.ErrorParam.NORMAL_END_WAIT) == 0))
+                                        if ((returnCode.CompareTo(CmdProc.ErrorParam.Normal_OK) == 0)
+                                             || (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Receiving_ACK) == 0)
+                                             || (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0))
                                         {
                                              timeout_timer.Start();
                                              System.Threading.Thread.Sleep(WAIT_TIME_CMP);
                                              // The data is sent only after the flash address has
                                              // been accepted. Reversing the two commands would
                                              // send the data to no address.
-                                             ok = setData(data, data_size);
+                                             setData(data, data_size);
 
                                              while (true)
                                              {
@@ -200,8 +200,8 @@ namespace AppCtrl
                                                        // Unlike the address phase, NORMAL_END is not
                                                        // accepted here. Only SKIP or NORMAL_END_WAIT counts
                                                        // as success for the data phase.
-                                                       if ((returnCode.CompareTo(CmdProc.ErrorParam.SKIP) == 0)
-                                                            || (returnCode.CompareTo(CmdProc.ErrorParam.NORMAL_END_WAIT) == 0))
+                                                       if ((returnCode.CompareTo(CmdProc.ErrorParam.LONG_Receiving_ACK) == 0)
+                                                            || (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0))
                                                        {
                                                             error_code = ErrorCode.SUCCESS;
                                                        }
@@ -273,7 +273,7 @@ namespace AppCtrl
                               // next trial.
                               for (int k = 0; k < this.CONNECT_TRIALNUM; k++)
                               {
-                                   initNetwork(CmdProc.CommandMode.ANSYNC);
+                                   initNetwork(CmdProc.CommandMode.Compatible);
                                    System.Threading.Thread.Sleep(WAIT_TIME);
                                    if (this.okNetWork)
                                         break;
@@ -292,7 +292,7 @@ namespace AppCtrl
                               System.Threading.Thread.Sleep(WAIT_TIME);
                               for (int k = 0; k < this.CONNECT_TRIALNUM; k++)
                               {
-                                   initNetwork(CmdProc.CommandMode.ANSYNC);
+                                   initNetwork(CmdProc.CommandMode.Compatible);
                                    System.Threading.Thread.Sleep(WAIT_TIME);
                                    if (this.okNetWork)
                                         break;
@@ -417,7 +417,7 @@ namespace AppCtrl
                               {
                                    for (int k = 0; k < this.CONNECT_TRIALNUM; k++)
                                    {
-                                        initNetwork(CmdProc.CommandMode.ANSYNC);
+                                        initNetwork(CmdProc.CommandMode.Compatible);
                                         System.Threading.Thread.Sleep(WAIT_TIME);
                                         if (this.okNetWork)
                                              break;
@@ -434,7 +434,7 @@ namespace AppCtrl
                                    System.Threading.Thread.Sleep(WAIT_TIME);
                                    for (int k = 0; k < this.CONNECT_TRIALNUM; k++)
                                    {
-                                        initNetwork(CmdProc.CommandMode.ANSYNC);
+                                        initNetwork(CmdProc.CommandMode.Compatible);
                                         System.Threading.Thread.Sleep(WAIT_TIME);
                                         if (this.okNetWork)
                                              break;
@@ -622,13 +622,13 @@ namespace AppCtrl
                                         error_code = ErrorCode.NULL;
                                         break;
                                    case 1:
-                                        if ((returnCode.CompareTo(CmdProc.ErrorParam.NORMAL_END) == 0)
-                                             || (returnCode.CompareTo(CmdProc.ErrorParam.SKIP) == 0)
-                                             || (returnCode.CompareTo(CmdProc.ErrorParam.NORMAL_END_WAIT) == 0))
+                                        if ((returnCode.CompareTo(CmdProc.ErrorParam.Normal_OK) == 0)
+                                             || (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Receiving_ACK) == 0)
+                                             || (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0))
                                         {
                                              timeout_timer.Start();
                                              System.Threading.Thread.Sleep(WAIT_TIME_CMP);
-                                             ok = setData(data, data_size);
+                                             setData(data, data_size);
 
                                              while (true)
                                              {
@@ -647,8 +647,8 @@ namespace AppCtrl
                                                   case 1:
                                                        // As in the ZEUS form, only SKIP or NORMAL_END_WAIT
                                                        // accepts the data.
-                                                       if ((returnCode.CompareTo(CmdProc.ErrorParam.SKIP) == 0)
-                                                            || (returnCode.CompareTo(CmdProc.ErrorParam.NORMAL_END_WAIT) == 0))
+                                                       if ((returnCode.CompareTo(CmdProc.ErrorParam.LONG_Receiving_ACK) == 0)
+                                                            || (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0))
                                                        {
                                                             error_code = ErrorCode.SUCCESS;
                                                        }
@@ -713,7 +713,7 @@ namespace AppCtrl
                          {
                               for (int k = 0; k < this.CONNECT_TRIALNUM; k++)
                               {
-                                   initNetwork(CmdProc.CommandMode.ANSYNC);
+                                   initNetwork(CmdProc.CommandMode.Compatible);
                                    System.Threading.Thread.Sleep(WAIT_TIME);
                                    if (this.okNetWork)
                                         break;
@@ -730,7 +730,7 @@ namespace AppCtrl
                               System.Threading.Thread.Sleep(WAIT_TIME);
                               for (int k = 0; k < this.CONNECT_TRIALNUM; k++)
                               {
-                                   initNetwork(CmdProc.CommandMode.ANSYNC);
+                                   initNetwork(CmdProc.CommandMode.Compatible);
                                    System.Threading.Thread.Sleep(WAIT_TIME);
                                    if (this.okNetWork)
                                         break;
@@ -845,7 +845,7 @@ namespace AppCtrl
                               {
                                    for (int k = 0; k < this.CONNECT_TRIALNUM; k++)
                                    {
-                                        initNetwork(CmdProc.CommandMode.ANSYNC);
+                                        initNetwork(CmdProc.CommandMode.Compatible);
                                         System.Threading.Thread.Sleep(WAIT_TIME);
                                         if (this.okNetWork)
                                              break;
@@ -862,7 +862,7 @@ namespace AppCtrl
                                    System.Threading.Thread.Sleep(WAIT_TIME);
                                    for (int k = 0; k < this.CONNECT_TRIALNUM; k++)
                                    {
-                                        initNetwork(CmdProc.CommandMode.ANSYNC);
+                                        initNetwork(CmdProc.CommandMode.Compatible);
                                         System.Threading.Thread.Sleep(WAIT_TIME);
                                         if (this.okNetWork)
                                              break;
