@@ -124,9 +124,17 @@ namespace AppCtrl {
             TM,                 //温度検出
             TL,                 //温度警告
             GM,                 //ガンマ選択
+            DUMMY_END,
+        };
+        /// <summary>
+        /// The five environment items setEnvParam, checkENV, getPM4 and setPM4 take by index.
+        /// </summary>
+        public enum EnvItemType : byte {
+            PM = 0,             //ピクチャーモード
             PT,                 //色調
             AD,                 //ブラックレベル
-            DUMMY_END,
+            LM,                 //ホワイトレベル
+            CM                  //カラー
         };
         /// <summary>
         /// This is a separate ordering with different positions for the same names, for example DI

@@ -181,7 +181,7 @@ namespace AppCtrl
                 Program.mainCtrl.PJ_Type == ProjectorType.NX9 ||
                 Program.mainCtrl.PJ_Type == ProjectorType.NX5)
             {
-                if (param == (byte)EnvCmdType.PT)
+                if (param == (byte)EnvItemType.PT)
                 {
                     System.Threading.Thread.Sleep(3500);
                 }
@@ -753,14 +753,14 @@ namespace AppCtrl
                             }
                             switch (cmdType)
                             {
-                                case (byte)EnvCmdType.PM:
+                                case (byte)EnvItemType.PM:
                                     if(sw){
                                         cmd_para = envCalcParam.pictureMode;
                                     }else{
                                         cmd_para = envOriginParam.pictureMode;
                                     }
                                     break;
-                                case (byte)EnvCmdType.PT:
+                                case (byte)EnvItemType.PT:
                                     if (sw)
                                     {
                                         cmd_para = envCalcParam.pictureTone;
@@ -770,7 +770,7 @@ namespace AppCtrl
                                         cmd_para = envOriginParam.pictureTone;
                                     }
                                     break;
-                                case (byte)EnvCmdType.AD:
+                                case (byte)EnvItemType.AD:
                                     if (sw)
                                     {
                                         cmd_para = envCalcParam.darkLevel;
@@ -780,7 +780,7 @@ namespace AppCtrl
                                         cmd_para = envOriginParam.darkLevel;
                                     }
                                     break;
-                                case (byte)EnvCmdType.LM:
+                                case (byte)EnvItemType.LM:
                                     if (sw)
                                     {
                                         cmd_para = envCalcParam.brightLevel;
@@ -790,7 +790,7 @@ namespace AppCtrl
                                         cmd_para = envOriginParam.brightLevel;
                                     }
                                     break;
-                                case (byte)EnvCmdType.CM:
+                                case (byte)EnvItemType.CM:
                                     if (sw)
                                     {
                                         cmd_para = envCalcParam.color;
