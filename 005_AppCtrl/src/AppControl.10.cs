@@ -5,7 +5,6 @@ using System.Timers;
 
 using FileIO_Library;
 using Network_Library;
-using static Network_Library.CmdProc;
 using Sensor_Library;
 using Icon_Library;
 
