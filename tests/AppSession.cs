@@ -4,6 +4,9 @@ using AppCtrl;
 using AppSetingInfoFile;
 using Xunit;
 
+// The tests share Program.mainCtrl and the process environment, so they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace AppTests
 {
     // The program as Program.Main joins it (AppControl, then TopMenu), with its settings XML in a
