@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace Icon_Library
@@ -16,9 +17,21 @@ namespace Icon_Library
             ONFORCUS,
             NONE
         }
-        public Icon1()
+
+        // Rest, hover and press images; Icon2..Icon7 hand in their own.
+        private readonly Image image_a, image_b, image_c;
+
+        public Icon1() : this(Properties.Resources.icon1_a, Properties.Resources.icon1_b, Properties.Resources.icon1_c)
+        {
+        }
+
+        protected Icon1(Image a, Image b, Image c)
         {
             InitializeComponent();
+            image_a = a;
+            image_b = b;
+            image_c = c;
+            this.BackgroundImage = image_a;
         }
 
         /// <summary>
@@ -29,16 +42,16 @@ namespace Icon_Library
             switch(type)
             {
                 case ImageType.ENTER:
-                    this.BackgroundImage = Properties.Resources.icon1_b;
+                    this.BackgroundImage = image_b;
                     break;
 
                 case ImageType.LEAVE:
                 case ImageType.NONE:
-                    this.BackgroundImage = Properties.Resources.icon1_a;
+                    this.BackgroundImage = image_a;
                     break;
 
                 case ImageType.ONFORCUS:
-                    this.BackgroundImage = Properties.Resources.icon1_c;
+                    this.BackgroundImage = image_c;
                     break;
 
                 default:
@@ -51,22 +64,22 @@ namespace Icon_Library
         /// </summary>
         private void Icon1_MouseUp(object sender, MouseEventArgs e)
         {
-            this.BackgroundImage = Properties.Resources.icon1_b;
+            this.BackgroundImage = image_b;
         }
 
         private void Icon1_MouseDown(object sender, MouseEventArgs e)
         {
-            this.BackgroundImage = Properties.Resources.icon1_c;
+            this.BackgroundImage = image_c;
         }
 
         private void Icon1_MouseEnter(object sender, EventArgs e)
         {
-            this.BackgroundImage = Properties.Resources.icon1_b;
+            this.BackgroundImage = image_b;
         }
 
         private void Icon1_MouseLeave(object sender, EventArgs e)
         {
-            this.BackgroundImage = Properties.Resources.icon1_a;
+            this.BackgroundImage = image_a;
         }
     }
 }
