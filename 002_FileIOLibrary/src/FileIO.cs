@@ -1267,9 +1267,14 @@ namespace FileIO_Library
                 param.pmla, param.pmlp, param.pmcv, param.pmma, param.pmus, param.pmrp, param.pmen,
                 param.pmdy, param.pmst, param.pmme, param.pmgm, param.pmll, param.pmtm, param.pmtl
             };
-            //pmdr, pmdg and pmdb are binary data, written as hex fields joined by '-'
+            return writePictureAdjustLines(path, key, val, new byte[][] { param.pmdr, param.pmdg, param.pmdb });
+        }
+
+        // Writes one "KEY VALUE" line for each non-null field, then PMDR, PMDG and PMDB (binary
+        // tables) as hex fields joined by '-'.
+        private static bool writePictureAdjustLines(string path, string[] key, byte[][] val, byte[][] table)
+        {
             string[] tkey = { "PMDR", "PMDG", "PMDB" };
-            byte[][] tval = { param.pmdr, param.pmdg, param.pmdb };
             using (System.IO.StreamWriter sw =
                     new System.IO.StreamWriter(path, false))//false=over write
             {
@@ -1282,9 +1287,9 @@ namespace FileIO_Library
                 }
                 for (int n = 0; n < tkey.Length; n++)
                 {
-                    if (tval[n] != null)
+                    if (table[n] != null)
                     {
-                        sw.WriteLine(tkey[n] + " " + System.BitConverter.ToString(tval[n]));
+                        sw.WriteLine(tkey[n] + " " + System.BitConverter.ToString(table[n]));
                     }
                 }
             }
