@@ -1094,8 +1094,9 @@ namespace AppCtrl
             settingMenu form = new settingMenu();
             form.ShowInTaskbar = true;
             form.Visible = true;
-            Program.topMenu.Visible = false;
+            // ShowInTaskbar recreates the window; changed after hiding, Mono shows the menu again.
             Program.topMenu.ShowInTaskbar = false;
+            Program.topMenu.Visible = false;
         }
 
         private void icon5_MouseDown(object sender, MouseEventArgs e)
