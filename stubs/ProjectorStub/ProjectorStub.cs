@@ -4,8 +4,9 @@
 // the Cedia and the Compatible framing (each frame is answered in the framing it came in), the
 // switch between them, keep-alive, and the long transfers in both directions.
 // It keeps what the program sets and answers each get with it, across reconnects. It starts
-// from a model code (B5A1 unless given), a version, picture mode 00, input enabled, input type
-// 04 and zeros for registers and tables; a get of anything never set is answered with no data.
+// from a model code (B5A1 unless given), a version, 00 for every picture item (PM), input enabled,
+// input type 04 and zeros for registers and tables; a get of anything else never set is answered
+// with no data.
 // Writes of the LEO3 test-pattern level (D01 bank 00, 78A-78F) are copied as "R G B" (12-bit)
 // to the file the sensor stand-in reads: $PJSTUB_STATE, else <temp folder>/pjstub_state.
 // Start: mono ProjectorStub.exe [port (20554)] [model code (B5A1)]
@@ -232,7 +233,13 @@ namespace ProjectorStub
                 }
                 return ack;
             }
-            byte[] data = isLong ? GetBlock(item, size) : Latin1.GetBytes(Recall(item));
+            string value = Recall(item);
+            //picture items (PM) never set start at 00
+            if (value == "" && item.StartsWith("#PM", StringComparison.Ordinal))
+            {
+                value = "00";
+            }
+            byte[] data = isLong ? GetBlock(item, size) : Latin1.GetBytes(value);
             List<byte> answer = new List<byte>(ack);
             if (!isLong)
             {
