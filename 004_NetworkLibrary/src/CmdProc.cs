@@ -1085,6 +1085,7 @@ namespace Network_Library
                 len = 0;
                 confirm_flag = false;
                 nullCounter = 0;
+                recdataTimer.Interval = (int)s_Param.timeout;
 
                 if (Mode == CommandMode.Compatible)
                 {
@@ -1100,7 +1101,6 @@ namespace Network_Library
                     {
                         CdParam2Send_Comp(param.cmd, param.param1, param.param2, param.b_set);
                     }
-                    recdataTimer.Interval = (int)s_Param.timeout;
                 }
                 else
                 {
@@ -1117,7 +1117,6 @@ namespace Network_Library
                         CdParam2Send_Cedia(param.cmd, param.param1, param.param2, param.b_set);
                     }
                     SaveForGetDataInfo();
-                    recdataTimer.Interval = (int)s_Param.timeout;
                 }
             }
         }
@@ -1163,9 +1162,9 @@ namespace Network_Library
                 s_Param = param;
                 confirm_flag = false;
                 nullCounter = 0;
+                recdataTimer.Interval = (int)s_Param.timeout;
 
                 CdParam0Send_N_Comp(param.cmd, param.b_set);
-                recdataTimer.Interval = (int)s_Param.timeout;
             }
         }
         /// <summary>
