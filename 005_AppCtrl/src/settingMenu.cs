@@ -65,9 +65,9 @@ namespace AppCtrl
                 // frame 0 with all dots dark, so a full sweep takes 8 × 150 ms = 1.2 s.
                 if (cntProgress == 8) cntProgress = 0;
 
-                // Invalidate only queues a repaint; progress_Paint then runs on the UI thread and
-                // reads cntProgress and cntStep there.
-                progress.Invalidate();
+                // The repaint is queued on the UI thread, which owns the control; progress_Paint
+                // then runs there and reads cntProgress and cntStep.
+                progress.BeginInvoke(new MethodInvoker(progress.Invalidate));
             }//while (true)
         }
 
