@@ -12,7 +12,7 @@ namespace AppTests
     {
         private static void Type(createProfile form, string box, string text)
         {
-            ((TextBox)FormCalls.Get(form, box)).Text = text;
+            ((TextBox)FormAccess.Get(form, box)).Text = text;
         }
 
         [Fact]
@@ -24,20 +24,20 @@ namespace AppTests
                 createProfile form = new createProfile();
                 form.Show();
                 // HDTV and D65 are the form's presets; gamma 2.4, the name and the author are chosen.
-                ((ComboBox)FormCalls.Get(form, "gm_box")).SelectedIndex = 6;
+                ((ComboBox)FormAccess.Get(form, "gm_box")).SelectedIndex = 6;
                 Type(form, "profilename", "MyProf1");
                 Type(form, "author", "Tester");
 
                 // What the do button runs, then the save dialog's OK without the dialog.
-                Assert.True((bool)FormCalls.Get(form, "name_flag"));
-                Assert.True((bool)FormCalls.Call(form, "checkInputNum"));
-                Assert.True(Program.mainCtrl.makeColorProfile((double[,])FormCalls.Get(form, "cs_val"),
-                    (double[,])FormCalls.Get(form, "ct_val"), (double)FormCalls.Get(form, "gm_val")));
-                FormCalls.Call(form, "setHeaderParam");
+                Assert.True((bool)FormAccess.Get(form, "name_flag"));
+                Assert.True((bool)FormAccess.Call(form, "checkInputNum"));
+                Assert.True(Program.mainCtrl.makeColorProfile((double[,])FormAccess.Get(form, "cs_val"),
+                    (double[,])FormAccess.Get(form, "ct_val"), (double)FormAccess.Get(form, "gm_val")));
+                FormAccess.Call(form, "setHeaderParam");
                 string path = Path.Combine(s.Dir, "myprof1.prof");
-                SaveFileDialog dialog = (SaveFileDialog)FormCalls.Get(form, "saveColorProfDialog");
+                SaveFileDialog dialog = (SaveFileDialog)FormAccess.Get(form, "saveColorProfDialog");
                 dialog.FileName = path;
-                FormCalls.Call(form, "saveColorProfDialog_FileOk", dialog, new CancelEventArgs());
+                FormAccess.Call(form, "saveColorProfDialog_FileOk", dialog, new CancelEventArgs());
                 form.Close();
 
                 byte[] d = File.ReadAllBytes(path);
@@ -61,25 +61,25 @@ namespace AppTests
                 createProfile form = new createProfile();
                 form.Show();
                 Type(form, "red_x", "1");
-                Assert.True((bool)FormCalls.Call(form, "checkInputNum"));
+                Assert.True((bool)FormAccess.Call(form, "checkInputNum"));
                 Type(form, "red_x", "1.001");
-                Assert.False((bool)FormCalls.Call(form, "checkInputNum"));
+                Assert.False((bool)FormAccess.Call(form, "checkInputNum"));
                 Type(form, "red_x", "0.64");
                 Type(form, "white_y", "0");
-                Assert.False((bool)FormCalls.Call(form, "checkInputNum"));
+                Assert.False((bool)FormAccess.Call(form, "checkInputNum"));
                 // A negative value is not taken: the box goes back to the last one kept.
                 Type(form, "white_y", "0.329");
                 Type(form, "blue_y", "-0.06");
-                Assert.Equal("0.060", ((TextBox)FormCalls.Get(form, "blue_y")).Text);
-                Assert.True((bool)FormCalls.Call(form, "checkInputNum"));
+                Assert.Equal("0.060", ((TextBox)FormAccess.Get(form, "blue_y")).Text);
+                Assert.True((bool)FormAccess.Call(form, "checkInputNum"));
 
                 // The name: 1 to 10 characters.
                 Type(form, "profilename", "");
-                Assert.False((bool)FormCalls.Get(form, "name_flag"));
+                Assert.False((bool)FormAccess.Get(form, "name_flag"));
                 Type(form, "profilename", "ABCDEFGHIJK");
-                Assert.False((bool)FormCalls.Get(form, "name_flag"));
+                Assert.False((bool)FormAccess.Get(form, "name_flag"));
                 Type(form, "profilename", "ABCDEFGHIJ");
-                Assert.True((bool)FormCalls.Get(form, "name_flag"));
+                Assert.True((bool)FormAccess.Get(form, "name_flag"));
                 form.Close();
 
                 double[,] flat = { { 0.64, 0.33 }, { 0.3, 0 }, { 0.15, 0.06 } };

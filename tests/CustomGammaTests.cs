@@ -10,39 +10,6 @@ using Xunit;
 
 namespace AppTests
 {
-    // Reaches the forms' private handlers and fields, and pumps the test thread while their
-    // worker threads Invoke back into it.
-    internal static class FormAccess
-    {
-        private const BindingFlags ANY = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-
-        public static object Get(object o, string name)
-        {
-            return o.GetType().GetField(name, ANY).GetValue(o);
-        }
-
-        public static void Set(object o, string name, object value)
-        {
-            o.GetType().GetField(name, ANY).SetValue(o, value);
-        }
-
-        public static object Call(object o, string name, params object[] args)
-        {
-            return o.GetType().GetMethod(name, ANY).Invoke(o, args);
-        }
-
-        public static void PumpUntil(Func<bool> done)
-        {
-            DateTime end = DateTime.Now.AddSeconds(60);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            Assert.True(done());
-        }
-    }
-
     public class CustomGammaTests
     {
         private static ushort[] Read(ushort target, ushort channel)

@@ -31,16 +31,16 @@ namespace AppTests
                 ushort[][] rgb = { Curve(1023), Curve(511), Curve(900) };
                 string path = WriteJgd(s, "custom.jgd", rgb.SelectMany(t => t).Select(v => v.ToString()).ToArray());
 
-                IEport form = FormCalls.OpenIEport();
-                ((ComboBox)FormCalls.Get(form, "target_cbox")).SelectedIndex = 2;
+                IEport form = IEportSteps.OpenIEport();
+                ((ComboBox)FormAccess.Get(form, "target_cbox")).SelectedIndex = 2;
                 // The first click once the open dialog is OK, the slot, then the second click.
                 c.initJGDParam();
                 Assert.True(c.openGammaData(path));
-                FormCalls.Call(form, "swJGDImportStatus", true);
-                FormCalls.Call(form, "menu_gt_jgd_textBase_DClk", null, System.EventArgs.Empty);
-                ((ListBox)FormCalls.Get(form, "menuList")).SelectedIndex = 1;     // Custom2
-                FormCalls.Call(form, "import_jgd_MouseUp", null, null);
-                FormCalls.PumpUntil(() => !(bool)FormCalls.Get(form, "onIEport"), 120);
+                FormAccess.Call(form, "swJGDImportStatus", true);
+                FormAccess.Call(form, "menu_gt_jgd_textBase_DClk", null, System.EventArgs.Empty);
+                ((ListBox)FormAccess.Get(form, "menuList")).SelectedIndex = 1;     // Custom2
+                FormAccess.Call(form, "import_jgd_MouseUp", null, null);
+                FormAccess.PumpUntil(() => !(bool)FormAccess.Get(form, "onIEport"), 120);
                 Assert.Equal(AppControl.ProcessType.DO, c.process_type);
 
                 c.setToCompatible();

@@ -16,7 +16,7 @@ namespace AppTests
         {
             foreach (string item in items)
             {
-                FormCalls.Call(s.Projector, "Remember", "#PM" + item);
+                FormAccess.Call(s.Projector, "Remember", "#PM" + item);
             }
         }
 
@@ -28,24 +28,24 @@ namespace AppTests
                 s.Connect();
                 AppControl c = Program.mainCtrl;
                 OnProjector(s, "BR0005", "COFFFE", "GR0010");
-                IEport form = FormCalls.OpenIEport();
+                IEport form = IEportSteps.OpenIEport();
 
                 // Film with colour profile Off: export is refused with a hint and nothing starts.
-                FormCalls.Call(form, "export_jpd_MouseUp", null, null);
-                Assert.Null(FormCalls.Get(form, "getJPDThread"));
-                Assert.Equal(c.rm.GetString("str_warning8"), ((Label)FormCalls.Get(form, "warning_help")).Text);
+                FormAccess.Call(form, "export_jpd_MouseUp", null, null);
+                Assert.Null(FormAccess.Get(form, "getJPDThread"));
+                Assert.Equal(c.rm.GetString("str_warning8"), ((Label)FormAccess.Get(form, "warning_help")).Text);
 
-                FormCalls.Pick(form, "menu_pm_jpd", "User5");
-                FormCalls.Pick(form, "menu_cp_jpd", "BT.709");
-                Assert.True((bool)FormCalls.Get(form, "pm_flag") && (bool)FormCalls.Get(form, "cp_flag"));
+                IEportSteps.Pick(form, "menu_pm_jpd", "User5");
+                IEportSteps.Pick(form, "menu_cp_jpd", "BT.709");
+                Assert.True((bool)FormAccess.Get(form, "pm_flag") && (bool)FormAccess.Get(form, "cp_flag"));
                 // Export: what export_jpd and doExport_jpd read, then the save dialog's OK.
                 c.initJPDParam();
                 c.getInputType();
                 c.getJPD_LEO3(ref c.jpd_param);
                 string path = Path.Combine(s.Dir, "user5.jpd");
-                SaveFileDialog save = (SaveFileDialog)FormCalls.Get(form, "savePictureDataDialog");
+                SaveFileDialog save = (SaveFileDialog)FormAccess.Get(form, "savePictureDataDialog");
                 save.FileName = path;
-                FormCalls.Call(form, "savePictureDataDialog_FileOk", save, new CancelEventArgs());
+                FormAccess.Call(form, "savePictureDataDialog_FileOk", save, new CancelEventArgs());
                 string[] lines = File.ReadAllLines(path);
                 Assert.Contains("PMPM 10", lines);
                 Assert.Contains("PMPR 03", lines);
@@ -55,13 +55,13 @@ namespace AppTests
 
                 // Import into User4 after the values changed on the projector.
                 OnProjector(s, "BR0000", "CO0000", "GR0000");
-                FormCalls.Pick(form, "menu_pm_jpd", "User4");
-                OpenFileDialog open = (OpenFileDialog)FormCalls.Get(form, "openPictureDataDialog");
+                IEportSteps.Pick(form, "menu_pm_jpd", "User4");
+                OpenFileDialog open = (OpenFileDialog)FormAccess.Get(form, "openPictureDataDialog");
                 open.FileName = path;
-                FormCalls.Call(form, "openPictureDataDialog_FileOk", open, new CancelEventArgs());
-                FormCalls.Call(form, "swJPDImportStatus", true);
-                FormCalls.Call(form, "import_jpd_MouseUp", null, null);
-                FormCalls.PumpUntil(() => !(bool)FormCalls.Get(form, "onIEport"), 300);
+                FormAccess.Call(form, "openPictureDataDialog_FileOk", open, new CancelEventArgs());
+                FormAccess.Call(form, "swJPDImportStatus", true);
+                FormAccess.Call(form, "import_jpd_MouseUp", null, null);
+                FormAccess.PumpUntil(() => !(bool)FormAccess.Get(form, "onIEport"), 300);
                 Assert.Equal(AppControl.ProcessType.DO, c.process_type);
 
                 FileIO.st_parame back = new FileIO.st_parame();
@@ -86,17 +86,17 @@ namespace AppTests
                 c.jpd_param.pmcb = Encoding.ASCII.GetBytes("3");
                 c.jpd_param.pmcl = Encoding.ASCII.GetBytes("0B");
                 c.jpd_param.pmpm = Encoding.ASCII.GetBytes("0E");
-                FormCalls.Call(form, "checkCustomSetting");
-                FormCalls.Call(form, "checkPicModeUser");
-                Assert.Equal(new object[] { 2, 3, 2, 1 }, new[] { "cgamma_type", "cm_type", "ctemp_type", "cpicmode_type" }.Select(f => FormCalls.Get(form, f)));
+                FormAccess.Call(form, "checkCustomSetting");
+                FormAccess.Call(form, "checkPicModeUser");
+                Assert.Equal(new object[] { 2, 3, 2, 1 }, new[] { "cgamma_type", "cm_type", "ctemp_type", "cpicmode_type" }.Select(f => FormAccess.Get(form, f)));
 
                 // The LEO3 models have no Custom3 colour temperature; User4 is the second group.
                 c.jpd_param.pmgt = Encoding.ASCII.GetBytes("07");
                 c.jpd_param.pmcl = Encoding.ASCII.GetBytes("0C");
                 c.jpd_param.pmpm = Encoding.ASCII.GetBytes("0F");
-                FormCalls.Call(form, "checkCustomSetting");
-                FormCalls.Call(form, "checkPicModeUser");
-                Assert.Equal(new object[] { 0, 3, 0, 2 }, new[] { "cgamma_type", "cm_type", "ctemp_type", "cpicmode_type" }.Select(f => FormCalls.Get(form, f)));
+                FormAccess.Call(form, "checkCustomSetting");
+                FormAccess.Call(form, "checkPicModeUser");
+                Assert.Equal(new object[] { 0, 3, 0, 2 }, new[] { "cgamma_type", "cm_type", "ctemp_type", "cpicmode_type" }.Select(f => FormAccess.Get(form, f)));
                 form.Dispose();
             }
         }

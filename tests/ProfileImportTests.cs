@@ -12,31 +12,8 @@ namespace AppTests
 {
     // Reaches the forms' private handlers and fields, pumps the test thread while their workers
     // Invoke back into it, and looks into what the projector stand-in keeps.
-    internal static class FormCalls
+    internal static class IEportSteps
     {
-        private const BindingFlags ANY = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-
-        public static object Get(object o, string name)
-        {
-            return o.GetType().GetField(name, ANY).GetValue(o);
-        }
-
-        public static object Call(object o, string name, params object[] args)
-        {
-            return o.GetType().GetMethod(name, ANY).Invoke(o, args);
-        }
-
-        public static void PumpUntil(Func<bool> done, int seconds)
-        {
-            DateTime end = DateTime.Now.AddSeconds(seconds);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            Assert.True(done());
-        }
-
         // TopMenu's icon3 steps before it opens IEport.
         public static IEport OpenIEport()
         {
@@ -52,17 +29,17 @@ namespace AppTests
         // or colour profile goes to the projector on osdThread, waited for here.
         public static void Pick(IEport form, string menu, string item)
         {
-            Call(form, menu + "_textBase_DClk", null, EventArgs.Empty);
-            ListBox list = (ListBox)Get(form, "menuList");
+            FormAccess.Call(form, menu + "_textBase_DClk", null, EventArgs.Empty);
+            ListBox list = (ListBox)FormAccess.Get(form, "menuList");
             list.SelectedIndex = list.Items.IndexOf(item);
-            Thread osd = (Thread)Get(form, "osdThread");
-            PumpUntil(() => osd == null || !osd.IsAlive, 60);
+            Thread osd = (Thread)FormAccess.Get(form, "osdThread");
+            FormAccess.PumpUntil(() => osd == null || !osd.IsAlive, 60);
         }
 
         // The stand-in's long-transfer store.
         public static byte[] Block(AppSession s, string key)
         {
-            Dictionary<string, byte[]> blocks = (Dictionary<string, byte[]>)Get(s.Projector, "blocks");
+            Dictionary<string, byte[]> blocks = (Dictionary<string, byte[]>)FormAccess.Get(s.Projector, "blocks");
             byte[] data;
             blocks.TryGetValue(key, out data);
             return data;
@@ -86,25 +63,25 @@ namespace AppTests
                 Assert.True(c.saveColorProfile(path, c.h_ColorProfile));
                 Assert.True(c.makeColorProfile(hdtv, d65, 1.8));   // the tables in memory now differ from the file
 
-                IEport form = FormCalls.OpenIEport();
-                ((ComboBox)FormCalls.Get(form, "target_cbox")).SelectedIndex = 1;
-                FormCalls.Call(form, "menu_cp_prof_textBase_DClk", null, EventArgs.Empty);
-                ((ListBox)FormCalls.Get(form, "menuList")).SelectedIndex = 1;     // slot 2
+                IEport form = IEportSteps.OpenIEport();
+                ((ComboBox)FormAccess.Get(form, "target_cbox")).SelectedIndex = 1;
+                FormAccess.Call(form, "menu_cp_prof_textBase_DClk", null, EventArgs.Empty);
+                ((ListBox)FormAccess.Get(form, "menuList")).SelectedIndex = 1;     // slot 2
                 // The first click once the open dialog is OK, then the name and the second click.
-                OpenFileDialog open = (OpenFileDialog)FormCalls.Get(form, "openColorProfileDialog");
+                OpenFileDialog open = (OpenFileDialog)FormAccess.Get(form, "openColorProfileDialog");
                 open.FileName = path;
-                FormCalls.Call(form, "openColorProfileDialog_FileOk", open, new CancelEventArgs());
-                FormCalls.Call(form, "swProfImportStatus", true);
-                ((TextBox)FormCalls.Get(form, "profilename")).Text = "SlotTwo";
-                FormCalls.Call(form, "import_prof_MouseUp", null, null);
-                FormCalls.PumpUntil(() => !(bool)FormCalls.Get(form, "onIEport"), 400);
+                FormAccess.Call(form, "openColorProfileDialog_FileOk", open, new CancelEventArgs());
+                FormAccess.Call(form, "swProfImportStatus", true);
+                ((TextBox)FormAccess.Get(form, "profilename")).Text = "SlotTwo";
+                FormAccess.Call(form, "import_prof_MouseUp", null, null);
+                FormAccess.PumpUntil(() => !(bool)FormAccess.Get(form, "onIEport"), 400);
                 Assert.Equal(AppControl.ProcessType.DO, c.process_type);
 
                 string name;
                 c.getProfileName(2, out name);
                 form.Close();
                 Assert.Equal("SlotTwo   ", name);
-                Assert.Equal("SlotTwo", ((Icon_Library.Menu_text)FormCalls.Get(form, "menu_cp_prof")).WindowText);
+                Assert.Equal("SlotTwo", ((Icon_Library.Menu_text)FormAccess.Get(form, "menu_cp_prof")).WindowText);
 
                 // Slot 2's tables in the stand-in are the file's (slot 1's never written).
                 byte[] d = File.ReadAllBytes(path);
@@ -112,7 +89,7 @@ namespace AppTests
                 {
                     for (int block = 0; block < 78; block++)
                     {
-                        byte[] got = FormCalls.Block(s, string.Format("!SE1 {0:X4}", 3776 + 78 * color + block));
+                        byte[] got = IEportSteps.Block(s, string.Format("!SE1 {0:X4}", 3776 + 78 * color + block));
                         for (int i = 0; i < 64; i++)
                         {
                             int n = block * 64 + i;
@@ -122,7 +99,7 @@ namespace AppTests
                     }
                     for (int block = 0; block < 2; block++)
                     {
-                        byte[] got = FormCalls.Block(s, string.Format("!SE2 {0:X4}", (0x37A0 + 0x20 * color + 0x10 * block) >> 4));
+                        byte[] got = IEportSteps.Block(s, string.Format("!SE2 {0:X4}", (0x37A0 + 0x20 * color + 0x10 * block) >> 4));
                         for (int i = 0; i < 2048; i++)
                         {
                             int n = 128 + 6 * 4913 + block * 2048 + i;
@@ -130,7 +107,7 @@ namespace AppTests
                         }
                     }
                 }
-                Assert.Null(FormCalls.Block(s, "!SE1 0DD6"));
+                Assert.Null(IEportSteps.Block(s, "!SE1 0DD6"));
             }
         }
     }

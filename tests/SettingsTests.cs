@@ -10,21 +10,6 @@ using Xunit;
 
 namespace AppTests
 {
-    // The forms' controls and handlers are private: the tests reach them as the designer wires them.
-    internal static class FormAccess
-    {
-        public static T Get<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
-        public static void Click(object form, string handler)
-        {
-            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(form, new object[] { form, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
-        }
-    }
-
     // Job 1: TopMenu icon5 -> settingMenu; Check -> initNetwork; OK -> saveInitParameter.
     public class SettingsTests
     {
