@@ -1082,6 +1082,8 @@ namespace Network_Library
             lock (syncObject)
             {
                 s_Param = param;
+                // set before the send: the answer can stop the timer before the send returns
+                recdataTimer.Interval = (int)s_Param.timeout;
                 len = 0;
                 confirm_flag = false;
                 nullCounter = 0;
@@ -1100,7 +1102,6 @@ namespace Network_Library
                     {
                         CdParam2Send_Comp(param.cmd, param.param1, param.param2, param.b_set);
                     }
-                    recdataTimer.Interval = (int)s_Param.timeout;
                 }
                 else
                 {
@@ -1117,7 +1118,6 @@ namespace Network_Library
                         CdParam2Send_Cedia(param.cmd, param.param1, param.param2, param.b_set);
                     }
                     SaveForGetDataInfo();
-                    recdataTimer.Interval = (int)s_Param.timeout;
                 }
             }
         }
@@ -1161,11 +1161,12 @@ namespace Network_Library
             lock (syncObject)
             {
                 s_Param = param;
+                // set before the send: the answer can stop the timer before the send returns
+                recdataTimer.Interval = (int)s_Param.timeout;
                 confirm_flag = false;
                 nullCounter = 0;
 
                 CdParam0Send_N_Comp(param.cmd, param.b_set);
-                recdataTimer.Interval = (int)s_Param.timeout;
             }
         }
         /// <summary>
