@@ -748,8 +748,8 @@ namespace AppCtrl
         private void closeThisForm()
         {
             resultCalib resForm = new resultCalib();
-            resForm.Visible = true;
             resForm.ShowInTaskbar = true;
+            resForm.Visible = true;
 
             this.Visible = false;
             this.ShowInTaskbar = false;

@@ -4112,8 +4112,8 @@ namespace AppCtrl
             {
                 this.click_flag = true;
                 doCalib calib = new doCalib();
-                calib.Visible = true;
                 calib.ShowInTaskbar = true;
+                calib.Visible = true;
                 base.Visible = false;
                 this.ShowInTaskbar = false;
                 // The next form is shown before this one closes; FormClosing then aborts any
@@ -4154,8 +4154,8 @@ namespace AppCtrl
             {
                 this.click_flag = true;
                 SetItem item = new SetItem();
-                item.Visible = true;
                 item.ShowInTaskbar = true;
+                item.Visible = true;
                 base.Visible = false;
                 this.ShowInTaskbar = false;
                 base.Close();
