@@ -242,6 +242,8 @@ namespace AppCtrl
         {
             string save_path = System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             save_path += AppCtrl.Properties.Resources.str_logPath;
+            // Nothing else makes the log folder; the .clog cannot be created without it.
+            System.IO.Directory.CreateDirectory(save_path);
             save_path += Program.mainCtrl.serial_number[Program.mainCtrl.current_num];
             save_path += "_";
             save_path += Program.mainCtrl.osdName.pictureMode;
