@@ -5,8 +5,8 @@
 // switch between them, keep-alive, and the long transfers in both directions.
 // It keeps what the program sets and answers each get with it, across reconnects. It starts
 // from a model code (B5A1 unless given), a version, picture mode 00, input enabled, input type
-// 04, gamma calibration result 0 (CTM) and zeros for registers and tables; a get of anything
-// never set is answered with no data.
+// 04, gamma calibration result 0 (CTM), lens aperture 0000 and zeros for registers and tables;
+// a get of anything never set is answered with no data.
 // Writes of the LEO3 test-pattern level (D01 bank 00, 78A-78F) are copied as "R G B" (12-bit)
 // to the file the sensor stand-in reads: $PJSTUB_STATE, else <temp folder>/pjstub_state.
 // Start: mono ProjectorStub.exe [port (20554)] [model code (B5A1)]
@@ -62,6 +62,7 @@ namespace ProjectorStub
             sets.Add("#PMPM00");
             sets.Add("#SC1");
             sets.Add("!CTM 0");
+            sets.Add("#PMLA0000");
             blocks["#SSV0"] = Latin1.GetBytes("3.00".PadRight(18));
         }
 
