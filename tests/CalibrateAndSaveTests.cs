@@ -133,7 +133,7 @@ namespace AppTests
             for (int color = 0; color < 3; color++)
             {
                 long bank = (long)(color + 1) << 32;
-                Assert.Equal(p1[color], Table(k => regs[bank | (0x42000 + k)], false));
+                Assert.Equal(p1[color], Table(k => regs[bank + 0x42000 + k], false));
                 Assert.True(p1[color][4095] > p1[color][2048] && p1[color][2048] > p1[color][0]);
             }
         }
