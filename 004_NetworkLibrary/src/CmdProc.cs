@@ -1082,10 +1082,11 @@ namespace Network_Library
             lock (syncObject)
             {
                 s_Param = param;
+                // set before the send: the answer can stop the timer before the send returns
+                recdataTimer.Interval = (int)s_Param.timeout;
                 len = 0;
                 confirm_flag = false;
                 nullCounter = 0;
-                recdataTimer.Interval = (int)s_Param.timeout;
 
                 if (Mode == CommandMode.Compatible)
                 {
@@ -1160,9 +1161,10 @@ namespace Network_Library
             lock (syncObject)
             {
                 s_Param = param;
+                // set before the send: the answer can stop the timer before the send returns
+                recdataTimer.Interval = (int)s_Param.timeout;
                 confirm_flag = false;
                 nullCounter = 0;
-                recdataTimer.Interval = (int)s_Param.timeout;
 
                 CdParam0Send_N_Comp(param.cmd, param.b_set);
             }

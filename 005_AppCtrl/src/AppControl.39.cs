@@ -440,14 +440,16 @@ namespace AppCtrl {
             CALIB_MODERATE
         }
         /// <summary>
-        /// getPctAdjParam codes: the value is the case number of its switch.
+        /// getPctAdjParam codes: the value is the case number of its switch. getPctAdjParam()
+        /// reads every code up to COLOR_PROFILE, the last picture setting setTarget shows: the
+        /// cine filter, which code 7 derives from the picture mode and the colour profile.
         /// </summary>
         public enum PCT_PARAM : byte {
             PICTURE_MODE = 0,
-            COLOR_PROFILE,
             CM_DRIVE = 4,
             LENS_APERTURE,
-            LAMP_POWER
+            LAMP_POWER,
+            COLOR_PROFILE
         }
         /// <summary>
         //h_ColorProf
