@@ -323,8 +323,8 @@ namespace AppCtrl
                                                 SelectItem form = new SelectItem();
                                                 form.ShowInTaskbar = true;
                                                 form.Visible = true;
-                                                Program.topMenu.Visible = false;
                                                 Program.topMenu.ShowInTaskbar = false;
+                                                Program.topMenu.Visible = false;
                                             }
                                             else
                                             {
@@ -493,8 +493,8 @@ namespace AppCtrl
                     form.ShowInTaskbar = true;
                     form.Visible = true;
 
-                    Program.topMenu.Visible = false;
                     Program.topMenu.ShowInTaskbar = false;
+                    Program.topMenu.Visible = false;
 
                     icon2.Cursor = Cursors.Hand;
                 }
@@ -695,8 +695,8 @@ namespace AppCtrl
                                 IEport form = new IEport();
                                 form.ShowInTaskbar = true;
                                 form.Visible = true;
-                                Program.topMenu.Visible = false;
                                 Program.topMenu.ShowInTaskbar = false;
+                                Program.topMenu.Visible = false;
                             }
                             else
                             {
@@ -986,8 +986,8 @@ namespace AppCtrl
                                     SelectItem form = new SelectItem();
                                     form.ShowInTaskbar = true;
                                     form.Visible = true;
-                                    Program.topMenu.Visible = false;
                                     Program.topMenu.ShowInTaskbar = false;
+                                    Program.topMenu.Visible = false;
                                 }
                                 else
                                 {
@@ -1264,8 +1264,8 @@ namespace AppCtrl
                                 createGamma form = new createGamma();
                                 form.ShowInTaskbar = true;
                                 form.Visible = true;
-                                Program.topMenu.Visible = false;
                                 Program.topMenu.ShowInTaskbar = false;
+                                Program.topMenu.Visible = false;
                             }
                             else
                             {
