@@ -433,7 +433,7 @@ namespace AppCtrl
                         {
                             // The retry goes back to the top of the outer loop and counts as one
                             // of the TRIALNUM attempts.
-                            initNetwork(CmdProc.CommandMode.Compatible);  //ネットワーク初期化（CEDIAでLを送る）
+                            initNetwork(CmdProc.CommandMode.Compatible);  //ネットワーク初期化（CompatibleでLを送る）
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -445,7 +445,7 @@ namespace AppCtrl
                         if (!okNetWork)
                         {
                             // If every reconnect attempt fails, the method returns without
-                            // switching back to ASCII mode. The caller sees RE_BOOT.
+                            // switching back to Cedia mode. The caller sees RE_BOOT.
                             process_type = ProcessType.RE_BOOT;
                             return;
                         }
@@ -464,7 +464,7 @@ namespace AppCtrl
                         /* 再接続 */
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.Compatible);  //ネットワーク初期化（ASCIIでLを送る）
+                            initNetwork(CmdProc.CommandMode.Compatible);  //ネットワーク初期化（CompatibleでLを送る）
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -482,9 +482,9 @@ namespace AppCtrl
                     /* コマンド送信失敗の場合、直前の処理へ戻る */
                     else if (error_code == ErrorCode.NULL)
                     {
-                        // Among the commands shown, error_code NULL comes only from a RECEIVE_OK
-                        // reply in the set commands below. In this method a RECEIVE_OK reply gives
-                        // SUCCESS instead.
+                        // Among the commands shown, error_code NULL comes only from a STATE_SUCCESS
+                        // reply in the set commands below. In this method a STATE_SUCCESS reply
+                        // gives SUCCESS instead.
                         process_type = ProcessType.CLOSE;
                         return;
                     }
@@ -505,7 +505,7 @@ namespace AppCtrl
                 }
 
             }
-            /* ASCIIモードに戻る */
+            /* Cediaモードに戻る */
             setToCEDIA();
             // The second check passes on setToCEDIA's own failure through process_type to the
             // caller.
@@ -616,7 +616,7 @@ namespace AppCtrl
                 if (error_code == ErrorCode.SUCCESS)
                 {
                     // Unlike the other commands, this one returns right after success, so the link
-                    // stays in compatible mode and is not switched back to ASCII here.
+                    // stays in compatible mode and is not switched back to Cedia here.
                     i = TRIALNUM;
                     process_type = ProcessType.DO;
                     return;
@@ -628,7 +628,7 @@ namespace AppCtrl
                     if (error_code == ErrorCode.GET_ERRORCODE)
                     {
                         // On a reply error or timeout the loop breaks and the method ends with no
-                        // switch back to ASCII mode.
+                        // switch back to Cedia mode.
                         break;
                     }
                     /* タイムアウト、応答待ち中に切断された場合 */
@@ -642,7 +642,7 @@ namespace AppCtrl
                         /* 再接続 */
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.Compatible);  //ネットワーク初期化（CEDIAでLを送る）
+                            initNetwork(CmdProc.CommandMode.Compatible);  //ネットワーク初期化（CompatibleでLを送る）
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -668,7 +668,7 @@ namespace AppCtrl
                         /* 再接続 */
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.Compatible);  //ネットワーク初期化（ASCIIでLを送る）
+                            initNetwork(CmdProc.CommandMode.Compatible);  //ネットワーク初期化（CompatibleでLを送る）
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -777,9 +777,9 @@ namespace AppCtrl
                         case (int)ReceiveStatus.STATE_SUCCESS:      //返答あり
 
 
-                            // For this set command a RECEIVE_OK reply is not taken as success;
-                            // success comes from RECEIVE_ERR carrying NO_ERROR. RECEIVE_OK maps to
-                            // NULL, which ends the process with CLOSE.
+                            // For this set command a STATE_SUCCESS reply is not taken as success;
+                            // success comes from STATE_ERRORCODE carrying Normal_OK. STATE_SUCCESS
+                            // maps to NULL, which ends the process with CLOSE.
                             error_code = ErrorCode.NULL;
 
                             break;
@@ -855,7 +855,7 @@ namespace AppCtrl
                         /* 再接続 */
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.Compatible);  //ネットワーク初期化（ASCIIでLを送る）
+                            initNetwork(CmdProc.CommandMode.Compatible);  //ネットワーク初期化（CompatibleでLを送る）
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -881,7 +881,7 @@ namespace AppCtrl
                         /* 再接続 */
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.Compatible);  //ネットワーク初期化（ASCIIでLを送る）
+                            initNetwork(CmdProc.CommandMode.Compatible);  //ネットワーク初期化（CompatibleでLを送る）
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -917,7 +917,7 @@ namespace AppCtrl
                 }
             }
 
-            /* ASCIIモードに戻る */
+            /* Cediaモードに戻る */
             setToCEDIA();
             if (process_type != ProcessType.DO)
             {
@@ -1040,7 +1040,7 @@ namespace AppCtrl
 
                 onReonInternalPattern = true;
 
-                /* asciiに変更 */
+                /* Cediaに変更 */
                 setToCEDIA();
                 if (process_type != ProcessType.DO)
                 {
@@ -1144,7 +1144,7 @@ namespace AppCtrl
 
                 onReonInternalPattern = true;
 
-                /* asciiに変更 */
+                /* Cediaに変更 */
                 setToCEDIA();
                 if (process_type != ProcessType.DO)
                 {
@@ -1178,8 +1178,8 @@ namespace AppCtrl
                 System.Threading.Thread.Sleep(WAIT_TIME_CMP);
                 
                     // The sw argument is passed to the Z3E command unchanged. As in
-                    // setTestPattern_common, success is RECEIVE_ERR with NO_ERROR, and a plain
-                    // RECEIVE_OK closes the process.
+                    // setTestPattern_common, success is STATE_ERRORCODE with Normal_OK, and a
+                    // plain STATE_SUCCESS closes the process.
                     result = setZ3E(sw);
                 
 
@@ -1207,7 +1207,7 @@ namespace AppCtrl
                         case (int)ReceiveStatus.STATE_SUCCESS:      //返答あり
 
 
-                            // A RECEIVE_OK reply is not taken as success for this command; it
+                            // A STATE_SUCCESS reply is not taken as success for this command; it
                             // leads to CLOSE.
                             error_code = ErrorCode.NULL;
 
@@ -1273,7 +1273,7 @@ namespace AppCtrl
                         /* 再接続 */
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.Compatible);  //ネットワーク初期化（ASCIIでLを送る）
+                            initNetwork(CmdProc.CommandMode.Compatible);  //ネットワーク初期化（CompatibleでLを送る）
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -1299,7 +1299,7 @@ namespace AppCtrl
                         /* 再接続 */
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
-                            initNetwork(CmdProc.CommandMode.Compatible);  //ネットワーク初期化（ASCIIでLを送る）
+                            initNetwork(CmdProc.CommandMode.Compatible);  //ネットワーク初期化（CompatibleでLを送る）
                             System.Threading.Thread.Sleep(WAIT_TIME);
                             if (okNetWork)
                             {
@@ -1335,7 +1335,7 @@ namespace AppCtrl
                 }
             }
 
-            /* ASCIIモードに戻る */
+            /* Cediaモードに戻る */
             setToCEDIA();
             if (process_type != ProcessType.DO)
             {
