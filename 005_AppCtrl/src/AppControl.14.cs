@@ -296,7 +296,7 @@ namespace AppCtrl
                             {
 
                                 // For a write, status 0 is treated as an empty reply and ends the
-                                // session with CLOSE; only status 1 with a SUCCESS return code
+                                // session with CLOSE; only status 1 with a Normal_OK return code
                                 // counts as accepted.
                                 case 0x00:
                                     error_code = ErrorCode.NULL;

@@ -82,8 +82,8 @@ namespace AppCtrl
                             addressValue = M2_START_ADRS_LEO3 + i;
                             break;
                     }
-                    // NO_DATA is set once per register, not once per trial, so a later trial sees
-                    // whatever status the previous one left until the receiver overwrites it.
+                    // STATE_NONE is set once per register, not once per trial, so a later trial
+                    // sees whatever status the previous one left until the receiver overwrites it.
                     rcv_status = (int)ReceiveStatus.STATE_NONE;
                     // Each register gets up to TRIALNUM attempts. On SUCCESS, k is set to TRIALNUM
                     // to end the loop. GET_ERRORCODE and TIMEOUT simply try again. When every
@@ -629,15 +629,15 @@ namespace AppCtrl
 
                         switch (rcv_status)
                         {
-                            // A plain SUC reply to the address command is not treated as a
-                            // success. It maps to NULL, which closes the process below.
+                            // A plain STATE_SUCCESS reply to the address command is not treated as
+                            // a success. It maps to NULL, which closes the process below.
                             case (int)ReceiveStatus.STATE_SUCCESS:
                                 error_code = ErrorCode.NULL;
                                 break;
                             case (int)ReceiveStatus.STATE_ERRORCODE:
-                                // The address is accepted only when returnCode is Disable,
-                                // DispError or Parameter. The single | means all three comparisons
-                                // are always evaluated.
+                                // The address is accepted only when returnCode is
+                                // LONG_Receiving_ACK, LONG_Received_Over_ACK or Normal_OK. The
+                                // single | means all three comparisons are always evaluated.
                                 if (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Receiving_ACK) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.Normal_OK) == 0)
                                 {
                                     timeout_timer.Start();
@@ -659,9 +659,10 @@ namespace AppCtrl
                                     }
                                     switch (rcv_status)
                                     {
-                                        // The same rule applies to the data reply. SUC maps to
-                                        // NULL and closes, while ERR_COM with one of the three
-                                        // accepted parameters is the only path to SUCCESS.
+                                        // The same rule applies to the data reply. STATE_SUCCESS
+                                        // maps to NULL and closes, while STATE_ERRORCODE with one
+                                        // of the three accepted parameters is the only path to
+                                        // SUCCESS.
                                         case (int)ReceiveStatus.STATE_SUCCESS:
                                             error_code = ErrorCode.NULL;
                                             break;
@@ -776,8 +777,8 @@ namespace AppCtrl
                     }
                     else if (error_code == ErrorCode.NULL)
                     {
-                        // NULL comes from a SUC reply to either command, and it ends the process
-                        // with CLOSE.
+                        // NULL comes from a STATE_SUCCESS reply to either command, and it ends the
+                        // process with CLOSE.
                         process_type = ProcessType.CLOSE;
                         return;
                     }
@@ -1125,13 +1126,13 @@ namespace AppCtrl
                         switch (rcv_status)
                         {
                             case (int)ReceiveStatus.STATE_SUCCESS:
-                                // A plain SUC reply to the address command maps to NULL and closes
-                                // the process.
+                                // A plain STATE_SUCCESS reply to the address command maps to NULL
+                                // and closes the process.
                                 error_code = ErrorCode.NULL;
                                 break;
                             case (int)ReceiveStatus.STATE_ERRORCODE:
-                                // Only Disable, DispError or Parameter on the address reply lets
-                                // the data block be sent.
+                                // Only LONG_Receiving_ACK, LONG_Received_Over_ACK or Normal_OK
+                                // on the address reply lets the data block be sent.
                                 if (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Receiving_ACK) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.Normal_OK) == 0)
                                 {
                                     timeout_timer.Start();
@@ -1158,8 +1159,8 @@ namespace AppCtrl
                                             break;
                                         case (int)ReceiveStatus.STATE_ERRORCODE:
                                             // The data write counts as successful only when the
-                                            // reply is ERR_COM with one of the three accepted
-                                            // parameters.
+                                            // reply is STATE_ERRORCODE with one of the three
+                                            // accepted parameters.
                                             if (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Receiving_ACK) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0 | returnCode.CompareTo(CmdProc.ErrorParam.Normal_OK) == 0)
                                             {
                                                 error_code = ErrorCode.SUCCESS;
@@ -1270,8 +1271,8 @@ namespace AppCtrl
                     }
                     else if (error_code == ErrorCode.NULL)
                     {
-                        // NULL, which comes from a SUC reply to either command, ends the process
-                        // with CLOSE.
+                        // NULL, which comes from a STATE_SUCCESS reply to either command, ends the
+                        // process with CLOSE.
                         process_type = ProcessType.CLOSE;
                         return;
                     }

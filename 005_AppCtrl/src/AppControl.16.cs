@@ -118,8 +118,8 @@ namespace AppCtrl
 
                                 case 1:        // ERROR
                                             // The data block is sent only when the reply to the
-                                            // address command is an error reply carrying
-                                            // ERROR_NONE, ERROR_READY_TIMEOUT or ERROR_CMP_LUT_DT.
+                                            // address command is an error reply carrying Normal_OK,
+                                            // LONG_Receiving_ACK or LONG_Received_Over_ACK.
                                             // Any other returned code ends this trial as
                                             // GET_ERRORCODE.
                                             if (returnCode.CompareTo(ErrorParam.Normal_OK) == 0 || returnCode.CompareTo(ErrorParam.LONG_Receiving_ACK) == 0 || returnCode.CompareTo(ErrorParam.LONG_Received_Over_ACK) == 0)

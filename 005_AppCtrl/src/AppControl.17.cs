@@ -113,9 +113,9 @@ namespace AppCtrl
                         {
                             case 0x00: this.error_code = ErrorCode.NULL; break;
                             case 0x01:
-                                // After SE1, the codes PM_OK, PM_NG and PM_NG2 all allow the data
-                                // block to be sent. After the data block, only PM_OK and PM_NG
-                                // count as SUCCESS.
+                                // After SE1, only LONG_Receiving_ACK allows the data block to
+                                // be sent. After the data block, only LONG_Received_Over_ACK
+                                // counts as SUCCESS.
                                 if (returnCode == CmdProc.ErrorParam.LONG_Receiving_ACK)
                                 {
                                     this.timeout_timer.Start();

@@ -471,8 +471,8 @@ namespace AppCtrl
 
                             case 1: //getErrorcode
                                 // A write takes two phases. setSE1 sends the target address. A
-                                // status-1 reply carrying NORMAL, COMMAND_QUEUE_FULL or
-                                // EXECUTING_OTHER_COMMAND counts as accepted, and only then are
+                                // status-1 reply carrying Normal_OK, LONG_Receiving_ACK or
+                                // LONG_Received_Over_ACK counts as accepted, and only then are
                                 // the 256 data bytes sent. Any other return code here is treated
                                 // as GET_ERRORCODE and goes to the retry rules below.
                                 if (returnCode == CmdProc.ErrorParam.Normal_OK ||
@@ -502,8 +502,8 @@ namespace AppCtrl
 
                                         case 1: //getErrorcode
                                             // This is the only path that makes a write succeed:
-                                            // the data phase must end with status 1 and NORMAL or
-                                            // EXECUTING_OTHER_COMMAND. COMMAND_QUEUE_FULL is
+                                            // the data phase must end with status 1 and Normal_OK
+                                            // or LONG_Received_Over_ACK. LONG_Receiving_ACK is
                                             // accepted in the address phase but not here.
                                             if (returnCode == CmdProc.ErrorParam.LONG_Received_Over_ACK ||
                                                 returnCode == CmdProc.ErrorParam.Normal_OK)

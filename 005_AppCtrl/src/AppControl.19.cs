@@ -281,10 +281,10 @@ namespace AppCtrl
                                                 error_code = ErrorCode.NULL;
                                                 break;
                                             case 1:
-                                                // After the data goes out, only BROKEN or
-                                                // INTPHASE_TIMEOUT counts as success. TABLE_EMPTY,
-                                                // which was accepted before the data, becomes
-                                                // GET_ERRORCODE at this point.
+                                                // After the data goes out, only Normal_OK or
+                                                // LONG_Received_Over_ACK counts as success.
+                                                // LONG_Receiving_ACK, which was accepted before the
+                                                // data, becomes GET_ERRORCODE at this point.
                                                 if ((returnCode == CmdProc.ErrorParam.Normal_OK) || (returnCode == CmdProc.ErrorParam.LONG_Received_Over_ACK))
                                                 {
                                                     error_code = ErrorCode.SUCCESS;
@@ -823,9 +823,9 @@ namespace AppCtrl
                                             error_code = ErrorCode.NULL;
                                             break;
                                         case 1:
-                                            // Only BROKEN or INTPHASE_TIMEOUT after the data
-                                            // counts as success. TABLE_EMPTY at this point does
-                                            // not.
+                                            // Only Normal_OK or LONG_Received_Over_ACK after the
+                                            // data counts as success. LONG_Receiving_ACK at this
+                                            // point does not.
                                             if ((returnCode == CmdProc.ErrorParam.Normal_OK) || (returnCode == CmdProc.ErrorParam.LONG_Received_Over_ACK))
                                             {
                                                 error_code = ErrorCode.SUCCESS;

@@ -228,8 +228,9 @@ namespace AppCtrl
                                 error_code = ErrorCode.NULL;
                                 break;
                             case 1:
-                                // After address selection, DISABLE, ENABLE and SUCCESS all count
-                                // as accepted. The data step below accepts only ENABLE or SUCCESS.
+                                // After address selection, only LONG_Receiving_ACK counts as
+                                // accepted. The data step below accepts only
+                                // LONG_Received_Over_ACK.
                                 if (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Receiving_ACK) == 0)
                                 {
                                     timeout_timer.Start();

@@ -187,9 +187,9 @@ namespace AppCtrl
                                     error_code = ErrorCode.NULL;
                                     break;
                                 case (int)ReceiveStatus.STATE_ERRORCODE:                //正常受信だがERROR
-                                    // Only a locked, unlocked or no-error return code lets the
-                                    // data stage go ahead. Any other code counts as a command
-                                    // error and is retried.
+                                    // Only a LONG_Receiving_ACK, LONG_Received_Over_ACK or
+                                    // Normal_OK return code lets the data stage go ahead. Any
+                                    // other code counts as a command error and is retried.
                                     if (returnCode.CompareTo(ErrorParam.LONG_Receiving_ACK) == 0  //非同期ですが処理を流す
                                         || returnCode.CompareTo(ErrorParam.LONG_Received_Over_ACK) == 0
                                         || returnCode.CompareTo(ErrorParam.Normal_OK) == 0)
@@ -217,9 +217,10 @@ namespace AppCtrl
                                                 error_code = ErrorCode.NULL;
                                                 break;
                                             case (int)ReceiveStatus.STATE_ERRORCODE:                //正常受信だがERROR
-                                                // After the data stage, only unlocked or no-error
-                                                // codes count as success. A locked code at this
-                                                // point is treated as an error.
+                                                // After the data stage, only LONG_Received_Over_ACK
+                                                // or Normal_OK counts as success.
+                                                // LONG_Receiving_ACK at this point is treated as an
+                                                // error.
                                                 if (returnCode.CompareTo(ErrorParam.LONG_Received_Over_ACK) == 0  //非同期ですが処理を流す
                                                 || returnCode.CompareTo(ErrorParam.Normal_OK) == 0)
                                                 {
@@ -661,7 +662,8 @@ namespace AppCtrl
                                 break;
                             case (int)ReceiveStatus.STATE_ERRORCODE:                //正常受信だがERROR
                                 // The data stage is sent only after an error-status reply to
-                                // setSE1 with a locked, unlocked or no-error return code.
+                                // setSE1 with a LONG_Receiving_ACK, LONG_Received_Over_ACK
+                                // or Normal_OK return code.
                                 if (returnCode.CompareTo(ErrorParam.LONG_Receiving_ACK) == 0  //非同期ですが処理を流す
                                     || returnCode.CompareTo(ErrorParam.LONG_Received_Over_ACK) == 0
                                     || returnCode.CompareTo(ErrorParam.Normal_OK) == 0)
@@ -687,8 +689,9 @@ namespace AppCtrl
                                             error_code = ErrorCode.NULL;
                                             break;
                                         case (int)ReceiveStatus.STATE_ERRORCODE:                //正常受信だがERROR
-                                            // After the data stage, a locked code is not accepted.
-                                            // Only unlocked or no-error codes count as success.
+                                            // After the data stage, LONG_Receiving_ACK is not
+                                            // accepted. Only LONG_Received_Over_ACK or Normal_OK
+                                            // count as success.
                                             if (returnCode.CompareTo(ErrorParam.LONG_Received_Over_ACK) == 0  //非同期ですが処理を流す
                                             || returnCode.CompareTo(ErrorParam.Normal_OK) == 0)
                                             {

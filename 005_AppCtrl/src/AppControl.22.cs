@@ -219,7 +219,7 @@ namespace AppCtrl
                                 break;
 
                             case 1:
-                                // NEXT, ALL or QUIT means the device is ready to take the block.
+                                // LONG_Receiving_ACK means the device is ready to take the block.
                                 // Any other parameter code is treated as a rejection and retried.
                                 if (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Receiving_ACK) == 0)
                                 {
@@ -250,9 +250,9 @@ namespace AppCtrl
                                             break;
 
                                         case 1:
-                                            // After the data, only ALL or QUIT counts as success.
-                                            // NEXT here is treated as an error and the whole
-                                            // command is retried.
+                                            // After the data, only LONG_Received_Over_ACK counts as
+                                            // success. LONG_Receiving_ACK here is treated as an
+                                            // error and the whole command is retried.
                                             if (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0)
                                             {
                                                 error_code = ErrorCode.SUCCESS;
@@ -842,8 +842,9 @@ namespace AppCtrl
                                             break;
 
                                         case 1:
-                                            // Only ALL or QUIT after the data counts as success.
-                                            // NEXT causes another full attempt.
+                                            // Only LONG_Received_Over_ACK after the data counts as
+                                            // success. LONG_Receiving_ACK causes another full
+                                            // attempt.
                                             if (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0)
                                             {
                                                 error_code = ErrorCode.SUCCESS;
@@ -1169,7 +1170,7 @@ namespace AppCtrl
                                 break;
 
                             case 1:
-                                // NEXT, ALL or QUIT lets the block follow. Any other code is a
+                                // LONG_Receiving_ACK lets the block follow. Any other code is a
                                 // rejection and retried up to TRIALNUM times.
                                 if (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Receiving_ACK) == 0)
                                 {
@@ -1198,8 +1199,8 @@ namespace AppCtrl
                                             break;
 
                                         case 1:
-                                            // Only ALL or QUIT after the data is success. NEXT
-                                            // triggers another attempt.
+                                            // Only LONG_Received_Over_ACK after the data is
+                                            // success. LONG_Receiving_ACK triggers another attempt.
                                             if (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0)
                                             {
                                                 error_code = ErrorCode.SUCCESS;

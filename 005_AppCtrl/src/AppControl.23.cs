@@ -169,8 +169,8 @@ namespace AppCtrl
                                         error_code = ErrorCode.NULL;
                                         break;
                                    case 1:
-                                        // The address command accepts NORMAL_END, SKIP or
-                                        // NORMAL_END_WAIT.
+                                        // The address command accepts Normal_OK,
+                                        // LONG_Receiving_ACK or LONG_Received_Over_ACK.
                                         if ((returnCode.CompareTo(CmdProc.ErrorParam.Normal_OK) == 0)
                                              || (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Receiving_ACK) == 0)
                                              || (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0))
@@ -197,9 +197,10 @@ namespace AppCtrl
                                                        error_code = ErrorCode.NULL;
                                                        break;
                                                   case 1:
-                                                       // Unlike the address phase, NORMAL_END is not
-                                                       // accepted here. Only SKIP or NORMAL_END_WAIT counts
-                                                       // as success for the data phase.
+                                                       // Unlike the address phase, Normal_OK is not
+                                                       // accepted here. Only LONG_Receiving_ACK or
+                                                       // LONG_Received_Over_ACK counts as success for the
+                                                       // data phase.
                                                        if ((returnCode.CompareTo(CmdProc.ErrorParam.LONG_Receiving_ACK) == 0)
                                                             || (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0))
                                                        {
@@ -645,8 +646,8 @@ namespace AppCtrl
                                                        error_code = ErrorCode.NULL;
                                                        break;
                                                   case 1:
-                                                       // As in the ZEUS form, only SKIP or NORMAL_END_WAIT
-                                                       // accepts the data.
+                                                       // As in the ZEUS form, only LONG_Receiving_ACK or
+                                                       // LONG_Received_Over_ACK accepts the data.
                                                        if ((returnCode.CompareTo(CmdProc.ErrorParam.LONG_Receiving_ACK) == 0)
                                                             || (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0))
                                                        {

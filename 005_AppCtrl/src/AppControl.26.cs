@@ -166,7 +166,7 @@ namespace AppCtrl {
 				this.ctrlCmd.b_set = true;
 				this.ctrlCmd.data_transmit_times = 0;
 				this.ctrlCmd.receive_data_length = 0;
-				// The 6000-byte timeout type is used for all PM sends in this file.
+				// Timeout_6Sec is used for all PM sends in this file.
 				this.ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 
 				//パラメータの数を1に設定

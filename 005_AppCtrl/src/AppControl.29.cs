@@ -41,8 +41,8 @@ namespace AppCtrl {
                             error_code = ErrorCode.NULL;
                             break;
                         case (int)ReceiveStatus.STATE_ERRORCODE:   //応答データ受信
-                            // The non-short-circuit | evaluates all three comparisons. OK, OK_WARN
-                            // and SUSPEND are all accepted as a successful reply to the command.
+                            // Only LONG_Receiving_ACK is accepted as a successful reply to the
+                            // command.
                             if (returnCode.CompareTo(ErrorParam.LONG_Receiving_ACK) == 0) {
 
                                 // Restarted for the data phase, because the timer was stopped
@@ -201,7 +201,7 @@ namespace AppCtrl {
 
         /// <summary>
         /// Issues the MG1 command with the same retry and reconnect handling as setManualGammaData.
-        /// Only SUSPEND counts as success here; OK and OK_WARN become GET_ERRORCODE and are
+        /// Only Normal_OK counts as success here; any other code becomes GET_ERRORCODE and is
         /// retried.
         /// </summary>
         public void reloadCMSData() {

@@ -451,7 +451,7 @@ namespace AppCtrl
 
 
                     // For a set command, status 0 is not an acknowledgement. It maps to NULL,
-                    // which closes. Only status 1 with a returnCode of NONE counts as success.
+                    // which closes. Only status 1 with a returnCode of Normal_OK counts as success.
                     if (rcv_status == 0)
                     {
                         error_code = AppControl.ErrorCode.NULL;

@@ -79,7 +79,7 @@ namespace AppCtrl
                             error_code = ErrorCode.NULL;
                             break;
                         case 1: //（正常終了）正常受信
-                            // The frame arrived, but only a NO_ERROR return code counts as
+                            // The frame arrived, but only a Normal_OK return code counts as
                             // success. Any other code is retried without reconnecting.
                             if (returnCode == Network_Library.CmdProc.ErrorParam.Normal_OK)   // Return Code正常,
                                 error_code = ErrorCode.SUCCESS;
@@ -114,7 +114,7 @@ namespace AppCtrl
                     continue;
                 else if (error_code == ErrorCode.DISCONNECT)
                 {
-                    // A dropped link is reopened in COMPATIBLE_MODE without a shutdown first, with
+                    // A dropped link is reopened in Compatible mode without a shutdown first, with
                     // up to CONNECT_TRIALNUM tries of WAIT_TIME each.
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
@@ -194,7 +194,7 @@ namespace AppCtrl
             //off status
             rcv_status = -1;
             // Same retry and reconnect handling as resetCTCBypass: up to TRIALNUM sends, with
-            // COMPATIBLE_MODE reconnects.
+            // Compatible mode reconnects.
             for (int i = 0; i < TRIALNUM; i++)
             {
                 timeout_timer.Start();
@@ -253,7 +253,7 @@ namespace AppCtrl
                     continue;
                 else if (error_code == ErrorCode.DISCONNECT)
                 {
-                    // Reconnects in COMPATIBLE_MODE, which is the mode the bypass commands are
+                    // Reconnects in Compatible mode, which is the mode the bypass commands are
                     // sent in.
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
@@ -617,7 +617,7 @@ namespace AppCtrl
                     continue;
                 else if (error_code == ErrorCode.DISCONNECT)
                 {
-                    // Reconnects in NORMAL_OPERATION_MODE, not COMPATIBLE_MODE, because these
+                    // Reconnects in Cedia mode, not Compatible mode, because these
                     // reads run under CEDIA.
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
@@ -636,7 +636,7 @@ namespace AppCtrl
                 else if (error_code == ErrorCode.NOT_RESPONSE)
                 {
                     // Busy or unknown status: shut down, wait WAIT_TIME, then reopen in
-                    // NORMAL_OPERATION_MODE.
+                    // Cedia mode.
                     shutDownNetwork();
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
@@ -1043,7 +1043,7 @@ namespace AppCtrl
             }
         }
         /// <summary>
-        /// Reads HDR info with getIFHR. It has the same loop, with NORMAL_OPERATION_MODE reconnects
+        /// Reads HDR info with getIFHR. It has the same loop, with Cedia mode reconnects
         /// and a 0 default.
         /// </summary>
         public void getHDRInfo(out int status)

@@ -133,8 +133,8 @@ namespace AppCtrl
                     // can reach TRIALNUM × CONNECT_TRIALNUM calls to initNetwork.
                     for (Int32 cnt = 0; cnt < CONNECT_TRIALNUM; cnt++)
                     {
-                        // This read reconnects in HID mode, while the set-methods and register
-                        // reads reconnect in RS232C mode. Keep the mode matched to the command
+                        // This read and the set-methods reconnect in Cedia mode, while register
+                        // reads reconnect in Compatible mode. Keep the mode matched to the command
                         // when copying this block.
                         initNetwork(CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
@@ -288,7 +288,7 @@ namespace AppCtrl
                 }
                 else if (error_code == ErrorCode.NOT_RESPONSE)
                 {
-                    // The link is closed and given WAIT_TIME before the HID reconnect attempts.
+                    // The link is closed and given WAIT_TIME before the Cedia reconnect attempts.
                     shutDownNetwork();
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (Int32 cnt = 0; cnt < CONNECT_TRIALNUM; cnt++)
@@ -327,7 +327,7 @@ namespace AppCtrl
         /// <summary>
         /// Sends setDI with status as given, with no range check here. Nothing is returned; the
         /// outcome is left in error_code and process_type. Only a status reply with returnCode
-        /// equal to ErrorParam.NONE counts as success.
+        /// equal to ErrorParam.Normal_OK counts as success.
         /// </summary>
         public void setDynamicIrisStatus(Int32 status)
         {
@@ -360,8 +360,8 @@ namespace AppCtrl
                             error_code = ErrorCode.NULL;
                             break;
                         case 1:
-                            // Success only when returnCode equals ErrorParam.NONE. Any other code
-                            // becomes GET_ERRORCODE, and the command is sent again on the next
+                            // Success only when returnCode equals ErrorParam.Normal_OK. Any other
+                            // code becomes GET_ERRORCODE, and the command is sent again on the next
                             // trial.
                             if (returnCode.CompareTo(ErrorParam.Normal_OK) == 0)
                                 error_code = ErrorCode.SUCCESS;
@@ -400,7 +400,7 @@ namespace AppCtrl
                 {
                     for (Int32 cnt = 0; cnt < CONNECT_TRIALNUM; cnt++)
                     {
-                        // Set commands reconnect in RS232C mode.
+                        // Set commands reconnect in Cedia mode.
                         initNetwork(CommandMode.Cedia);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true)
@@ -482,7 +482,7 @@ namespace AppCtrl
                             error_code = ErrorCode.NULL;
                             break;
                         case 1:
-                            // Only ErrorParam.NONE counts as success. Other codes are retried
+                            // Only ErrorParam.Normal_OK counts as success. Other codes are retried
                             // until TRIALNUM runs out.
                             if (returnCode.CompareTo(ErrorParam.Normal_OK) == 0)
                                 error_code = ErrorCode.SUCCESS;
@@ -570,7 +570,7 @@ namespace AppCtrl
 
         #region HDR10ピクチャーススモード設定
         /// <summary>
-        /// Sends setISHD with status unchanged. Reply handling and RS232C reconnects match
+        /// Sends setISHD with status unchanged. Reply handling and Cedia reconnects match
         /// setDynamicIrisStatus.
         /// </summary>
         public void setHDR10PictureMode(Int32 status)
@@ -600,8 +600,8 @@ namespace AppCtrl
                             error_code = ErrorCode.NULL;
                             break;
                         case 1:
-                            // Only ErrorParam.NONE counts as success. Other codes are retried on
-                            // the next trial.
+                            // Only ErrorParam.Normal_OK counts as success. Other codes are retried
+                            // on the next trial.
                             if (returnCode.CompareTo(ErrorParam.Normal_OK) == 0)
                                 error_code = ErrorCode.SUCCESS;
                             else
@@ -688,7 +688,7 @@ namespace AppCtrl
 
         #region HLGピクチャーススモード設定
         /// <summary>
-        /// Sends setISHL with status unchanged. Reply handling and RS232C reconnects match
+        /// Sends setISHL with status unchanged. Reply handling and Cedia reconnects match
         /// setDynamicIrisStatus.
         /// </summary>
         public void setHLGPictureMode(Int32 status)
@@ -804,7 +804,7 @@ namespace AppCtrl
 
         #region フィルムメーカーピクチャーススモード設定
         /// <summary>
-        /// Sends setISFS with status unchanged. Reply handling and RS232C reconnects match
+        /// Sends setISFS with status unchanged. Reply handling and Cedia reconnects match
         /// setDynamicIrisStatus.
         /// </summary>
         public void setFilmmakerModeSetting(Int32 status)
@@ -1020,7 +1020,8 @@ namespace AppCtrl
                 }
                 else if (error_code == ErrorCode.NOT_RESPONSE)
                 {
-                    // The link is closed and given WAIT_TIME before the RS232C reconnect attempts.
+                    // The link is closed and given WAIT_TIME before the Compatible reconnect
+                    // attempts.
                     shutDownNetwork();
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (Int32 cnt = 0; cnt < CONNECT_TRIALNUM; cnt++)

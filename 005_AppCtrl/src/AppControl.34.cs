@@ -61,12 +61,12 @@ namespace AppCtrl
                     //receive status judge
                     switch (rcv_status)
                     {
-                        // A plain SUCCESS status maps to ErrorCode.NULL. The error handling below
-                        // turns that into CLOSE and returns.
+                        // A plain STATE_SUCCESS status maps to ErrorCode.NULL. The error handling
+                        // below turns that into CLOSE and returns.
                         case (int)ReceiveStatus.STATE_SUCCESS:
                             error_code = ErrorCode.NULL;
                             break;
-                        // For a set command, an ERRORCODE reply whose returnCode equals the
+                        // For a set command, a STATE_ERRORCODE reply whose returnCode equals the
                         // default ErrorParam counts as success. Any other code is retried.
                         case (int)ReceiveStatus.STATE_ERRORCODE:
                             if (returnCode.CompareTo(default(Network_Library.CmdProc.ErrorParam)) == 0)
@@ -113,8 +113,8 @@ namespace AppCtrl
                     //connect retry loop
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        // Reconnects in CEDIA mode, up to CONNECT_TRIALNUM attempts. Each attempt
-                        // waits WAIT_TIME before okNetWork is checked.
+                        // Reconnects in Compatible mode, up to CONNECT_TRIALNUM attempts. Each
+                        // attempt waits WAIT_TIME before okNetWork is checked.
                         initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
 
                         System.Threading.Thread.Sleep(WAIT_TIME);
@@ -263,8 +263,8 @@ namespace AppCtrl
                 //error process
                 if (error_code == ErrorCode.SUCCESS)
                 {
-                    // Ends the retry loop. It is only reached from an ERRORCODE reply equal to the
-                    // default ErrorParam.
+                    // Ends the retry loop. It is only reached from a STATE_ERRORCODE reply equal to
+                    // the default ErrorParam.
                     i = TRIALNUM;
                     process_type = ProcessType.DO;
                 }
@@ -672,8 +672,8 @@ namespace AppCtrl
                             }
                             break;
                         case (int)ReceiveStatus.STATE_ERRORCODE:
-                            // For a read, any ERRORCODE reply is a failure and is retried. Unlike
-                            // the set methods, there is no default ErrorParam check here.
+                            // For a read, any STATE_ERRORCODE reply is a failure and is retried.
+                            // Unlike the set methods, there is no default ErrorParam check here.
                             error_code = ErrorCode.GET_ERRORCODE;
                             break;
                         case (int)ReceiveStatus.STATE_TIMEOUT:
@@ -1305,8 +1305,8 @@ namespace AppCtrl
                             error_code = ErrorCode.NULL;
                             break;
                         case (int)ReceiveStatus.STATE_ERRORCODE:
-                            // An ERRORCODE reply equal to the default ErrorParam is the success
-                            // case for this write.
+                            // A STATE_ERRORCODE reply equal to the default ErrorParam is the
+                            // success case for this write.
                             if (returnCode.CompareTo(default(Network_Library.CmdProc.ErrorParam)) == 0)
                             {
                                 error_code = ErrorCode.SUCCESS;

@@ -201,7 +201,7 @@ namespace AppCtrl
 				}
 				else if (error_code == AppControl.ErrorCode.DISCONNECT)
 				{
-					// After a disconnect the link is reopened in binary mode without a shutdown
+					// After a disconnect the link is reopened in Compatible mode without a shutdown
 					// first. Up to CONNECT_TRIALNUM tries are made, each followed by WAIT_TIME so
 					// okNetWork can settle.
 					int k;
@@ -1046,15 +1046,16 @@ namespace AppCtrl
 					switch (rcv_status)
 					{
 						// A plain reply with no error code to the address command ends the write
-						// as NULL, which closes the process. Success always needs an E04 or E17
-						// reply to the payload.
+						// as NULL, which closes the process. Success always needs a
+						// LONG_Received_Over_ACK or Normal_OK reply to the payload.
 						case 0:
 							error_code = AppControl.ErrorCode.NULL;
 							break;
 						case 1:
-							// The write is two steps. Only a reply carrying E02, E04 or E17 to the
-							// address command lets the 256-byte payload go out. Any other code
-							// counts as GET_ERRORCODE and the address step is tried again.
+							// The write is two steps. Only a reply carrying LONG_Receiving_ACK,
+							// LONG_Received_Over_ACK or Normal_OK to the address command lets the
+							// 256-byte payload go out. Any other code counts as GET_ERRORCODE and
+							// the address step is tried again.
 							if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Receiving_ACK) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.Normal_OK) == 0)
 							{
 								timeout_timer.Start();
@@ -1080,8 +1081,9 @@ namespace AppCtrl
 										error_code = AppControl.ErrorCode.NULL;
 										break;
 									case 1:
-										// After the payload, only E04 or E17 is taken as a
-										// completed write. E02 alone is not enough here, even
+										// After the payload, only LONG_Received_Over_ACK or
+										// Normal_OK is taken as a completed write.
+										// LONG_Receiving_ACK alone is not enough here, even
 										// though it was enough to open the write.
 										if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0 | returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.Normal_OK) == 0)
 										{

@@ -683,7 +683,7 @@ namespace AppCtrl
                             error_code = ErrorCode.NULL;
                             break;
                         case 1:
-                            // Status 1 on a write carries a return code. Only RESULT_OK counts as
+                            // Status 1 on a write carries a return code. Only Normal_OK counts as
                             // success; any other code is retried like an error.
                             if (returnCode.CompareTo(CmdProc.ErrorParam.Normal_OK) == 0)
                             {

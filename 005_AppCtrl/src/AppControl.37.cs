@@ -188,7 +188,7 @@ namespace AppCtrl
                     //切断された場合は、再接続
                     for (int k = 0; k < CONNECT_TRIALNUM; k++)
                     {
-                        // Reconnection here uses NORMAL mode even though the request needed CEDIA;
+                        // Reconnection here uses Cedia mode, the mode the request needs;
                         // the next attempt calls getDSBC again, which only sends when the command
                         // mode is CEDIA, otherwise it ends with NOT_SETCOMMAND.
                         initNetwork(CmdProc.CommandMode.Cedia);
@@ -346,7 +346,7 @@ namespace AppCtrl
                     switch (rcv_status)
                     {
                         // For a set command an ACK is mapped to NULL, which closes the process
-                        // below, while a NACK with NotDefinedCode counts as SUCCESS.
+                        // below, while a NACK with Normal_OK counts as SUCCESS.
                         case 0://ACK：受信
 
                             error_code = ErrorCode.NULL;
@@ -355,7 +355,7 @@ namespace AppCtrl
 
                         case 1://NACK：受信
 
-                            // Only NotDefinedCode is accepted as success; any other NACK code is
+                            // Only Normal_OK is accepted as success; any other NACK code is
                             // retried as GET_ERRORCODE.
                             if (returnCode == CmdProc.ErrorParam.Normal_OK)
                             {
@@ -421,7 +421,7 @@ namespace AppCtrl
                     //切断された場合は、再接続
                     for (int k = 0; k < CONNECT_TRIALNUM; k++)
                     {
-                        // Unlike the get path, reconnection for the set path uses CEDIA mode.
+                        // As in the get path, reconnection for the set path uses Cedia mode.
                         initNetwork(CmdProc.CommandMode.Cedia);
 
                         Thread.Sleep(250);
@@ -939,9 +939,8 @@ namespace AppCtrl
 
                                     case 1://NACK：受信
 
-                                        // On the setData reply, NotAvailableCurrentStatus or
-                                        // NotDefinedCode is accepted as success, while a plain ACK
-                                        // maps to NULL and closes.
+                                        // On the setData reply, LONG_Received_Over_ACK is accepted
+                                        // as success, while a plain ACK maps to NULL and closes.
                                         if (returnCode == CmdProc.ErrorParam.LONG_Received_Over_ACK)
                                         {
                                             error_code = ErrorCode.SUCCESS;
@@ -1552,8 +1551,7 @@ namespace AppCtrl
                     //切断された場合は、再接続
                     for (int k = 0; k < CONNECT_TRIALNUM; k++)
                     {
-                        // Reconnects in NORMAL mode; the next attempt then fails at the CEDIA
-                        // check unless the mode changes back.
+                        // Reconnects in Cedia mode, so the next attempt passes the CEDIA check.
                         initNetwork(CmdProc.CommandMode.Cedia);
 
                         Thread.Sleep(250);

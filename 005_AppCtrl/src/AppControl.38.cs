@@ -55,7 +55,7 @@ namespace AppCtrl
                     {
                         timeout_timer.Stop();
                     }
-                    // For this set command, rcv_status 1 with a NO_ERROR return code is the only
+                    // For this set command, rcv_status 1 with a Normal_OK return code is the only
                     // success. Status 0 maps to ErrorCode.NULL and ends with CLOSE, unlike the get
                     // methods, where status 0 means data arrived.
                     switch (rcv_status)
@@ -205,7 +205,7 @@ namespace AppCtrl
                     {
                         timeout_timer.Stop();
                     }
-                    // Success again needs status 1 with NO_ERROR; status 0 leads to CLOSE.
+                    // Success again needs status 1 with Normal_OK; status 0 leads to CLOSE.
                     switch (rcv_status)
                     {
                         case 0:
@@ -649,9 +649,9 @@ namespace AppCtrl
                             break;
 
                         case 1:
-                            // The first phase accepts out-of-range and not-settable as well as
-                            // NO_ERROR as leave to go on. The name bytes are then sent by setData
-                            // as a second exchange on the same trial.
+                            // The first phase accepts LONG_Receiving_ACK and LONG_Received_Over_ACK
+                            // as well as Normal_OK as leave to go on. The name bytes are then sent
+                            // by setData as a second exchange on the same trial.
                             if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Receiving_ACK) == 0 ||
                                 returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0 ||
                                 returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.Normal_OK) == 0)
@@ -681,8 +681,8 @@ namespace AppCtrl
 
                                     case 1:
                                         // The second phase counts the same three return codes as
-                                        // success, so PARAMETER_OUT_OF_RANGE or NOT_SETTABLE still
-                                        // ends with process_type DO.
+                                        // success, so LONG_Receiving_ACK or LONG_Received_Over_ACK
+                                        // still ends with process_type DO.
                                         if (returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Receiving_ACK) == 0 ||
                                             returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0 ||
                                             returnCode.CompareTo(Network_Library.CmdProc.ErrorParam.Normal_OK) == 0)
@@ -1287,7 +1287,7 @@ namespace AppCtrl
                     {
                         timeout_timer.Stop();
                     }
-                    // The same outcome mapping as setCMDStatus: only status 1 with NO_ERROR counts
+                    // The same outcome mapping as setCMDStatus: only status 1 with Normal_OK counts
                     // as success, and status 0 ends with CLOSE.
                     switch (rcv_status)
                     {

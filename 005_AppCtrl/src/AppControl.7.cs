@@ -580,7 +580,7 @@ namespace AppCtrl {
           break;
       }
       // The profile command is only sent in compatible mode. If switching leaves process_type
-      // other than NOT_STANDBY, nothing is sent.
+      // other than DO, nothing is sent.
       setToCompatible();
       if(process_type != ProcessType.DO) return;
       Program.mainCtrl.sendN_Comp();
@@ -606,8 +606,8 @@ namespace AppCtrl {
               error_code = ErrorCode.NULL;
               break;
             case 1:
-              // An acknowledgement counts as success only when returnCode is OK. Any other return
-              // code is retried as an error reply.
+              // An acknowledgement counts as success only when returnCode is Normal_OK. Any other
+              // return code is retried as an error reply.
               if (returnCode == Network_Library.CmdProc.ErrorParam.Normal_OK) {
                 error_code = ErrorCode.SUCCESS;
               }
@@ -982,7 +982,7 @@ namespace AppCtrl {
         }
         
         // Entering compatible mode and calling sendN_Comp must come before setZ50. When the mode
-        // switch does not leave NOT_STANDBY, the method returns still in CEDIA mode.
+        // switch does not leave DO, the method returns still in CEDIA mode.
         setToCompatible();
         if(process_type != ProcessType.DO) return;
         Program.mainCtrl.sendN_Comp(); 

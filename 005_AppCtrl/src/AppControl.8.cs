@@ -59,8 +59,8 @@ namespace AppCtrl
                             error_code = ErrorCode.NULL;
                             break;
                         case 1:
-                            // A reply only counts as success when its return code equals OK. Any
-                            // other code goes round the loop again.
+                            // A reply only counts as success when its return code equals Normal_OK.
+                            // Any other code goes round the loop again.
                             if (returnCode.CompareTo(CmdProc.ErrorParam.Normal_OK) == 0)
                             {
                                 error_code = ErrorCode.SUCCESS;
@@ -107,8 +107,8 @@ namespace AppCtrl
                     }
                     else if (error_code == ErrorCode.DISCONNECT)
                     {
-                        // The gamma path reconnects in ACK mode, while the other setters below
-                        // reconnect in REQUEST mode.
+                        // The gamma path reconnects in Compatible mode, while the other setters
+                        // below reconnect in Cedia mode.
                         for (int j = 0; j < CONNECT_TRIALNUM; j++)
                         {
                             initNetwork(CmdProc.CommandMode.Compatible);

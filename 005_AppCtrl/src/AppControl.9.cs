@@ -959,10 +959,10 @@ namespace AppCtrl
 
         /// <summary>
         /// Uploads one gamma table (DR, DG or DB) in two steps. The first command must be answered
-        /// with error code ERR401, which is taken as the signal to send the data. The 512-byte data
-        /// block must then be answered with ERR402, which counts as success. Any other command is
-        /// ignored. On success, process_type is set to DO and the method returns once the loop
-        /// ends.
+        /// with error code LONG_Receiving_ACK, which is taken as the signal to send the data. The
+        /// 512-byte data block must then be answered with LONG_Received_Over_ACK, which counts as
+        /// success. Any other command is ignored. On success, process_type is set to DO and the
+        /// method returns once the loop ends.
         /// </summary>
         public void setJPD_Gamma(EnvCmdType cmdType)
         {

@@ -445,8 +445,8 @@ namespace AppCtrl
             ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_6Sec;
 
             switch (paramType) {
-               // The DR, DG and DB items send one 512-byte data block with the longer CHART
-               // timeout, and are always sent even though param2 is null.
+               // The DR, DG and DB items send one 512-byte data block with the longer
+               // Timeout_10Sec, and are always sent even though param2 is null.
                case EnvCmdTypeLEO3.DR:
                case EnvCmdTypeLEO3.DG:
                case EnvCmdTypeLEO3.DB:
@@ -656,12 +656,13 @@ namespace AppCtrl
                switch (rcv_status) {
                   case 0: /* Action Completion */
                      // For the write step, a plain completion is mapped to NULL. The dispatch
-                     // below then closes the dialog, so only the ERR_0001 path can reach SUCCESS.
+                     // below then closes the dialog, so only the LONG_Receiving_ACK path can
+                     // reach SUCCESS.
                      error_code = ErrorCode.NULL;
                      break;
                   case 1:
-                     // Error ERR_0001 means the device is waiting for the block data. The same
-                     // SSData buffer is then sent with setData as 384 bytes, which matches
+                     // Error LONG_Receiving_ACK means the device is waiting for the block data.
+                     // The same SSData buffer is then sent with setData as 384 bytes, which matches
                      // receive_data_length in setSSLD_MK6.
                      if (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Receiving_ACK) == 0) { 
                         /* グレースケール再送 */
@@ -687,8 +688,8 @@ namespace AppCtrl
                               error_code = ErrorCode.NULL;
                               break;
                            case 1:
-                              // After the block is sent, ERR_0002 is the reply treated as success.
-                              // Any other error code counts as a failure.
+                              // After the block is sent, LONG_Received_Over_ACK is the reply
+                              // treated as success. Any other error code counts as a failure.
                               if (returnCode.CompareTo(CmdProc.ErrorParam.LONG_Received_Over_ACK) == 0) {
                                  error_code = ErrorCode.SUCCESS;
                               } else {
@@ -790,11 +791,11 @@ namespace AppCtrl
          if (LANCtrl.GetCommandMode().CompareTo(CmdProc.CommandMode.Cedia) == 0) {
             ctrlCmd.cmd = SS;
             // The data argument is not used here. The 384-byte block itself is sent later by
-            // setData, after the device answers ERR_0001.
+            // setData, after the device answers LONG_Receiving_ACK.
             ctrlCmd.param1 = LD;
             ctrlCmd.param2 = null;
             ctrlCmd.b_set = true;
-            // The command expects one follow-up transfer of 384 bytes, under the CHART timeout.
+            // The command expects one follow-up transfer of 384 bytes, under Timeout_10Sec.
             ctrlCmd.data_transmit_times = 1;
             ctrlCmd.receive_data_length = 384;
             ctrlCmd.timeout = CmdProc.TimeOutType.Timeout_10Sec;
@@ -1224,7 +1225,7 @@ namespace AppCtrl
             ctrlCmd.cmd = IS;
             ctrlCmd.param1 = param1;
             ctrlCmd.param2 = param2;
-            // This is a query with no payload, using the normal EXECUTE timeout.
+            // This is a query with no payload, using the normal Timeout_6Sec.
             ctrlCmd.b_set = false;
             ctrlCmd.data_transmit_times = 0;
             ctrlCmd.receive_data_length = 0;

@@ -296,7 +296,7 @@ namespace AppCtrl
                                             // 入力ステータスチェック
                                             //-----------------------------------
                                             bool m_input_check = false;
-                                            // Both _NONE and _OTHER count as having no usable
+                                            // Both NOSIG and _OTHER count as having no usable
                                             // signal, so the calibration screen opens only for a
                                             // recognised source type.
                                             if ((Program.mainCtrl.source_type != SourceType.NOSIG) && Program.mainCtrl.source_type != SourceType._OTHER)
