@@ -30,10 +30,10 @@ namespace AppTests
                 OnProjector(s, "BR0005", "COFFFE", "GR0010");
                 IEport form = IEportSteps.OpenIEport();
 
-                // Film with colour profile Off: export is refused with a hint and nothing starts.
+                // Film, not a user mode: export is refused with a hint and nothing starts.
                 FormAccess.Call(form, "export_jpd_MouseUp", null, null);
                 Assert.Null(FormAccess.Get(form, "getJPDThread"));
-                Assert.Equal(c.rm.GetString("str_warning8"), ((Label)FormAccess.Get(form, "warning_help")).Text);
+                Assert.Equal(c.rm.GetString("str_warning9"), ((Label)FormAccess.Get(form, "warning_help")).Text);
 
                 IEportSteps.Pick(form, "menu_pm_jpd", "User5");
                 IEportSteps.Pick(form, "menu_cp_jpd", "BT.709");

@@ -4,9 +4,10 @@
 // the Cedia and the Compatible framing (each frame is answered in the framing it came in), the
 // switch between them, keep-alive, and the long transfers in both directions.
 // It keeps what the program sets and answers each get with it, across reconnects. It starts
-// from a model code (B5A1 unless given), a version, 00 for every picture item (PM) but the lens
-// aperture (0000), input enabled, input type 04, gamma calibration result 0 (CTM) and zeros for
-// registers and tables; a get of anything else never set is answered with no data.
+// from a model code (B5A1 unless given), a version, 00 for every picture item (PM) but the colour
+// profile (03) and the lens aperture (0000), input enabled, input type 04, gamma calibration
+// result 0 (CTM) and zeros for registers and tables; a get of anything else never set is answered
+// with no data.
 // Writes of the LEO3 test-pattern level (D01 bank 00, 78A-78F) are copied as "R G B" (12-bit)
 // to the file the sensor stand-in reads: $PJSTUB_STATE, else <temp folder>/pjstub_state.
 // Start: mono ProjectorStub.exe [port (20554)] [model code (B5A1)]
@@ -60,6 +61,7 @@ namespace ProjectorStub
             sets.Add("!Z0A " + model);
             sets.Add("!Z05 04");
             sets.Add("#PMPM00");
+            sets.Add("#PMPR03");
             sets.Add("#SC1");
             sets.Add("!CTM 0");
             sets.Add("#PMLA0000");
