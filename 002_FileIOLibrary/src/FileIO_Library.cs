@@ -241,8 +241,10 @@ namespace FileIO_Library
 		//////////////////////////////////////////////////////////////////////////////////////
 		public static bool OpenPictureAdjustData_MK5(string path, ref st_parame param)
 		{
-			if (File.Exists(path) == false) {
-				MessageBox.Show("File Not Found!");
+			// The lines the LEO3 file has too are read by OpenPictureAdjustData_LEO3 (which also shows
+			// the missing-file message); the lines only the MK5 and MK6 files have are read here, in
+			// the same way.
+			if (OpenPictureAdjustData_LEO3(path, ref param) == false) {
 				return false;
 			}
 
@@ -252,82 +254,15 @@ namespace FileIO_Library
 			StreamReader sr = new StreamReader(File.OpenRead(path));
 
 			try {
-				// The keys SavePictureAdjustData_MK5 and _MK6 write, read as OpenPictureAdjustData_LEO3 reads
-				// its own: "KEY VALUE" lines, unknown keys ignored, the last repeated key wins, and
-				// PMDR/PMDG/PMDB hold at least 512 hex fields.
 				while((buf = sr.ReadLine()) != null) {
 					buf2 = buf.Split(' ');
 
-					if(buf2[0] == "PMPM") {
-						param.pmpm = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMAN") {
+					if(buf2[0] == "PMAN") {
 						param.pman = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMDI") {
-						param.pmdi = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMPR") {
-						param.pmpr = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMCL") {
-						param.pmcl = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMCC") {
-						param.pmcc = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMGR") {
-						param.pmgr = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMGG") {
-						param.pmgg = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMGB") {
-						param.pmgb = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMOR") {
-						param.pmor = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMOG") {
-						param.pmog = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMOB") {
-						param.pmob = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMGT") {
-						param.pmgt = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMFW") {
-						param.pmfw = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMFR") {
-						param.pmfr = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMFG") {
-						param.pmfg = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMFB") {
-						param.pmfb = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMCN") {
-						param.pmcn = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMBR") {
-						param.pmbr = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMCO") {
-						param.pmco = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMTI") {
-						param.pmti = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMRN") {
-						param.pmrn = Encoding.ASCII.GetBytes(buf2[1]);
 					} else if(buf2[0] == "PMMN") {
 						param.pmmn = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMBN") {
-						param.pmbn = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMGC") {
-						param.pmgc = Encoding.ASCII.GetBytes(buf2[1]);
 					} else if(buf2[0] == "PMGF") {
 						param.pmgf = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMRW") {
-						param.pmrw = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMRR") {
-						param.pmrr = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMRG") {
-						param.pmrg = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMRB") {
-						param.pmrb = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMKW") {
-						param.pmkw = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMKR") {
-						param.pmkr = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMKG") {
-						param.pmkg = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMKB") {
-						param.pmkb = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMCB") {
-						param.pmcb = Encoding.ASCII.GetBytes(buf2[1]);
 					} else if(buf2[0] == "PMAR") {
 						param.pmar = Encoding.ASCII.GetBytes(buf2[1]);
 					} else if(buf2[0] == "PMAO") {
@@ -342,101 +277,24 @@ namespace FileIO_Library
 						param.pmab = Encoding.ASCII.GetBytes(buf2[1]);
 					} else if(buf2[0] == "PMAM") {
 						param.pmam = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMHR") {
-						param.pmhr = Encoding.ASCII.GetBytes(buf2[1]);
 					} else if(buf2[0] == "PMHO") {
 						param.pmho = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMHY") {
-						param.pmhy = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMHG") {
-						param.pmhg = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMHC") {
-						param.pmhc = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMHB") {
-						param.pmhb = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMHM") {
-						param.pmhm = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMSR") {
-						param.pmsr = Encoding.ASCII.GetBytes(buf2[1]);
 					} else if(buf2[0] == "PMSO") {
 						param.pmso = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMSY") {
-						param.pmsy = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMSG") {
-						param.pmsg = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMSC") {
-						param.pmsc = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMSB") {
-						param.pmsb = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMSM") {
-						param.pmsm = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMLR") {
-						param.pmlr = Encoding.ASCII.GetBytes(buf2[1]);
 					} else if(buf2[0] == "PMLO") {
 						param.pmlo = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMLY") {
-						param.pmly = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMLG") {
-						param.pmlg = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMLC") {
-						param.pmlc = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMLB") {
-						param.pmlb = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMLM") {
-						param.pmlm = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMCM") {
-						param.pmcm = Encoding.ASCII.GetBytes(buf2[1]);
 					} else if(buf2[0] == "PMCD") {
 						param.pmcd = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMLA") {
-						param.pmla = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMLP") {
-						param.pmlp = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMCV") {
-						param.pmcv = Encoding.ASCII.GetBytes(buf2[1]);
 					} else if(buf2[0] == "PMRP") {
 						param.pmrp = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMEN") {
-						param.pmen = Encoding.ASCII.GetBytes(buf2[1]);
 					} else if(buf2[0] == "PMDY") {
 						param.pmdy = Encoding.ASCII.GetBytes(buf2[1]);
 					} else if(buf2[0] == "PMST") {
 						param.pmst = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMME") {
-						param.pmme = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMGM") {
-						param.pmgm = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMLL") {
-						param.pmll = Encoding.ASCII.GetBytes(buf2[1]);
 					} else if(buf2[0] == "PMTM") {
 						param.pmtm = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMTL") {
-						param.pmtl = Encoding.ASCII.GetBytes(buf2[1]);
 					} else if(buf2[0] == "PMMA") {
 						param.pmma = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMUS") {
-						param.pmus = Encoding.ASCII.GetBytes(buf2[1]);
-					} else if(buf2[0] == "PMDR") {
-						byte[] tbuf = new byte[512];
-						buf2 = buf2[1].Split('-');
-						for(int i = 0; i < 512; i++) {
-							tbuf[i] = Convert.ToByte(buf2[i], 16);
-						}
-						param.pmdr = tbuf;
-					} else if(buf2[0] == "PMDG") {
-						byte[] tbuf = new byte[512];
-						buf2 = buf2[1].Split('-');
-						for(int i = 0; i < 512; i++) {
-							tbuf[i] = Convert.ToByte(buf2[i], 16);
-						}
-						param.pmdg = tbuf;
-					} else if(buf2[0] == "PMDB") {
-						byte[] tbuf = new byte[512];
-						buf2 = buf2[1].Split('-');
-						for(int i = 0; i < 512; i++) {
-							tbuf[i] = Convert.ToByte(buf2[i], 16);
-						}
-						param.pmdb = tbuf;
 					}
 				}
 			}
