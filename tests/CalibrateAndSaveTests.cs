@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using AppCtrl;
@@ -40,47 +38,26 @@ namespace AppTests
             c.sensor_type = AppControl.SensorType.SPYDERX;
             SelectItem select = new SelectItem();
             select.Show();
-            Call(select, "Next_MouseUp");
+            FormAccess.Call(select, "Next_MouseUp", null, null);
             SensorOpened = c.OkConnectSensor;
             // behind the vendor key check, which the sensor stand-in always refuses
             c.sensor_type = AppControl.SensorType.SPYDERX;
             c.OkConnectSensor = true;
 
-            Call(Pump<SetItem>(10), "Next_MouseUp");
+            FormAccess.Call(Pump<SetItem>(10), "Next_MouseUp", null, null);
             setTarget target = Pump<setTarget>(10);
-            Thread init = (Thread)Field(target, "initOSDThread");
-            while (init.IsAlive) Pump();
-            Call(target, "start_MouseUp");
+            Thread init = (Thread)FormAccess.Get(target, "initOSDThread");
+            FormAccess.PumpUntil(() => !init.IsAlive, 600);
+            FormAccess.Call(target, "start_MouseUp", null, null);
             Result = Pump<resultCalib>(600);
-        }
-
-        public static object Field(object o, string name)
-        {
-            return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-        }
-
-        public static void Call(Form form, string handler)
-        {
-            form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, null });
-        }
-
-        public static void Pump()
-        {
-            Application.DoEvents();
-            Thread.Sleep(10);
         }
 
         // Pumps until a form of type T is shown.
         public static T Pump<T>(int seconds) where T : Form
         {
-            Stopwatch time = Stopwatch.StartNew();
-            while (time.Elapsed.TotalSeconds < seconds)
-            {
-                Pump();
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (form != null) return form;
-            }
-            throw new TimeoutException(typeof(T).Name + " did not open");
+            T form = null;
+            FormAccess.PumpUntil(() => (form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible)) != null, seconds);
+            return form;
         }
 
         public void Dispose()
@@ -128,7 +105,7 @@ namespace AppTests
             Assert.Equal(100.0, c.log_after[1, 14], 2);
 
             // the P1 tables sent by writeEachLutToSAX: D11 sub-devices 1-3 from 0x42000, low byte first
-            Dictionary<long, byte> regs = (Dictionary<long, byte>)CalibrationRun.Field(run.Session.Projector, "dRegs");
+            Dictionary<long, byte> regs = (Dictionary<long, byte>)FormAccess.Get(run.Session.Projector, "dRegs");
             ushort[][] p1 = { c.p1Red, c.p1Green, c.p1Blue };
             for (int color = 0; color < 3; color++)
             {
@@ -143,12 +120,11 @@ namespace AppTests
         {
             AppControl c = Program.mainCtrl;
             Assert.True(c.onInitCalibData[c.current_num]);
-            CalibrationRun.Call(run.Result, "save_MouseUp");
+            FormAccess.Call(run.Result, "save_MouseUp", null, null);
             // every step of doSave_LEO3: 32 backup blocks, the colour step, 6 gamma blocks; no more
             // pumping then, so its closing message box never opens
-            Stopwatch time = Stopwatch.StartNew();
-            while ((int)CalibrationRun.Field(run.Result, "cntStep") < 39 && time.Elapsed.TotalSeconds < 300) CalibrationRun.Pump();
-            Assert.Equal(39, (int)CalibrationRun.Field(run.Result, "cntStep"));
+            FormAccess.PumpUntil(() => (int)FormAccess.Get(run.Result, "cntStep") >= 39, 300);
+            Assert.Equal(39, (int)FormAccess.Get(run.Result, "cntStep"));
             Assert.False(c.onInitCalibData[c.current_num]);
 
             string dir = run.Session.Dir;
@@ -166,9 +142,9 @@ namespace AppTests
 
             // writeEachP1ToSPIROM_4K: two 4096-byte SE2 blocks per colour, high byte first, at the
             // bank setP1BankNo picks (a later colour overwrites an earlier one at the same bank)
-            Dictionary<string, byte[]> blocks = (Dictionary<string, byte[]>)CalibrationRun.Field(run.Session.Projector, "blocks");
+            Dictionary<string, byte[]> blocks = (Dictionary<string, byte[]>)FormAccess.Get(run.Session.Projector, "blocks");
             object[] bank = { (ushort)0, (ushort)0, (ushort)0 };
-            typeof(AppControl).GetMethod("setP1BankNo", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, bank);
+            FormAccess.Call(c, "setP1BankNo", bank);
             Func<int, int, string> key = (color, offset) => string.Format("!SE2 {0:X4}", ((ushort)bank[color] + offset * 16) >> 4);
             Dictionary<string, int> last = new Dictionary<string, int>();
             for (int color = 0; color < 3; color++)

@@ -60,7 +60,6 @@ namespace ProjectorStub
             }
             sets.Add("!Z0A " + model);
             sets.Add("!Z05 04");
-            sets.Add("#PMPM00");
             sets.Add("#PMPR03");
             sets.Add("#SC1");
             sets.Add("!CTM 0");
