@@ -118,6 +118,10 @@ namespace ProjectorStub
             catch (ObjectDisposedException)
             {
             }
+            catch (InvalidOperationException)
+            {
+                // Stop came before the first accept.
+            }
         }
 
         /// <summary>
@@ -198,6 +202,10 @@ namespace ProjectorStub
             }
             catch (ObjectDisposedException)
             {
+            }
+            catch (InvalidOperationException)
+            {
+                // Stop closed the connection before its stream was taken.
             }
             finally
             {
