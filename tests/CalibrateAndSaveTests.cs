@@ -140,20 +140,18 @@ namespace AppTests
             Assert.Equal(c.p1Green, g);
             Assert.Equal(c.p1Blue, b);
 
-            // writeEachP1ToSPIROM_4K: two 4096-byte SE2 blocks per colour, high byte first, at the
-            // bank setP1BankNo picks (a later colour overwrites an earlier one at the same bank)
+            // writeEachP1ToSPIROM_4K: two 4096-byte SE2 blocks per colour, high byte first, each
+            // colour at a bank of its own that setP1BankNo picks (0x4EF0 is its guard bank)
             Dictionary<string, byte[]> blocks = (Dictionary<string, byte[]>)FormAccess.Get(run.Session.Projector, "blocks");
             object[] bank = { (ushort)0, (ushort)0, (ushort)0 };
             FormAccess.Call(c, "setP1BankNo", bank);
+            Assert.Equal(3, bank.Distinct().Count());
+            Assert.DoesNotContain((ushort)0x4EF0, bank.Cast<ushort>());
             Func<int, int, string> key = (color, offset) => string.Format("!SE2 {0:X4}", ((ushort)bank[color] + offset * 16) >> 4);
-            Dictionary<string, int> last = new Dictionary<string, int>();
-            for (int color = 0; color < 3; color++)
-                for (int offset = 0; offset < 2; offset++) last[key(color, offset)] = color;
-            Assert.Equal(last.Count, blocks.Keys.Count(k => k.StartsWith("!SE2 ")));
+            Assert.Equal(6, blocks.Keys.Count(k => k.StartsWith("!SE2 ")));
             ushort[][] p1 = { c.p1Red, c.p1Green, c.p1Blue };
             for (int color = 0; color < 3; color++)
-                if (last[key(color, 0)] == color && last[key(color, 1)] == color)
-                    Assert.Equal(p1[color], Table(k => blocks[key(color, k / 4096)][k % 4096], true));
+                Assert.Equal(p1[color], Table(k => blocks[key(color, k / 4096)][k % 4096], true));
         }
     }
 

@@ -71,10 +71,10 @@ namespace AppTests
             }
         }
 
-        private static short[] Offsets(double distance, double dark, double bright, out double ratio)
+        private static short[] Offsets(double distance, double dark, double bright, out double ratio, double size = 100.0)
         {
             AppControl app = Program.mainCtrl;
-            app.screen_size = 100.0;
+            app.screen_size = size;
             app.viewing_distance = distance;
             app.env_dark = dark;
             app.env_bright = bright;
@@ -93,6 +93,7 @@ namespace AppTests
                 Assert.Equal(new short[] { 0, 0, -2, 0 }, Offsets(3.40, 0, 1, out ratio));    // base 0.27
                 Assert.Equal(new short[] { 5, -5, -7, 0 }, Offsets(0.1, 0, 1, out ratio));    // BL -19
                 Assert.Equal(new short[] { -16, 7, 7, 0 }, Offsets(20.0, 0, 1, out ratio));   // -22, 22, 87
+                Assert.Equal(new short[] { 0, 0, 0, 0 }, Offsets(1.87, 0, 1, out ratio, 0.0)); // no screen size
             }
         }
 

@@ -924,7 +924,7 @@ namespace AppCtrl
                // The PT base is 0 when the viewing distance equals 3.74 % of the screen size, and
                // it grows as the viewer sits closer. For example, size 100 and distance 1.87 give
                // 3 - 3 * 0.5 = 1.5.
-               if (this.screen_size > 0.0 || this.viewing_distance > 0.0)
+               if (this.screen_size > 0.0 && this.viewing_distance > 0.0)
                {
                     //PT
                     work_offset_pt = 3.0 - 3.0 * (this.viewing_distance / this.screen_size * 100.0 / 3.74);

@@ -229,6 +229,7 @@ namespace AppCtrl
 			this.Name = "SelectItem";
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+			this.Text = "Projector Calibration Software";
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}

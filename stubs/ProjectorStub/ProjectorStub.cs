@@ -5,9 +5,9 @@
 // switch between them, keep-alive, and the long transfers in both directions.
 // It keeps what the program sets and answers each get with it, across reconnects. It starts
 // from a model code (B5A1 unless given), a version, 00 for every picture item (PM) but the colour
-// profile (03) and the lens aperture (0000), input enabled, input type 04, gamma calibration
-// result 0 (CTM) and zeros for registers and tables; a get of anything else never set is answered
-// with no data.
+// profile (03) and the lens aperture (0000), 00 for the cine filter (Z50), input enabled, input
+// type 04, gamma calibration result 0 (CTM) and zeros for registers and tables; a get of anything
+// else never set is answered with no data.
 // Writes of the LEO3 test-pattern level (D01 bank 00, 78A-78F) are copied as "R G B" (12-bit)
 // to the file the sensor stand-in reads: $PJSTUB_STATE, else <temp folder>/pjstub_state.
 // Start: mono ProjectorStub.exe [port (20554)] [model code (B5A1)]
@@ -330,7 +330,13 @@ namespace ProjectorStub
                 Remember("!" + text);
                 return AckComp;
             }
-            return Reply(Latin1.GetBytes(Recall("!" + text)));
+            string value = Recall("!" + text);
+            //the cine filter (Z50) never set starts at 00
+            if (value == "" && cmd == "Z50")
+            {
+                value = "00";
+            }
+            return Reply(Latin1.GetBytes(value));
         }
 
         /// <summary>@1 0 data\r</summary>
