@@ -245,11 +245,6 @@ namespace ProjectorStub
                 return ack;
             }
             string value = Recall(item);
-            //picture items (PM) never set start at 00
-            if (value == "" && item.StartsWith("#PM", StringComparison.Ordinal))
-            {
-                value = "00";
-            }
             byte[] data = isLong ? GetBlock(item, size) : Latin1.GetBytes(value);
             List<byte> answer = new List<byte>(ack);
             if (!isLong)
@@ -330,13 +325,7 @@ namespace ProjectorStub
                 Remember("!" + text);
                 return AckComp;
             }
-            string value = Recall("!" + text);
-            //the cine filter (Z50) never set starts at 00
-            if (value == "" && cmd == "Z50")
-            {
-                value = "00";
-            }
-            return Reply(Latin1.GetBytes(value));
+            return Reply(Latin1.GetBytes(Recall("!" + text)));
         }
 
         /// <summary>@1 0 data\r</summary>
@@ -364,19 +353,26 @@ namespace ProjectorStub
         }
 
         /// <summary>
-        /// The value of the latest set that begins with the item a get names, or "" if none.
+        /// The value of the latest set that begins with the item a get names, or "" if none;
+        /// picture items (PM) and the cine filter (Z50) that hold no value answer 00.
         /// </summary>
         private string Recall(string item)
         {
+            string value = "";
             for (int i = sets.Count - 1; i >= 0; i--)
             {
                 if (sets[i].StartsWith(item, StringComparison.Ordinal))
                 {
-                    string value = sets[i].Substring(item.Length);
-                    return value.StartsWith(" ", StringComparison.Ordinal) ? value.Substring(1) : value;
+                    value = sets[i].Substring(item.Length);
+                    value = value.StartsWith(" ", StringComparison.Ordinal) ? value.Substring(1) : value;
+                    break;
                 }
             }
-            return "";
+            if (value == "" && (item.StartsWith("#PM", StringComparison.Ordinal) || item.StartsWith("!Z50", StringComparison.Ordinal)))
+            {
+                value = "00";
+            }
+            return value;
         }
 
         private byte Reg(long bank, long adrs)
