@@ -17,6 +17,7 @@ namespace AppTests
             header[29] = 0;     // P1 tables replaced by InitArrayZEUS
             ushort[] m2 = new ushort[288];
             for (int i = 0; i < 36; i++) m2[i] = (ushort)(i * 1000 + 7);
+            File.WriteAllBytes(path, new byte[60000]);     // a longer file saved earlier
             Assert.True(FileIO.SaveCaribData(path, header, new ushort[4096], new ushort[4096], new ushort[4096], m2));
             Assert.Equal(128 + 6 * 4096 + 72, new FileInfo(path).Length);
 

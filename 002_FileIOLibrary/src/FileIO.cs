@@ -47,7 +47,7 @@ namespace FileIO_Library
             // 4096 = 54182 bytes. OpenColorProfileData reads the same order back, so the two
             // methods must change together.
             using (System.IO.BinaryWriter bw =
-                new System.IO.BinaryWriter(System.IO.File.OpenWrite(path)))
+                new System.IO.BinaryWriter(System.IO.File.Create(path)))
             {
                 // The header is copied verbatim. Array0 must hold at least 128 bytes, or indexing
                 // throws after the file is already open.
@@ -256,7 +256,7 @@ namespace FileIO_Library
                 num = 0;
             }
             using (System.IO.BinaryWriter bw =
-                new System.IO.BinaryWriter(System.IO.File.OpenWrite(path)))
+                new System.IO.BinaryWriter(System.IO.File.Create(path)))
             {
                 for (int n = 0; n < 128; n++)
                 {
@@ -381,16 +381,16 @@ namespace FileIO_Library
                     // The header must therefore come first. Codes outside 0..3 read no runs, and
                     // the read goes straight to the tail.
                     if (Array0[ADRS_H_GAMMASTEP] == 0) {
-                        num = 60;
+                        num = GSTEP_ORIGIN;
                     }
                     else if (Array0[ADRS_H_GAMMASTEP] == 1) {
-                        num = 27;
+                        num = GSTEP_09;
                     }
                     else if (Array0[ADRS_H_GAMMASTEP] == 2) {
-                        num = 99;
+                        num = GSTEP_33;
                     }
                     else if (Array0[ADRS_H_GAMMASTEP] == 3) {
-                        num = 51;
+                        num = GSTEP_17;
                     }
                     else {
                         num = 0;
@@ -400,7 +400,7 @@ namespace FileIO_Library
                     num2 = 1;
 
                     // Array1..Array3 must each hold at least num elements for the code found in
-                    // the file; for code 2, that is 99.
+                    // the file; for code 2, that is 33.
                     for (int n = 0; n < num; n++)
                     {
                         data4 = br.ReadDouble();
@@ -497,7 +497,7 @@ namespace FileIO_Library
             bool initArrayFlg = false;
 
             using (System.IO.BinaryWriter bw =
-                new System.IO.BinaryWriter(System.IO.File.OpenWrite(path))
+                new System.IO.BinaryWriter(System.IO.File.Create(path))
             )
             {
                 for (int n = 0; n < num0; n++)
