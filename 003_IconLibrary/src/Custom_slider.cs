@@ -138,10 +138,10 @@ namespace Icon_Library
                 }
                 else
                 {
-                    // Only a nonzero drag that is a whole multiple of SmallChange changes the
+                    // Only a drag that is a whole multiple of SmallChange (zero included) sets the
                     // value. With SmallChange 5, dragging 7 units does nothing and 10 units adds
                     // 10, counted from the mouse-down value.
-                    if (num_move > 0 && num_move % small_change == 0 || num_move < 0 && -num_move % small_change == 0)
+                    if (num_move == 0 || num_move > 0 && num_move % small_change == 0 || num_move < 0 && -num_move % small_change == 0)
                     {
                         cur_val = click_val + num_move;
                         if (cur_val > max_val) { cur_val = max_val; }
