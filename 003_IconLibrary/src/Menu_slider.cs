@@ -348,10 +348,10 @@ namespace Icon_Library
                         break;
                 }
 
-                // The step is cut to whole pixels, so the value changes only when the offset is an
-                // exact multiple: with step 8.43 cut to 8, an offset of 24 gives +3 and 25 gives
-                // nothing. For Contrast the cut step is 1, so every pixel is one unit.
-                if (mouse_move_x % (int)step == 0)
+                // The step is cut to whole pixels, so the value changes once per whole step of
+                // offset: with step 8.43 cut to 8, an offset of 24 or 25 gives +3. For Contrast the
+                // cut step is 1, so every pixel is one unit.
+                if ((int)step > 0)
                 {
                     // Integer division truncates toward zero, so moving left gives the same count
                     // as moving right.
