@@ -921,7 +921,7 @@ namespace Network_Library
                 }
             }
 
-            else if (rcvSize == cdLongBytes512Len || rcvSize == cdLongBytes384Len || rcvSize == cdLongBytes18Len || rcvSize == cdLongBytes10Len || rcvSize == cdLongBytes15232Len)
+            else if (rcvSize == cdLongBytes512Len || rcvSize == cdLongBytes384Len || rcvSize == cdLongBytes18Len || rcvSize == cdLongBytes10Len || rcvSize == cdLongBytes24Len || rcvSize == cdLongBytes15232Len)
             {
                 //长取数据后正确返回
                 if (1 == s_Param.data_transmit_times)
@@ -1549,6 +1549,11 @@ namespace Network_Library
                     Array.Copy(buffer512, 0, getBuf, 0, Length);
                     ClearBuffer(buffer512, Length);
                 }
+                else if (3 == s_Param.data_transmit_times)
+                {
+                    Array.Copy(buffer_forApp, 0, getBuf, 0, Length);
+                    ClearBuffer(buffer_forApp, Length);
+                }
             }
             else if (Mode == CommandMode.Cedia)
             {
@@ -1638,6 +1643,8 @@ namespace Network_Library
                             break;
                         case Result.CON_TIMEOUT:
                             bWaitLoop = false;
+                            client.Close();
+                            client = null;
                             break;
                     }
                 }
@@ -1696,6 +1703,8 @@ namespace Network_Library
                             break;
                         case Result.CON_TIMEOUT:
                             bWaitLoop = false;
+                            client.Close();
+                            client = null;
                             break;
                     }
                 }
@@ -1918,7 +1927,7 @@ namespace Network_Library
             /// <summary>
             /// Timer对象定义
             /// </summary>
-            private static System.Timers.Timer ConnectTimer = new System.Timers.Timer(3000);
+            private System.Timers.Timer ConnectTimer = new System.Timers.Timer(3000);
             private const int TCPTIMEOUT = 5000;
 
             /// <summary>
@@ -1991,7 +2000,8 @@ namespace Network_Library
                 }
                 catch
                 {
-
+                    _cmdproc.bl_established = false;
+                    _cmdproc.cbDisConnect();
                 }
             }
 
@@ -2201,13 +2211,13 @@ namespace Network_Library
         }
 	
 	    //确认命令时间定时器对象
-        private static System.Timers.Timer confirmTimer = new System.Timers.Timer(45000);
+        private System.Timers.Timer confirmTimer = new System.Timers.Timer(45000);
 
         //连续发送确认信号计时,防止一直调用未设置函数进入死循环
-        private static int nullCounter = 0;
+        private int nullCounter = 0;
 
         //接收命令超时定时器对象
-        private static System.Timers.Timer recdataTimer = new System.Timers.Timer(6000);
+        private System.Timers.Timer recdataTimer = new System.Timers.Timer(6000);
 
         //标识参数对象
         CommandParam s_Param;
