@@ -936,6 +936,8 @@ namespace AppCtrl
                         else if (error_code == ErrorCode.GET_ERRORCODE || error_code == ErrorCode.TIMEOUT)
                         {
                             // 受信エラー
+                            if (j == TRIALNUM - 1)
+                            { process_type = ProcessType.TOP; return; }
                         }
                         else if (error_code == ErrorCode.DISCONNECT)
                         {
@@ -1115,6 +1117,8 @@ namespace AppCtrl
                     else if (error_code == ErrorCode.GET_ERRORCODE || error_code == ErrorCode.TIMEOUT)
                     {
                         // 受信エラー
+                        if (j == TRIALNUM - 1)
+                        { process_type = ProcessType.TOP; return; }
                     }
                     else if (error_code == ErrorCode.DISCONNECT)
                     {
