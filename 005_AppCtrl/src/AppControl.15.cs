@@ -86,9 +86,8 @@ namespace AppCtrl
                     // sees whatever status the previous one left until the receiver overwrites it.
                     rcv_status = (int)ReceiveStatus.STATE_NONE;
                     // Each register gets up to TRIALNUM attempts. On SUCCESS, k is set to TRIALNUM
-                    // to end the loop. GET_ERRORCODE and TIMEOUT simply try again. When every
-                    // attempt fails, the loop moves on to the next register and leaves that array
-                    // slot as it was.
+                    // to end the loop. GET_ERRORCODE and TIMEOUT try again. When every such
+                    // attempt fails, the method returns with process_type set to TOP.
                     for (int k = 0; k < TRIALNUM; k++)
                     {
                         timeout_timer.Start();
@@ -221,11 +220,19 @@ namespace AppCtrl
                         }
                         else if (error_code == ErrorCode.GET_ERRORCODE)
                         {
-                            ;
+                            if (k == TRIALNUM - 1)
+                            {
+                                process_type = ProcessType.TOP;
+                                return;
+                            }
                         }
                         else if (error_code == ErrorCode.TIMEOUT)
                         {
-                            ;
+                            if (k == TRIALNUM - 1)
+                            {
+                                process_type = ProcessType.TOP;
+                                return;
+                            }
                         }
                         else if (error_code == ErrorCode.DISCONNECT)
                         {
