@@ -150,7 +150,7 @@ namespace AppCtrl
                                                 this.error_code = ErrorCode.GET_ERRORCODE;
                                             }
                                             break;
-                                        case 0x02: break;
+                                        case 0x02: this.error_code = ErrorCode.TIMEOUT; break;
                                         case 0x03: this.error_code = ErrorCode.DISCONNECT; break;
                                         default: this.error_code = ErrorCode.NOT_RESPONSE; break;
                                     }
@@ -392,7 +392,7 @@ namespace AppCtrl
                                             this.error_code = ErrorCode.GET_ERRORCODE;
                                         }
                                         break;
-                                    case 0x02: break;
+                                    case 0x02: this.error_code = ErrorCode.TIMEOUT; break;
                                     case 0x03: this.error_code = ErrorCode.DISCONNECT; break;
                                     default: this.error_code = ErrorCode.NOT_RESPONSE; break;
                                 }
@@ -603,7 +603,7 @@ namespace AppCtrl
                                             this.error_code = ErrorCode.GET_ERRORCODE;
                                         }
                                         break;
-                                    case 0x02: break;
+                                    case 0x02: this.error_code = ErrorCode.TIMEOUT; break;
                                     case 0x03: this.error_code = ErrorCode.DISCONNECT; break;
                                     default: this.error_code = ErrorCode.NOT_RESPONSE; break;
                                 }
