@@ -415,6 +415,11 @@ namespace AppCtrl
                             return false;
                         }
                     }
+                    if (error_code != ErrorCode.SUCCESS)
+                    {
+                        process_type = ProcessType.TOP;
+                        return false;
+                    }
                     // Read-back verification reads the same address and compares it with the block
                     // just written.
                     if (check)
@@ -456,8 +461,9 @@ namespace AppCtrl
                                             data_r[k] = rcvData[k];
                                         }
                                         // Bytes are compared only when exactly 256 came back. Any
-                                        // other length leaves cmp unchanged, and the result still
-                                        // counts as SUCCESS.
+                                        // other length makes cmp false, so the block is written
+                                        // again.
+                                        if (rcvLength != 256) cmp = false;
                                         if (rcvLength == 256)
                                         {
                                             // データ比較
@@ -563,6 +569,11 @@ namespace AppCtrl
                                 process_type = ProcessType.CLOSE;
                                 return false;
                             }
+                        }
+                        if (error_code != ErrorCode.SUCCESS)
+                        {
+                            process_type = ProcessType.TOP;
+                            return false;
                         }
                     }
                     else
@@ -949,6 +960,11 @@ namespace AppCtrl
                         return false;
                     }
                 }
+                if (error_code != ErrorCode.SUCCESS)
+                {
+                    process_type = ProcessType.TOP;
+                    return false;
+                }
                 if (check)
                 {
                     //GET
@@ -986,7 +1002,8 @@ namespace AppCtrl
                                         data_r[k] = rcvData[k];
                                     }
                                     // A reply that is not 256 bytes long is not compared, and the
-                                    // round still counts as verified.
+                                    // round does not count as verified.
+                                    if (rcvLength != 256) cmp = false;
                                     if (rcvLength == 256)
                                     {
                                         // データ比較
@@ -1090,6 +1107,11 @@ namespace AppCtrl
                             process_type = ProcessType.CLOSE;
                             return false;
                         }
+                    }
+                    if (error_code != ErrorCode.SUCCESS)
+                    {
+                        process_type = ProcessType.TOP;
+                        return false;
                     }
                 }
                 else
