@@ -375,6 +375,11 @@ namespace AppCtrl
                         return false;
                     }
                 }
+                if (error_code != ErrorCode.SUCCESS)
+                {
+                    process_type = ProcessType.TOP;
+                    return false;
+                }
 
                 // Read-back uses the same address a as the write.
                 if (check == true)
@@ -408,6 +413,7 @@ namespace AppCtrl
                                     {
                                         rdata[j] = rcvData[j];
                                     }
+                                    if (rcvLength != 256) isOK = false;
                                     // The compare runs only when exactly one page (256 bytes) came
                                     // back.
                                     if ((rcvLength == 256))
@@ -456,8 +462,8 @@ namespace AppCtrl
                         }
                         else if (error_code == ErrorCode.GET_ERRORCODE)
                         {
-                            // During read-back, device errors and timeouts just move on to the
-                            // next attempt and never return.
+                            // During read-back, device errors and timeouts move on to the next
+                            // attempt; when all fail, isOK is false after the loop.
                             continue;
                         }
                         else if (error_code == ErrorCode.TIMEOUT)
@@ -531,6 +537,7 @@ namespace AppCtrl
                     isOK = true;
                 }
 
+                if (check == true && error_code != ErrorCode.SUCCESS) isOK = false;
                 if (isOK == true) break;
             }
 
@@ -556,7 +563,7 @@ namespace AppCtrl
             if(bankR == 0x3150 | bankG == 0x3150 | bankB == 0x3150)
             {
                 error_code = ErrorCode.NOT_SETCOMMAND;
-                return isOK;
+                return false;
             }
             for (int i = 0; i < dataLength; i++)
             {
@@ -764,6 +771,11 @@ namespace AppCtrl
                         return false;
                     }
                 }
+                if (error_code != ErrorCode.SUCCESS)
+                {
+                    process_type = ProcessType.TOP;
+                    return false;
+                }
 
                 if (check == true)
                 {
@@ -791,6 +803,7 @@ namespace AppCtrl
                                     {
                                         rdata[j] = rcvData[j];
                                     }
+                                    if (rcvLength != 256) isOK = false;
                                     // Only a full 256-byte reply is compared byte by byte against
                                     // what was sent.
                                     if ((rcvLength == 256))
@@ -908,6 +921,7 @@ namespace AppCtrl
                     isOK = true;
                 }
 
+                if (check == true && error_code != ErrorCode.SUCCESS) isOK = false;
                 if (isOK == true) break;
             }
 
@@ -932,7 +946,7 @@ namespace AppCtrl
             if (bankR == 0x3150 | bankG == 0x3150 | bankB == 0x3150)
             {
                 error_code = ErrorCode.NOT_SETCOMMAND;
-                return isOK;
+                return false;
             }
             for (int i = 0; i < dataLength; i++)
             {
@@ -1146,6 +1160,11 @@ namespace AppCtrl
                         return false;
                     }
                 }
+                if (error_code != ErrorCode.SUCCESS)
+                {
+                    process_type = ProcessType.TOP;
+                    return false;
+                }
 
                 if (check == true)
                 {
@@ -1173,6 +1192,7 @@ namespace AppCtrl
                                     {
                                         rdata[j] = rcvData[j];
                                     }
+                                    if (rcvLength != 4096) isOK = false;
                                     // Only a full 4096-byte reply is compared.
                                     if ((rcvLength == 4096))
                                     {
@@ -1289,6 +1309,7 @@ namespace AppCtrl
                     isOK = true;
                 }
 
+                if (check == true && error_code != ErrorCode.SUCCESS) isOK = false;
                 if (isOK == true) break;
             }
 
