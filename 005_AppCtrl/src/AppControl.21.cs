@@ -361,6 +361,7 @@ namespace AppCtrl
                         // The status is cleared before each stage so that a status left over from
                         // the write stage cannot be mistaken for the read reply.
                         rcv_status = -1;
+                        data_check = false;
                         for (int try_cnt = 0; try_cnt < TRIALNUM; try_cnt++)
                         {
                             timeout_timer.Start();
@@ -392,10 +393,11 @@ namespace AppCtrl
                                             rcv_write_byte[cnt] = rcvData[cnt];             //格納
                                         }
                                         // The bytes are compared only when exactly 256 came back.
-                                        // A reply of any other length leaves data_check unchanged,
+                                        // A reply of any other length leaves data_check false,
                                         // yet still counts as SUCCESS.
                                         if (rcvLength == 256)   //RAM対応ver3.32ではByte数を256に固定
                                         {
+                                            data_check = true;
                                             for (int cnt = 0; cnt < 256; cnt++)
                                             {
                                                 // A single mismatch makes data_check false, and it
@@ -818,6 +820,7 @@ namespace AppCtrl
                 if (check == true)
                 {
                     rcv_status = -1;
+                    data_check = false;
                     for (int try_cnt = 0; try_cnt < TRIALNUM; try_cnt++)
                     {
                         timeout_timer.Start();
@@ -848,9 +851,10 @@ namespace AppCtrl
                                     }
                                     // The compare runs only for a 256-byte reply. A shorter or
                                     // longer reply still counts as SUCCESS and leaves data_check
-                                    // as it was.
+                                    // false.
                                     if (rcvLength == 256)   //RAM対応ver3.32ではByte数を256に固定
                                     {
+                                        data_check = true;
                                         for (int cnt = 0; cnt < 256; cnt++)
                                         {
                                             // A single mismatch keeps data_check false for the
