@@ -399,7 +399,7 @@ namespace AppCtrl
                 // command.
                 if (check == true)
                 {
-                    data_flag = true;
+                    data_flag = false;
                     // data_flag is reset for each round so only this round's comparison decides
                     // the result.
                     rcv_status = -1; // 初期化
@@ -439,9 +439,10 @@ namespace AppCtrl
                                     }
 
                                     // A reply whose length is not exactly 256 bytes is not
-                                    // compared, so data_flag keeps its value.
+                                    // compared, so data_flag stays false.
                                     if (rcvLength == 256)
                                     {
+                                        data_flag = true;
                                         for (int j = 0; j < 256; j++)
                                         {
                                             // The non-short-circuit & keeps data_flag false once
@@ -739,6 +740,12 @@ namespace AppCtrl
                     this.process_type = ProcessType.CLOSE;
                     return false;
                 }
+            }
+
+            if (this.error_code != ErrorCode.SUCCESS)
+            {
+                this.process_type = ProcessType.TOP;
+                return false;
             }
 
             int tempVER;
@@ -1345,7 +1352,7 @@ namespace AppCtrl
                 // differing byte leaves data_flag false.
                 if (check == true)
                 {
-                    data_flag = true;
+                    data_flag = false;
                     rcv_status = -1; // 初期化
                     for (int i = 0; i < TRIALNUM; i++)
                     {
@@ -1382,6 +1389,7 @@ namespace AppCtrl
 
                                     if (rcvLength == 256)
                                     {
+                                        data_flag = true;
                                         for (int j = 0; j < 256; j++)
                                         {
                                             // & is not short-circuit, so a single mismatch keeps
