@@ -637,6 +637,9 @@ namespace AppCtrl {
 					case(AppControl.EnvCmdType.GR):
 						prm2 = this.envParam.PMGR;
 						break;
+					case(AppControl.EnvCmdType.GG):
+						prm2 = this.envParam.PMGG;
+						break;
 					case(AppControl.EnvCmdType.GB):
 						prm2 = this.envParam.PMGB;
 						break;
