@@ -197,6 +197,10 @@ namespace AppCtrl
 				}
 				else if (error_code == AppControl.ErrorCode.GET_ERRORCODE || error_code == AppControl.ErrorCode.TIMEOUT)
 				{
+					if (i == TRIALNUM - 1)
+					{
+						process_type = AppControl.ProcessType.TOP;
+					}
 					continue;
 				}
 				else if (error_code == AppControl.ErrorCode.DISCONNECT)
