@@ -643,6 +643,11 @@ namespace AppCtrl
                     return;
                 }
             }
+            if (error_code != ErrorCode.SUCCESS)
+            {
+                process_type = ProcessType.TOP;
+                return;
+            }
             if (on)
             {
                 // Only bit 8 is changed. For example, 0x0023 becomes 0x0123 when on, and 0x01A0
