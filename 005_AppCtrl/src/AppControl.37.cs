@@ -863,6 +863,13 @@ namespace AppCtrl
                 #endregion
             }//i
 
+            if (error_code != ErrorCode.SUCCESS)
+            {
+                process_type = ProcessType.TOP;
+
+                return false;
+            }
+
             //取得した値を基に設定する
 
             m_Data[startAdrs] = flag;
