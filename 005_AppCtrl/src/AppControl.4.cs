@@ -1335,6 +1335,10 @@ namespace AppCtrl
                 {
                     return;
                 }
+                if (error_code != ErrorCode.SUCCESS)
+                {
+                    process_type = ProcessType.CLOSE;
+                }
             }
         }        
         #endregion
