@@ -315,14 +315,16 @@ namespace AppCtrl {
                 
                 adjParam.gamma = rcv_param;
                 // The first two bytes of the gamma reply select the HDR flags, so the reply must
-                // be at least two bytes long. A match on the first pair sets only st2084_flag and
-                // leaves hdrAuto_flag as it was. A match on the second pair sets only hdrAuto_flag
-                // and leaves st2084_flag as it was.
+                // be at least two bytes long. A match on the first pair sets st2084_flag and
+                // clears hdrAuto_flag. A match on the second pair sets hdrAuto_flag and clears
+                // st2084_flag.
                 if(adjParam.gamma[0] == 0x30 && adjParam.gamma[1] == 0x43) {
                   Program.mainCtrl.st2084_flag = true;
+                  Program.mainCtrl.hdrAuto_flag = false;
                 }
                 else if(adjParam.gamma[0] == 0x31 && adjParam.gamma[1] == 0x35) {
                   Program.mainCtrl.hdrAuto_flag = true;
+                  Program.mainCtrl.st2084_flag = false;
                 }
                 else {
                   Program.mainCtrl.st2084_flag = false;
