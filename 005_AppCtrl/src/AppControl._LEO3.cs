@@ -629,8 +629,11 @@ namespace AppCtrl
          }
 
          // SSData is assigned only when a read attempt returns status 0; if every attempt fails
-         // without an early return, SSData is still null here and this line throws
-         // NullReferenceException.
+         // without an early return, SSData is still null here and the dialog closes.
+         if (SSData == null) {
+            process_type = ProcessType.CLOSE;
+            return; /* 通信エラー */
+         }
          SSData[6] = (byte)(w_data & 0xFF);
          SSData[7] = (byte)((w_data & 0xFF00) >> 8);
 
