@@ -679,6 +679,7 @@ namespace AppCtrl
             {
                 bytTone = "";
             }
+            bankNo_M2 = 255;
             if (bytTone == "00")
             {
                 if (strLamp == "0")
@@ -826,6 +827,7 @@ namespace AppCtrl
             {
                 strLamp = "";
             }
+            bankNo_M2 = 255;
             if (bytTone == "00")
             {
                 if (strLamp == "0")
