@@ -815,14 +815,31 @@ namespace AppCtrl
 
                 // Dynamic-off and auto switching are restored unconditionally. This matches the
                 // state set at the start for dynamic models and is harmless for others.
+                if (Program.mainCtrl.PJ_Type == AppControl.ProjectorType.ZEUS_Z1)
+                {
+                    if (!(-1 == Program.mainCtrl.dynamic_ctrl_status_before))
+                    {
+                        //cms動作不一致の問題に対するworkaround for import
+                        Program.mainCtrl.setDynamicCtrlStatus(Program.mainCtrl.dynamic_ctrl_status_before);
+                        Program.mainCtrl.dynamic_ctrl_status_before = -1;
+                    }
+                }
                 Program.mainCtrl.setDynamic_OFF(false);
                 Program.mainCtrl.BackAutoTrans();
                 cntStep++;
                 Thread.Sleep(200);
                 Invoke(delDoneIEport);
             }
-            catch
+            catch (ThreadAbortException)
             {
+            }
+            catch (Exception)
+            {
+                // Other errors end the transfer as a lost link does: showMessage stops the
+                // workers, shows the error and returns to the top menu.
+                if (Program.mainCtrl.OkNetWork) Program.mainCtrl.setToCEDIA();
+                Program.mainCtrl.process_type = AppControl.ProcessType.CLOSE;
+                Invoke(delShowMsg);
             }
         }
 
@@ -977,6 +994,13 @@ namespace AppCtrl
                                         {
                                             Program.mainCtrl.setDynamic_OFF(false);
                                         }
+
+                                        if ((Program.mainCtrl.PJ_Type == AppControl.ProjectorType.NX9)
+                                          || (Program.mainCtrl.PJ_Type == AppControl.ProjectorType.NX7)
+                                          || (Program.mainCtrl.PJ_Type == AppControl.ProjectorType.NX5))
+                                        {
+                                            Program.mainCtrl.BackAutoTrans();
+                                        }
                                     }
                                 }
                                 break;
@@ -1040,8 +1064,15 @@ namespace AppCtrl
                     cntStep++;
                     Invoke(delDoneIEport);
                 }
-                catch
+                catch (ThreadAbortException)
                 {
+                }
+                catch (Exception)
+                {
+                    // Other errors end the transfer as a lost link does: showMessage stops the
+                    // workers, shows the error and returns to the top menu.
+                    Program.mainCtrl.process_type = AppControl.ProcessType.CLOSE;
+                    Invoke(delShowMsg);
                 }
 
             }
@@ -1186,8 +1217,15 @@ namespace AppCtrl
                 cntStep++;
                 Invoke(delDoneIEport);
             }
-            catch
+            catch (ThreadAbortException)
             {
+            }
+            catch (Exception)
+            {
+                // Other errors end the transfer as a lost link does: showMessage stops the
+                // workers, shows the error and returns to the top menu.
+                Program.mainCtrl.process_type = AppControl.ProcessType.CLOSE;
+                Invoke(delShowMsg);
             }
         }
 
@@ -1223,8 +1261,15 @@ namespace AppCtrl
                 // The save dialog opens only after doneIEport has re-enabled the form.
                 Invoke(delDisplayOpenDialog);
             }
-            catch
+            catch (ThreadAbortException)
             {
+            }
+            catch (Exception)
+            {
+                // Other errors end the transfer as a lost link does: showMessage stops the
+                // workers, shows the error and returns to the top menu.
+                Program.mainCtrl.process_type = AppControl.ProcessType.CLOSE;
+                Invoke(delShowMsg);
             }
         }
 
@@ -1337,8 +1382,15 @@ namespace AppCtrl
 
                 Invoke(delDoneIEport);
             }
-            catch
+            catch (ThreadAbortException)
             {
+            }
+            catch (Exception)
+            {
+                // Other errors end the transfer as a lost link does: showMessage stops the
+                // workers, shows the error and returns to the top menu.
+                Program.mainCtrl.process_type = AppControl.ProcessType.CLOSE;
+                Invoke(delShowMsg);
             }
         }
 
