@@ -215,8 +215,8 @@ namespace AppCtrl
             try
             {
                 // Each device exchange is placed between setToCompatible and setToCEDIA. If an
-                // exception occurs, the catch swallows it, setToCEDIA is skipped, and loadThread
-                // stays non-null, so no further loads start.
+                // exception occurs, the catch restores CEDIA mode and finishes the load so that
+                // loadThread is cleared.
                 Program.mainCtrl.setToCompatible();
 
                     ushort[] child;
@@ -238,7 +238,11 @@ namespace AppCtrl
 
                 this.Invoke(dd);
             }
-            catch (Exception me) {}
+            catch (Exception me) {
+                if (me is ThreadAbortException) return;
+                try { Program.mainCtrl.setToCEDIA(); } catch (Exception) {}
+                this.Invoke(dd);
+            }
         }
 
         // save
@@ -335,7 +339,11 @@ namespace AppCtrl
 
                 this.Invoke(dd);
             }
-            catch (Exception me) {}
+            catch (Exception me) {
+                if (me is ThreadAbortException) return;
+                try { Program.mainCtrl.setToCEDIA(); } catch (Exception) {}
+                this.Invoke(dd);
+            }
         }
 
         private delegate void delegateShowMessage();
