@@ -742,6 +742,24 @@ namespace AppCtrl
         }
 
         /// <summary>
+        /// Writes back the command status and low latency saved in phase 0, then clears both.
+        /// </summary>
+        private void restoreLowLatency()
+        {
+            if (cmd_status_before != 0)
+            {
+                Program.mainCtrl.setCMDStatus(cmd_status_before);
+                cmd_status_before = 0;
+            }
+            if (ll_status_before != 0)
+            {
+                System.Threading.Thread.Sleep(1000);
+                Program.mainCtrl.setLowLatencyStatus(ll_status_before);
+                ll_status_before = 0;
+            }
+        }
+
+        /// <summary>
         /// The result form is shown before this form is hidden and closed, so the application
         /// always keeps one visible window.
         /// </summary>
@@ -1804,7 +1822,7 @@ namespace AppCtrl
 
                             // The lamp power is saved as a hex string, for example "A" becomes 10.
                             // Unparseable text is saved as 0, so the restore still writes a value.
-                            if (Program.mainCtrl.adjParam.lampPower != null)
+                            if (lamp_power_status_before == -1 && Program.mainCtrl.adjParam.lampPower != null)
                             {
                                 string strLampPower = System.Text.Encoding.ASCII.GetString(Program.mainCtrl.adjParam.lampPower);
 
@@ -2205,6 +2223,7 @@ namespace AppCtrl
                             Program.mainCtrl.dynamic_ctrl_status_before = -1;
                         }
                         Program.mainCtrl.writeCmsM2calcType(false, true);
+                        restoreLowLatency();
 
                         System.Threading.Thread.Sleep(50);
 
@@ -4818,6 +4837,7 @@ namespace AppCtrl
                             Program.mainCtrl.setPctAdjParam(6);
                             lamp_power_status_before = -1;
                         }
+                        restoreLowLatency();
                         if (-1 != Program.mainCtrl.dynamic_ctrl_status_before)
                         {
                             Program.mainCtrl.setDynamicCtrlStatus(Program.mainCtrl.dynamic_ctrl_status_before);
@@ -5006,6 +5026,7 @@ namespace AppCtrl
 
                         lamp_power_status_before = -1;
                     }
+                    restoreLowLatency();
                     if (-1 != Program.mainCtrl.dynamic_ctrl_status_before)
                     {
                         Program.mainCtrl.setDynamicCtrlStatus(Program.mainCtrl.dynamic_ctrl_status_before);
@@ -5196,6 +5217,7 @@ namespace AppCtrl
                             lamp_power_status_before = -1;
 
                         }
+                        restoreLowLatency();
                         if (-1 != Program.mainCtrl.dynamic_ctrl_status_before)
                         {
                             Program.mainCtrl.setDynamicCtrlStatus(Program.mainCtrl.dynamic_ctrl_status_before);
