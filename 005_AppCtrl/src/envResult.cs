@@ -86,6 +86,7 @@ namespace AppCtrl
         private byte[] param13 = { 0x31, 0x33 };
         private byte[] param14 = { 0x31, 0x34 };
         private byte[] param15 = { 0x31, 0x35 };
+        private byte[] param16 = { 0x31, 0x36 };
 
         private byte[] param0 = { 0x30 };
         private byte[] param1 = { 0x31 };
@@ -1423,10 +1424,11 @@ namespace AppCtrl
                     Program.mainCtrl.envOriginParam.pictureMode = this.param03;
                     break;
 
-                // "HDR" and "Stage" send the same code. setOSDVal shows code "04" as either one,
-                // depending on PJ_Type.
+                // "HDR", "HDR10" and "Stage" send the same code. setOSDVal shows code "04" as one
+                // of them, depending on PJ_Type.
                 case "Stage":
                 case "HDR":
+                case "HDR10":
                     Program.mainCtrl.envOriginParam.pictureMode = this.param04;
                     break;
 
@@ -1485,6 +1487,14 @@ namespace AppCtrl
 
                 case "Photo":
                     Program.mainCtrl.envOriginParam.pictureMode = this.param12;
+                    break;
+
+                case "HLG":
+                    Program.mainCtrl.envOriginParam.pictureMode = this.param14;
+                    break;
+
+                case "PanaPQ":
+                    Program.mainCtrl.envOriginParam.pictureMode = this.param16;
                     break;
 
                 default:
