@@ -119,13 +119,13 @@ namespace AppCtrl
                     }
                     string lamp_old;
                     byte[] lampPowerByte;
-                    // These hold the original array references so they can be assigned back after
+                    // These hold copies of the original arrays so they can be assigned back after
                     // the loop. A null array gives an empty string here, which matches none of the
                     // four cases below.
                     if (Program.mainCtrl.adjParam.lampPower != null)
                     {
                         lamp_old = Encoding.ASCII.GetString(Program.mainCtrl.adjParam.lampPower);
-                        lampPowerByte = Program.mainCtrl.adjParam.lampPower;
+                        lampPowerByte = (byte[])Program.mainCtrl.adjParam.lampPower.Clone();
                     }
                     else
                     {
@@ -137,12 +137,22 @@ namespace AppCtrl
                     if (Program.mainCtrl.adjParam.cineFilter != null)
                     {
                         cine_old = Encoding.ASCII.GetString(Program.mainCtrl.adjParam.cineFilter);
-                        cineFilterByte = Program.mainCtrl.adjParam.cineFilter;
+                        cineFilterByte = (byte[])Program.mainCtrl.adjParam.cineFilter.Clone();
                     }
                     else
                     {
                         cine_old = "";
                         cineFilterByte = null;
+                    }
+                    // A missing array gets a blank one for the loop to fill; the null is put back
+                    // after the loop.
+                    if (Program.mainCtrl.adjParam.lampPower == null)
+                    {
+                        Program.mainCtrl.adjParam.lampPower = new byte[1];
+                    }
+                    if (Program.mainCtrl.adjParam.cineFilter == null)
+                    {
+                        Program.mainCtrl.adjParam.cineFilter = new byte[2];
                     }
                     // The current lamp and filter strings pick one of four matrix sets. For
                     // example, lamp "1" with filter "00" gives type_x 1.
@@ -1437,7 +1447,7 @@ namespace AppCtrl
                         Program.mainCtrl.measureVal_CY[num] = target_y[num];
                         Program.mainCtrl.measureVal_CZ[num] = target_z[num];
                     }
-                    // The saved references are assigned back to adjParam.
+                    // The saved copies are assigned back to adjParam.
                     Program.mainCtrl.adjParam.lampPower = lampPowerByte;
                     Program.mainCtrl.adjParam.cineFilter = cineFilterByte;
                     // The flag is cleared only after a completed write, on both colour paths.
