@@ -41,9 +41,9 @@ namespace AppCtrl
 			if (Program.mainCtrl.adjParam.lampPower != null)
 			{
 				text = System.Text.Encoding.ASCII.GetString(Program.mainCtrl.adjParam.lampPower);
-                // This keeps the same array reference, not a copy, so that it can be assigned back
+                // This keeps a copy of the array, so that the original values can be assigned back
                 // after the loop.
-                array5 = Program.mainCtrl.adjParam.lampPower;
+                array5 = (byte[])Program.mainCtrl.adjParam.lampPower.Clone();
 			}
 			else
 			{
@@ -55,7 +55,7 @@ namespace AppCtrl
 			if (Program.mainCtrl.adjParam.cineFilter != null)
 			{
 				text2 = System.Text.Encoding.ASCII.GetString(Program.mainCtrl.adjParam.cineFilter);
-                array6 = Program.mainCtrl.adjParam.cineFilter;
+                array6 = (byte[])Program.mainCtrl.adjParam.cineFilter.Clone();
 			}
 			else
 			{
@@ -106,6 +106,10 @@ namespace AppCtrl
 			// Steps 0-7 keep the filter byte at '0' and steps 8-15 set it to '1'. With only 8
 			// steps the filter byte stays '0' throughout.
 			int num2 = flag ? 8 : 16;
+			if (Program.mainCtrl.adjParam.lampPower == null)
+			{
+				Program.mainCtrl.adjParam.lampPower = new byte[1];
+			}
 
             // This single byte carries the filter value for the current step. Only non-ZL/ZP
             // projectors copy it into cineFilter[1].
@@ -1234,7 +1238,7 @@ namespace AppCtrl
 				}
 				// ZL/ZP projectors leave cineFilter untouched. This avoids writing into an array
 				// that may have no second element for them.
-				if (!flag)
+				if (!flag && Program.mainCtrl.adjParam.cineFilter != null)
 				{
                     Program.mainCtrl.adjParam.cineFilter[1] = array7[0];
 				}
@@ -1300,7 +1304,7 @@ namespace AppCtrl
 				Program.mainCtrl.measureVal_CY[m] = (double)array3[m];
 				Program.mainCtrl.measureVal_CZ[m] = (double)array4[m];
 			}
-            // Restores the original array references, which may be null.
+            // Restores the original arrays, which may be null.
             Program.mainCtrl.adjParam.lampPower = array5;
             Program.mainCtrl.adjParam.cineFilter = array6;
             // The apertures are always reset to 48 on all four positions, not to the values they
