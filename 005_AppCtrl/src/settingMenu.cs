@@ -773,6 +773,8 @@ namespace AppCtrl
                         Program.mainCtrl.PJ_Type == ProjectorType.NX7 || 
                         Program.mainCtrl.PJ_Type == ProjectorType.NX5)
                     {
+                        Program.mainCtrl.BackAutoTrans();
+
                         //戻す
                         if (Program.mainCtrl.OkVersionKai == false)
                         {
@@ -985,6 +987,8 @@ namespace AppCtrl
                             Program.mainCtrl.PJ_Type == ProjectorType.NX7 || 
                             Program.mainCtrl.PJ_Type == ProjectorType.NX5)
                         {
+                            Program.mainCtrl.BackAutoTrans();
+
                             //戻す
                             if (Program.mainCtrl.OkVersionKai == false)
                             {
