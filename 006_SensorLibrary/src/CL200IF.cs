@@ -685,9 +685,9 @@ namespace Sensor_Library
         }
 
         /// <summary>
-        /// Parses one reply frame into rcvparam. Byte 0 is skipped, and bytes 1..9 are the span the
-        /// checksum is computed over. Read commands (cmdparam.cmd_type true) fill data3/data2/data1
-        /// with three 6-byte values. All other commands leave them null, which is what makes
+        /// Parses one reply frame into rcvparam. Byte 0 is skipped, and every byte from 1 up to the
+        /// BCC is the span the checksum is computed over. Read commands (cmdparam.cmd_type true)
+        /// fill data3/data2/data1 with three 6-byte values. All other commands leave them null, which is what makes
         /// calcXYZ report INVALID_DATA if no read reply has been parsed since.
         /// </summary>
         private int getRcvParam(byte[] data)
@@ -736,8 +736,16 @@ namespace Sensor_Library
             }
 
             // check bcc
+            int bcc_pos = rcvparam.cmd_type ? 28 : 10;
+            int _xor = 0;
+            for (int i = 1; i < bcc_pos; i++)
+            {
+                _xor ^= data[i];
+            }
+            string _bcc_text = _xor.ToString("X2");
+            check_bcc = new byte[] { (byte)_bcc_text[0], (byte)_bcc_text[1] };
             if (_result == null || 
-                rcvparam.bcc.ToString() != check_bcc.ToString())
+                rcvparam.bcc[0] != check_bcc[0] || rcvparam.bcc[1] != check_bcc[1])
             {
                 return RETRY;
             }
