@@ -1,6 +1,7 @@
 #region Using Directives
 
 using System;
+using System.Globalization;
 using System.IO.Ports;
 using System.Linq;
 using System.Threading;
@@ -30,8 +31,7 @@ namespace Sensor_Library
 
         /// <summary>
         /// Each field holds one CR LF terminated line of the last reply, in arrival order. Fields
-        /// that were not filled stay as they were from earlier replies, because nothing here clears
-        /// them between reads.
+        /// that the last multi-line reply did not fill are null.
         /// </summary>
         private struct RcvParam
         {
@@ -590,8 +590,8 @@ namespace Sensor_Library
             }
             else
             {
-                // calcXYZ reads whichever fields were stored last. If the new block had fewer
-                // lines, data5 to data7 may still come from an earlier reply.
+                // calcXYZ reads the fields stored from the last multi-line block. If it had fewer
+                // lines, data5 to data7 are null and the result is INVALID.
                 Thread.Sleep(10);
                 var rslt = calcXYZ(out x, out y, out z);
                 // The properties are updated even on failure. In that case all three are set to
@@ -728,6 +728,8 @@ namespace Sensor_Library
                     return FAILED;
                 }
             }
+
+            clearRcvParam();
 
             int i_p = 0;
 
@@ -969,9 +971,9 @@ namespace Sensor_Library
                 str_Base += ((char)data[i]).ToString();
             }
 
-            // TryParse uses the current culture, so the decimal separator accepted in the mantissa
-            // depends on the machine settings.
-            if(double.TryParse(str_Base,out base_value) == false)
+            // TryParse uses the invariant culture, so the mantissa always uses a dot as the
+            // decimal separator, whatever the machine settings.
+            if(double.TryParse(str_Base, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out base_value) == false)
             {
                 result = 0.0;
                 return SR3IF.INVALID_DATA;
