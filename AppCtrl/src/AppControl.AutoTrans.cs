@@ -413,7 +413,7 @@ namespace AppCtrl {
             BACK_XYZ
         }
         /// <summary>
-        /// rcv_status: set by the CmdProc callbacks (AppControl.24.cs), read after each wait.
+        /// rcv_status: set by the CmdProc callbacks (AppControl.ReceiveAndCommands.cs), read after each wait.
         /// </summary>
         public enum ReceiveStatus : int {
             STATE_NONE = -1,
