@@ -15,84 +15,84 @@ namespace AppCtrl
 		public void saveColor_RtA_Lamp()
 		{
             resultCalib.delegateShowMessage delegateShowMessage = new resultCalib.delegateShowMessage(this.showMessage);
-			int num;
+			int type_x;
 			// Holds one 3x3 correction matrix in row-major order. Elements 0, 3 and 6 feed the new
 			// X value, elements 1, 4 and 7 the new Y, and elements 2, 5 and 8 the new Z.
-			double[] array = new double[9];
+			double[] matrix = new double[9];
 			// These are copies of the measured X, Y and Z values. Every step transforms these
 			// untouched copies, so the steps do not build on each other. They also supply the
 			// values restored at the end.
-			double[] array2 = new double[4];
-			double[] array3 = new double[4];
-			double[] array4 = new double[4];
+			double[] tX = new double[4];
+			double[] tY = new double[4];
+			double[] tZ = new double[4];
 			for (int i = 0; i < 4; i++)
 			{
-				array2[i] = Program.mainCtrl.measureVal_CX[i];
-				array3[i] = Program.mainCtrl.measureVal_CY[i];
-				array4[i] = Program.mainCtrl.measureVal_CZ[i];
+				tX[i] = Program.mainCtrl.measureVal_CX[i];
+				tY[i] = Program.mainCtrl.measureVal_CY[i];
+				tZ[i] = Program.mainCtrl.measureVal_CZ[i];
 			}
 			// ZL and ZP projectors run only 8 steps instead of 16. Their filter value defaults to
 			// "00" when it is missing, and their filter byte is never written during the loop.
-			bool flag = Program.mainCtrl.PJ_Type == AppControl.ProjectorType.ZL || Program.mainCtrl.PJ_Type == AppControl.ProjectorType.ZP;
-			string text;
-			byte[] array5;
+			bool zlOrZp = Program.mainCtrl.PJ_Type == AppControl.ProjectorType.ZL || Program.mainCtrl.PJ_Type == AppControl.ProjectorType.ZP;
+			string lamp_old;
+			byte[] lampPowerByte;
 			// The decoded text is only compared with "0" or "1", so a lamp value of any other
 			// length or content falls through to table 0.
 			if (Program.mainCtrl.adjParam.lampPower != null)
 			{
-				text = System.Text.Encoding.ASCII.GetString(Program.mainCtrl.adjParam.lampPower);
+				lamp_old = System.Text.Encoding.ASCII.GetString(Program.mainCtrl.adjParam.lampPower);
                 // This keeps a copy of the array, so that the original values can be assigned back
                 // after the loop.
-                array5 = (byte[])Program.mainCtrl.adjParam.lampPower.Clone();
+                lampPowerByte = (byte[])Program.mainCtrl.adjParam.lampPower.Clone();
 			}
 			else
 			{
-				text = "";
-				array5 = null;
+				lamp_old = "";
+				lampPowerByte = null;
 			}
-			string text2;
-			byte[] array6;
+			string cine_old;
+			byte[] cineFilterByte;
 			if (Program.mainCtrl.adjParam.cineFilter != null)
 			{
-				text2 = System.Text.Encoding.ASCII.GetString(Program.mainCtrl.adjParam.cineFilter);
-                array6 = (byte[])Program.mainCtrl.adjParam.cineFilter.Clone();
+				cine_old = System.Text.Encoding.ASCII.GetString(Program.mainCtrl.adjParam.cineFilter);
+                cineFilterByte = (byte[])Program.mainCtrl.adjParam.cineFilter.Clone();
 			}
 			else
 			{
-				if (flag)
+				if (zlOrZp)
 				{
-					text2 = "00";
+					cine_old = "00";
 				}
 				else
 				{
-					text2 = "";
+					cine_old = "";
 				}
-				array6 = null;
+				cineFilterByte = null;
 			}
 			// Picks the table from the current lamp and filter setting. 48 and 49 are the ASCII
 			// codes for '0' and '1', the same bytes the loop writes. Each table holds the identity
 			// matrix at the step that matches its own setting: table 0 at step 0, table 1 at step
 			// 4, table 2 at step 8 and table 3 at step 12. At that step the measurements are
 			// written out unchanged.
-			if (text == "0" && text2 == "00")
+			if (lamp_old == "0" && cine_old == "00")
 			{
-				num = 0;
+				type_x = 0;
 			}
-			else if (text == "1" && text2 == "00")
+			else if (lamp_old == "1" && cine_old == "00")
 			{
-				num = 1;
+				type_x = 1;
 			}
-			else if (text == "0" && text2 == "01")
+			else if (lamp_old == "0" && cine_old == "01")
 			{
-				num = 2;
+				type_x = 2;
 			}
-			else if (text == "1" && text2 == "01")
+			else if (lamp_old == "1" && cine_old == "01")
 			{
-				num = 3;
+				type_x = 3;
 			}
 			else
 			{
-				num = 0;
+				type_x = 0;
 			}
 			// If switching modes leaves process_type anything other than DO, the method
 			// returns before anything is written. In that case nothing is changed and nothing
@@ -105,7 +105,7 @@ namespace AppCtrl
             Program.mainCtrl.sendN_Comp();
 			// Steps 0-7 keep the filter byte at '0' and steps 8-15 set it to '1'. With only 8
 			// steps the filter byte stays '0' throughout.
-			int num2 = flag ? 8 : 16;
+			int size_x = zlOrZp ? 8 : 16;
 			if (Program.mainCtrl.adjParam.lampPower == null)
 			{
 				Program.mainCtrl.adjParam.lampPower = new byte[1];
@@ -113,7 +113,7 @@ namespace AppCtrl
 
             // This single byte carries the filter value for the current step. Only non-ZL/ZP
             // projectors copy it into cineFilter[1].
-            byte[] array7 = new byte[]
+            byte[] redComp = new byte[]
 			{
 				48
 			};
@@ -122,1129 +122,1129 @@ namespace AppCtrl
 			// bytes go through 48,48,48,48, then 70,70,70,67, then 70,70,70,56, then 70,70,70,52.
 			// The matrices are listed in the same order, so a table entry and its settings must be
 			// edited together.
-			for (int j = 0; j < num2; j++)
+			for (int j = 0; j < size_x; j++)
 			{
-				if (num == 0)
+				if (type_x == 0)
 				{
 					switch (j)
 					{
 						case 0:
                             Program.mainCtrl.adjParam.lampPower[0] = 48;
-							array7[0] = 48;
+							redComp[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[1] = 48;
                             Program.mainCtrl.adjParam.lensAperture[2] = 48;
                             Program.mainCtrl.adjParam.lensAperture[3] = 48;
-							array[0] = 1.0;
-							array[1] = 0.0;
-							array[2] = 0.0;
-							array[3] = 0.0;
-							array[4] = 1.0;
-							array[5] = 0.0;
-							array[6] = 0.0;
-							array[7] = 0.0;
-							array[8] = 1.0;
+							matrix[0] = 1.0;
+							matrix[1] = 0.0;
+							matrix[2] = 0.0;
+							matrix[3] = 0.0;
+							matrix[4] = 1.0;
+							matrix[5] = 0.0;
+							matrix[6] = 0.0;
+							matrix[7] = 0.0;
+							matrix[8] = 1.0;
 							break;
 						case 1:
                             Program.mainCtrl.adjParam.lampPower[0] = 48;
-							array7[0] = 48;
+							redComp[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 67;
-							array[0] = 1.012;
-							array[1] = 0.010;
-							array[2] = 0.001;
-							array[3] = -0.003;
-							array[4] = 0.993;
-							array[5] = -0.000;
-							array[6] = -0.005;
-							array[7] = -0.002;
-							array[8] = 0.983;
+							matrix[0] = 1.012;
+							matrix[1] = 0.010;
+							matrix[2] = 0.001;
+							matrix[3] = -0.003;
+							matrix[4] = 0.993;
+							matrix[5] = -0.000;
+							matrix[6] = -0.005;
+							matrix[7] = -0.002;
+							matrix[8] = 0.983;
 							break;
 						case 2:
                             Program.mainCtrl.adjParam.lampPower[0] = 48;
-							array7[0] = 48;
+							redComp[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 56;
-							array[0] = 1.040;
-							array[1] = 0.030;
-							array[2] = 0.002;
-							array[3] = -0.013;
-							array[4] = 0.979;
-							array[5] = -0.001;
-							array[6] = -0.013;
-							array[7] = -0.005;
-							array[8] = 0.966;
+							matrix[0] = 1.040;
+							matrix[1] = 0.030;
+							matrix[2] = 0.002;
+							matrix[3] = -0.013;
+							matrix[4] = 0.979;
+							matrix[5] = -0.001;
+							matrix[6] = -0.013;
+							matrix[7] = -0.005;
+							matrix[8] = 0.966;
 							break;
 						case 3:
                             Program.mainCtrl.adjParam.lampPower[0] = 48;
-							array7[0] = 48;
+							redComp[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 52;
-							array[0] = 1.060;
-							array[1] = 0.046;
-							array[2] = 0.002;
-							array[3] = -0.022;
-							array[4] = 0.968;
-							array[5] = -0.002;
-							array[6] = -0.017;
-							array[7] = -0.008;
-							array[8] = 0.956;
+							matrix[0] = 1.060;
+							matrix[1] = 0.046;
+							matrix[2] = 0.002;
+							matrix[3] = -0.022;
+							matrix[4] = 0.968;
+							matrix[5] = -0.002;
+							matrix[6] = -0.017;
+							matrix[7] = -0.008;
+							matrix[8] = 0.956;
 							break;
 						case 4:
                             Program.mainCtrl.adjParam.lampPower[0] = 49;
-							array7[0] = 48;
+							redComp[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[1] = 48;
                             Program.mainCtrl.adjParam.lensAperture[2] = 48;
                             Program.mainCtrl.adjParam.lensAperture[3] = 48;
-							array[0] = 1.118;
-							array[1] = 0.063;
-							array[2] = -0.001;
-							array[3] = -0.070;
-							array[4] = 0.954;
-							array[5] = 0.004;
-							array[6] = -0.022;
-							array[7] = -0.007;
-							array[8] = 0.973;
+							matrix[0] = 1.118;
+							matrix[1] = 0.063;
+							matrix[2] = -0.001;
+							matrix[3] = -0.070;
+							matrix[4] = 0.954;
+							matrix[5] = 0.004;
+							matrix[6] = -0.022;
+							matrix[7] = -0.007;
+							matrix[8] = 0.973;
 							break;
 						case 5:
                             Program.mainCtrl.adjParam.lampPower[0] = 49;
-							array7[0] = 48;
+							redComp[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 67;
-							array[0] = 1.126;
-							array[1] = 0.071;
-							array[2] = -0.001;
-							array[3] = -0.071;
-							array[4] = 0.949;
-							array[5] = 0.003;
-							array[6] = -0.027;
-							array[7] = 0.009;
-							array[8] = 0.953;
+							matrix[0] = 1.126;
+							matrix[1] = 0.071;
+							matrix[2] = -0.001;
+							matrix[3] = -0.071;
+							matrix[4] = 0.949;
+							matrix[5] = 0.003;
+							matrix[6] = -0.027;
+							matrix[7] = 0.009;
+							matrix[8] = 0.953;
 							break;
 						case 6:
                             Program.mainCtrl.adjParam.lampPower[0] = 49;
-							array7[0] = 48;
+							redComp[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 56;
-							array[0] = 1.147;
-							array[1] = 0.088;
-							array[2] = 0.000;
-							array[3] = -0.078;
-							array[4] = 0.937;
-							array[5] = 0.002;
-							array[6] = -0.034;
-							array[7] = -0.012;
-							array[8] = 0.937;
+							matrix[0] = 1.147;
+							matrix[1] = 0.088;
+							matrix[2] = 0.000;
+							matrix[3] = -0.078;
+							matrix[4] = 0.937;
+							matrix[5] = 0.002;
+							matrix[6] = -0.034;
+							matrix[7] = -0.012;
+							matrix[8] = 0.937;
 							break;
 						case 7:
                             Program.mainCtrl.adjParam.lampPower[0] = 49;
-							array7[0] = 48;
+							redComp[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 52;
-							array[0] = 1.176;
-							array[1] = 0.109;
-							array[2] = 0.002;
-							array[3] = -0.092;
-							array[4] = 0.922;
-							array[5] = 0.002;
-							array[6] = -0.040;
-							array[7] = -0.015;
-							array[8] = 0.927;
+							matrix[0] = 1.176;
+							matrix[1] = 0.109;
+							matrix[2] = 0.002;
+							matrix[3] = -0.092;
+							matrix[4] = 0.922;
+							matrix[5] = 0.002;
+							matrix[6] = -0.040;
+							matrix[7] = -0.015;
+							matrix[8] = 0.927;
 							break;
 						case 8:
                             Program.mainCtrl.adjParam.lampPower[0] = 48;
-							array7[0] = 49;
+							redComp[0] = 49;
                             Program.mainCtrl.adjParam.lensAperture[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[1] = 48;
                             Program.mainCtrl.adjParam.lensAperture[2] = 48;
                             Program.mainCtrl.adjParam.lensAperture[3] = 48;
-							array[0] = 1.330;
-							array[1] = 0.124;
-							array[2] = 0.016;
-							array[3] = -0.244;
-							array[4] = 0.901;
-							array[5] = -0.028;
-							array[6] = -0.001;
-							array[7] = -0.002;
-							array[8] = 1.249;
+							matrix[0] = 1.330;
+							matrix[1] = 0.124;
+							matrix[2] = 0.016;
+							matrix[3] = -0.244;
+							matrix[4] = 0.901;
+							matrix[5] = -0.028;
+							matrix[6] = -0.001;
+							matrix[7] = -0.002;
+							matrix[8] = 1.249;
 							break;
 						case 9:
                             Program.mainCtrl.adjParam.lampPower[0] = 48;
-							array7[0] = 49;
+							redComp[0] = 49;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 67;
-							array[0] = 1.360;
-							array[1] = 0.143;
-							array[2] = 0.018;
-							array[3] = -0.259;
-							array[4] = 0.887;
-							array[5] = -0.029;
-							array[6] = -0.008;
-							array[7] = -0.005;
-							array[8] = 1.234;
+							matrix[0] = 1.360;
+							matrix[1] = 0.143;
+							matrix[2] = 0.018;
+							matrix[3] = -0.259;
+							matrix[4] = 0.887;
+							matrix[5] = -0.029;
+							matrix[6] = -0.008;
+							matrix[7] = -0.005;
+							matrix[8] = 1.234;
 							break;
 						case 10:
                             Program.mainCtrl.adjParam.lampPower[0] = 48;
-							array7[0] = 49;
+							redComp[0] = 49;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 56;
-							array[0] = 1.399;
-							array[1] = 0.170;
-							array[2] = 0.019;
-							array[3] = -0.280;
-							array[4] = 0.868;
-							array[5] = -0.031;
-							array[6] = -0.014;
-							array[7] = -0.008;
-							array[8] = 1.234;
+							matrix[0] = 1.399;
+							matrix[1] = 0.170;
+							matrix[2] = 0.019;
+							matrix[3] = -0.280;
+							matrix[4] = 0.868;
+							matrix[5] = -0.031;
+							matrix[6] = -0.014;
+							matrix[7] = -0.008;
+							matrix[8] = 1.234;
 							break;
 						case 11:
                             Program.mainCtrl.adjParam.lampPower[0] = 48;
-							array7[0] = 49;
+							redComp[0] = 49;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 52;
-							array[0] = 1.440;
-							array[1] = 0.196;
-							array[2] = 0.021;
-							array[3] = -0.302;
-							array[4] = 0.849;
-							array[5] = -0.032;
-							array[6] = -0.020;
-							array[7] = -0.011;
-							array[8] = 1.232;
+							matrix[0] = 1.440;
+							matrix[1] = 0.196;
+							matrix[2] = 0.021;
+							matrix[3] = -0.302;
+							matrix[4] = 0.849;
+							matrix[5] = -0.032;
+							matrix[6] = -0.020;
+							matrix[7] = -0.011;
+							matrix[8] = 1.232;
 							break;
 						case 12:
                             Program.mainCtrl.adjParam.lampPower[0] = 49;
-							array7[0] = 49;
+							redComp[0] = 49;
                             Program.mainCtrl.adjParam.lensAperture[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[1] = 48;
                             Program.mainCtrl.adjParam.lensAperture[2] = 48;
                             Program.mainCtrl.adjParam.lensAperture[3] = 48;
-							array[0] = 1.487;
-							array[1] = 0.207;
-							array[2] = 0.016;
-							array[3] = -0.334;
-							array[4] = 0.839;
-							array[5] = -0.026;
-							array[6] = -0.030;
-							array[7] = -0.011;
-							array[8] = 1.217;
+							matrix[0] = 1.487;
+							matrix[1] = 0.207;
+							matrix[2] = 0.016;
+							matrix[3] = -0.334;
+							matrix[4] = 0.839;
+							matrix[5] = -0.026;
+							matrix[6] = -0.030;
+							matrix[7] = -0.011;
+							matrix[8] = 1.217;
 							break;
 						case 13:
                             Program.mainCtrl.adjParam.lampPower[0] = 49;
-							array7[0] = 49;
+							redComp[0] = 49;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 67;
-							array[0] = 1.507;
-							array[1] = 0.222;
-							array[2] = 0.017;
-							array[3] = -0.343;
-							array[4] = 0.829;
-							array[5] = -0.027;
-							array[6] = -0.035;
-							array[7] = -0.013;
-							array[8] = 1.204;
+							matrix[0] = 1.507;
+							matrix[1] = 0.222;
+							matrix[2] = 0.017;
+							matrix[3] = -0.343;
+							matrix[4] = 0.829;
+							matrix[5] = -0.027;
+							matrix[6] = -0.035;
+							matrix[7] = -0.013;
+							matrix[8] = 1.204;
 							break;
 						case 14:
                             Program.mainCtrl.adjParam.lampPower[0] = 49;
-							array7[0] = 49;
+							redComp[0] = 49;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 56;
-							array[0] = 1.551;
-							array[1] = 0.251;
-							array[2] = 0.020;
-							array[3] = -0.366;
-							array[4] = 0.808;
-							array[5] = -0.029;
-							array[6] = -0.042;
-							array[7] = -0.017;
-							array[8] = 1.200;
+							matrix[0] = 1.551;
+							matrix[1] = 0.251;
+							matrix[2] = 0.020;
+							matrix[3] = -0.366;
+							matrix[4] = 0.808;
+							matrix[5] = -0.029;
+							matrix[6] = -0.042;
+							matrix[7] = -0.017;
+							matrix[8] = 1.200;
 							break;
 						case 15:
                             Program.mainCtrl.adjParam.lampPower[0] = 49;
-							array7[0] = 49;
+							redComp[0] = 49;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 52;
-							array[0] = 1.589;
-							array[1] = 0.276;
-							array[2] = 0.022;
-							array[3] = -0.386;
-							array[4] = 0.790;
-							array[5] = -0.031;
-							array[6] = -0.048;
-							array[7] = -0.020;
-							array[8] = 1.200;
+							matrix[0] = 1.589;
+							matrix[1] = 0.276;
+							matrix[2] = 0.022;
+							matrix[3] = -0.386;
+							matrix[4] = 0.790;
+							matrix[5] = -0.031;
+							matrix[6] = -0.048;
+							matrix[7] = -0.020;
+							matrix[8] = 1.200;
 							break;
 					}
 				}
-				else if (num == 1)
+				else if (type_x == 1)
 				{
 					switch (j)
 					{
 						case 0:
                             Program.mainCtrl.adjParam.lampPower[0] = 48;
-							array7[0] = 48;
+							redComp[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[1] = 48;
                             Program.mainCtrl.adjParam.lensAperture[2] = 48;
                             Program.mainCtrl.adjParam.lensAperture[3] = 48;
-							array[0] = 0.891;
-							array[1] = -0.059;
-							array[2] = 0.001;
-							array[3] = 0.066;
-							array[4] = 1.044;
-							array[5] = -0.004;
-							array[6] = 0.021;
-							array[7] = 0.006;
-							array[8] = 1.028;
+							matrix[0] = 0.891;
+							matrix[1] = -0.059;
+							matrix[2] = 0.001;
+							matrix[3] = 0.066;
+							matrix[4] = 1.044;
+							matrix[5] = -0.004;
+							matrix[6] = 0.021;
+							matrix[7] = 0.006;
+							matrix[8] = 1.028;
 							break;
 						case 1:
                             Program.mainCtrl.adjParam.lampPower[0] = 48;
-							array7[0] = 48;
+							redComp[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 67;
-							array[0] = 0.902;
-							array[1] = -0.049;
-							array[2] = 0.002;
-							array[3] = 0.063;
-							array[4] = 1.038;
-							array[5] = -0.004;
-							array[6] = 0.016;
-							array[7] = 0.004;
-							array[8] = 1.011;
+							matrix[0] = 0.902;
+							matrix[1] = -0.049;
+							matrix[2] = 0.002;
+							matrix[3] = 0.063;
+							matrix[4] = 1.038;
+							matrix[5] = -0.004;
+							matrix[6] = 0.016;
+							matrix[7] = 0.004;
+							matrix[8] = 1.011;
 							break;
 						case 2:
                             Program.mainCtrl.adjParam.lampPower[0] = 48;
-							array7[0] = 48;
+							redComp[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 56;
-							array[0] = 0.927;
-							array[1] = -0.030;
-							array[2] = 0.003;
-							array[3] = 0.054;
-							array[4] = 1.025;
-							array[5] = -0.005;
-							array[6] = 0.009;
-							array[7] = 0.001;
-							array[8] = 0.993;
+							matrix[0] = 0.927;
+							matrix[1] = -0.030;
+							matrix[2] = 0.003;
+							matrix[3] = 0.054;
+							matrix[4] = 1.025;
+							matrix[5] = -0.005;
+							matrix[6] = 0.009;
+							matrix[7] = 0.001;
+							matrix[8] = 0.993;
 							break;
 						case 3:
                             Program.mainCtrl.adjParam.lampPower[0] = 48;
-							array7[0] = 48;
+							redComp[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 52;
-							array[0] = 0.945;
-							array[1] = -0.016;
-							array[2] = 0.004;
-							array[3] = 0.046;
-							array[4] = 1.014;
-							array[5] = -0.005;
-							array[6] = 0.004;
-							array[7] = -0.001;
-							array[8] = 0.983;
+							matrix[0] = 0.945;
+							matrix[1] = -0.016;
+							matrix[2] = 0.004;
+							matrix[3] = 0.046;
+							matrix[4] = 1.014;
+							matrix[5] = -0.005;
+							matrix[6] = 0.004;
+							matrix[7] = -0.001;
+							matrix[8] = 0.983;
 							break;
 						case 4:
                             Program.mainCtrl.adjParam.lampPower[0] = 49;
-							array7[0] = 48;
+							redComp[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[1] = 48;
                             Program.mainCtrl.adjParam.lensAperture[2] = 48;
                             Program.mainCtrl.adjParam.lensAperture[3] = 48;
-							array[0] = 1.000;
-							array[1] = 0.000;
-							array[2] = 0.000;
-							array[3] = 0.000;
-							array[4] = 1.000;
-							array[5] = 0.000;
-							array[6] = 0.000;
-							array[7] = 0.000;
-							array[8] = 1.000;
+							matrix[0] = 1.000;
+							matrix[1] = 0.000;
+							matrix[2] = 0.000;
+							matrix[3] = 0.000;
+							matrix[4] = 1.000;
+							matrix[5] = 0.000;
+							matrix[6] = 0.000;
+							matrix[7] = 0.000;
+							matrix[8] = 1.000;
 							break;
 						case 5:
                             Program.mainCtrl.adjParam.lampPower[0] = 49;
-							array7[0] = 48;
+							redComp[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 67;
-							array[0] = 1.007;
-							array[1] = 0.007;
-							array[2] = 0.000;
-							array[3] = -0.000;
-							array[4] = 0.995;
-							array[5] = -0.000;
-							array[6] = -0.005;
-							array[7] = -0.002;
-							array[8] = 0.980;
+							matrix[0] = 1.007;
+							matrix[1] = 0.007;
+							matrix[2] = 0.000;
+							matrix[3] = -0.000;
+							matrix[4] = 0.995;
+							matrix[5] = -0.000;
+							matrix[6] = -0.005;
+							matrix[7] = -0.002;
+							matrix[8] = 0.980;
 							break;
 						case 6:
                             Program.mainCtrl.adjParam.lampPower[0] = 49;
-							array7[0] = 48;
+							redComp[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 56;
-							array[0] = 1.026;
-							array[1] = 0.023;
-							array[2] = 0.001;
-							array[3] = -0.006;
-							array[4] = 0.984;
-							array[5] = -0.001;
-							array[6] = -0.011;
-							array[7] = -0.005;
-							array[8] = 0.964;
+							matrix[0] = 1.026;
+							matrix[1] = 0.023;
+							matrix[2] = 0.001;
+							matrix[3] = -0.006;
+							matrix[4] = 0.984;
+							matrix[5] = -0.001;
+							matrix[6] = -0.011;
+							matrix[7] = -0.005;
+							matrix[8] = 0.964;
 							break;
 						case 7:
                             Program.mainCtrl.adjParam.lampPower[0] = 49;
-							array7[0] = 48;
+							redComp[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 52;
-							array[0] = 1.053;
-							array[1] = 0.043;
-							array[2] = 0.003;
-							array[3] = -0.018;
-							array[4] = 0.970;
-							array[5] = -0.001;
-							array[6] = -0.017;
-							array[7] = -0.008;
-							array[8] = 0.953;
+							matrix[0] = 1.053;
+							matrix[1] = 0.043;
+							matrix[2] = 0.003;
+							matrix[3] = -0.018;
+							matrix[4] = 0.970;
+							matrix[5] = -0.001;
+							matrix[6] = -0.017;
+							matrix[7] = -0.008;
+							matrix[8] = 0.953;
 							break;
 						case 8:
                             Program.mainCtrl.adjParam.lampPower[0] = 48;
-							array7[0] = 49;
+							redComp[0] = 49;
                             Program.mainCtrl.adjParam.lensAperture[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[1] = 48;
                             Program.mainCtrl.adjParam.lensAperture[2] = 48;
                             Program.mainCtrl.adjParam.lensAperture[3] = 48;
-							array[0] = 1.200;
-							array[1] = 0.058;
-							array[2] = 0.018;
-							array[3] = -0.168;
-							array[4] = 0.948;
-							array[5] = -0.033;
-							array[6] = 0.026;
-							array[7] = 0.006;
-							array[8] = 1.285;
+							matrix[0] = 1.200;
+							matrix[1] = 0.058;
+							matrix[2] = 0.018;
+							matrix[3] = -0.168;
+							matrix[4] = 0.948;
+							matrix[5] = -0.033;
+							matrix[6] = 0.026;
+							matrix[7] = 0.006;
+							matrix[8] = 1.285;
 							break;
 						case 9:
                             Program.mainCtrl.adjParam.lampPower[0] = 48;
-							array7[0] = 49;
+							redComp[0] = 49;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 67;
-							array[0] = 1.227;
-							array[1] = 0.076;
-							array[2] = 0.019;
-							array[3] = -0.181;
-							array[4] = 0.935;
-							array[5] = -0.034;
-							array[6] = 0.019;
-							array[7] = 0.004;
-							array[8] = 1.269;
+							matrix[0] = 1.227;
+							matrix[1] = 0.076;
+							matrix[2] = 0.019;
+							matrix[3] = -0.181;
+							matrix[4] = 0.935;
+							matrix[5] = -0.034;
+							matrix[6] = 0.019;
+							matrix[7] = 0.004;
+							matrix[8] = 1.269;
 							break;
 						case 10:
                             Program.mainCtrl.adjParam.lampPower[0] = 48;
-							array7[0] = 49;
+							redComp[0] = 49;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 56;
-							array[0] = 1.264;
-							array[1] = 0.101;
-							array[2] = 0.020;
-							array[3] = -0.201;
-							array[4] = 0.917;
-							array[5] = -0.036;
-							array[6] = 0.014;
-							array[7] = 0.001;
-							array[8] = 1.270;
+							matrix[0] = 1.264;
+							matrix[1] = 0.101;
+							matrix[2] = 0.020;
+							matrix[3] = -0.201;
+							matrix[4] = 0.917;
+							matrix[5] = -0.036;
+							matrix[6] = 0.014;
+							matrix[7] = 0.001;
+							matrix[8] = 1.270;
 							break;
 						case 11:
                             Program.mainCtrl.adjParam.lampPower[0] = 48;
-							array7[0] = 49;
+							redComp[0] = 49;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 52;
-							array[0] = 1.301;
-							array[1] = 0.125;
-							array[2] = 0.022;
-							array[3] = -0.221;
-							array[4] = 0.899;
-							array[5] = -0.037;
-							array[6] = 0.008;
-							array[7] = -0.002;
-							array[8] = 1.268;
+							matrix[0] = 1.301;
+							matrix[1] = 0.125;
+							matrix[2] = 0.022;
+							matrix[3] = -0.221;
+							matrix[4] = 0.899;
+							matrix[5] = -0.037;
+							matrix[6] = 0.008;
+							matrix[7] = -0.002;
+							matrix[8] = 1.268;
 							break;
 						case 12:
                             Program.mainCtrl.adjParam.lampPower[0] = 49;
-							array7[0] = 49;
+							redComp[0] = 49;
                             Program.mainCtrl.adjParam.lensAperture[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[1] = 48;
                             Program.mainCtrl.adjParam.lensAperture[2] = 48;
                             Program.mainCtrl.adjParam.lensAperture[3] = 48;
-							array[0] = 1.345;
-							array[1] = 0.135;
-							array[2] = 0.018;
-							array[3] = -0.251;
-							array[4] = 0.890;
-							array[5] = -0.031;
-							array[6] = -0.002;
-							array[7] = -0.001;
-							array[8] = 1.252;
+							matrix[0] = 1.345;
+							matrix[1] = 0.135;
+							matrix[2] = 0.018;
+							matrix[3] = -0.251;
+							matrix[4] = 0.890;
+							matrix[5] = -0.031;
+							matrix[6] = -0.002;
+							matrix[7] = -0.001;
+							matrix[8] = 1.252;
 							break;
 						case 13:
                             Program.mainCtrl.adjParam.lampPower[0] = 49;
-							array7[0] = 49;
+							redComp[0] = 49;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 67;
-							array[0] = 1.363;
-							array[1] = 0.149;
-							array[2] = 0.019;
-							array[3] = -0.259;
-							array[4] = 0.880;
-							array[5] = -0.031;
-							array[6] = -0.006;
-							array[7] = -0.004;
-							array[8] = 1.239;
+							matrix[0] = 1.363;
+							matrix[1] = 0.149;
+							matrix[2] = 0.019;
+							matrix[3] = -0.259;
+							matrix[4] = 0.880;
+							matrix[5] = -0.031;
+							matrix[6] = -0.006;
+							matrix[7] = -0.004;
+							matrix[8] = 1.239;
 							break;
 						case 14:
                             Program.mainCtrl.adjParam.lampPower[0] = 49;
-							array7[0] = 49;
+							redComp[0] = 49;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 56;
-							array[0] = 1.404;
-							array[1] = 0.177;
-							array[2] = 0.021;
-							array[3] = -0.280;
-							array[4] = 0.860;
-							array[5] = -0.034;
-							array[6] = -0.013;
-							array[7] = -0.007;
-							array[8] = 1.235;
+							matrix[0] = 1.404;
+							matrix[1] = 0.177;
+							matrix[2] = 0.021;
+							matrix[3] = -0.280;
+							matrix[4] = 0.860;
+							matrix[5] = -0.034;
+							matrix[6] = -0.013;
+							matrix[7] = -0.007;
+							matrix[8] = 1.235;
 							break;
 						case 15:
                             Program.mainCtrl.adjParam.lampPower[0] = 49;
-							array7[0] = 49;
+							redComp[0] = 49;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 52;
-							array[0] = 1.439;
-							array[1] = 0.200;
-							array[2] = 0.023;
-							array[3] = -0.299;
-							array[4] = 0.843;
-							array[5] = -0.035;
-							array[6] = -0.018;
-							array[7] = -0.010;
-							array[8] = 1.235;
+							matrix[0] = 1.439;
+							matrix[1] = 0.200;
+							matrix[2] = 0.023;
+							matrix[3] = -0.299;
+							matrix[4] = 0.843;
+							matrix[5] = -0.035;
+							matrix[6] = -0.018;
+							matrix[7] = -0.010;
+							matrix[8] = 1.235;
 							break;
 					}
 				}
-				else if (num == 2)
+				else if (type_x == 2)
 				{
 					switch (j)
 					{
 						case 0:
                             Program.mainCtrl.adjParam.lampPower[0] = 48;
-							array7[0] = 48;
+							redComp[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[1] = 48;
                             Program.mainCtrl.adjParam.lensAperture[2] = 48;
                             Program.mainCtrl.adjParam.lensAperture[3] = 48;
-							array[0] = 0.735;
-							array[1] = -0.100;
-							array[2] = -0.012;
-							array[3] = 0.198;
-							array[4] = 1.083;
-							array[5] = 0.022;
-							array[6] = 0.000;
-							array[7] = 0.001;
-							array[8] = 0.801;
+							matrix[0] = 0.735;
+							matrix[1] = -0.100;
+							matrix[2] = -0.012;
+							matrix[3] = 0.198;
+							matrix[4] = 1.083;
+							matrix[5] = 0.022;
+							matrix[6] = 0.000;
+							matrix[7] = 0.001;
+							matrix[8] = 0.801;
 							break;
 						case 1:
                             Program.mainCtrl.adjParam.lampPower[0] = 48;
-							array7[0] = 48;
+							redComp[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 67;
-							array[0] = 0.745;
-							array[1] = -0.091;
-							array[2] = -0.011;
-							array[3] = 0.197;
-							array[4] = 1.078;
-							array[5] = 0.021;
-							array[6] = -0.004;
-							array[7] = -0.000;
-							array[8] = 0.787;
+							matrix[0] = 0.745;
+							matrix[1] = -0.091;
+							matrix[2] = -0.011;
+							matrix[3] = 0.197;
+							matrix[4] = 1.078;
+							matrix[5] = 0.021;
+							matrix[6] = -0.004;
+							matrix[7] = -0.000;
+							matrix[8] = 0.787;
 							break;
 						case 2:
                             Program.mainCtrl.adjParam.lampPower[0] = 48;
-							array7[0] = 48;
+							redComp[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 56;
-							array[0] = 0.766;
-							array[1] = -0.075;
-							array[2] = -0.010;
-							array[3] = 0.191;
-							array[4] = 1.067;
-							array[5] = 0.020;
-							array[6] = -0.010;
-							array[7] = -0.003;
-							array[8] = 0.773;
+							matrix[0] = 0.766;
+							matrix[1] = -0.075;
+							matrix[2] = -0.010;
+							matrix[3] = 0.191;
+							matrix[4] = 1.067;
+							matrix[5] = 0.020;
+							matrix[6] = -0.010;
+							matrix[7] = -0.003;
+							matrix[8] = 0.773;
 							break;
 						case 3:
                             Program.mainCtrl.adjParam.lampPower[0] = 48;
-							array7[0] = 48;
+							redComp[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 52;
-							array[0] = 0.782;
-							array[1] = -0.062;
-							array[2] = -0.009;
-							array[3] = 0.186;
-							array[4] = 1.058;
-							array[5] = 0.020;
-							array[6] = -0.014;
-							array[7] = -0.005;
-							array[8] = 0.765;
+							matrix[0] = 0.782;
+							matrix[1] = -0.062;
+							matrix[2] = -0.009;
+							matrix[3] = 0.186;
+							matrix[4] = 1.058;
+							matrix[5] = 0.020;
+							matrix[6] = -0.014;
+							matrix[7] = -0.005;
+							matrix[8] = 0.765;
 							break;
 						case 4:
                             Program.mainCtrl.adjParam.lampPower[0] = 49;
-							array7[0] = 48;
+							redComp[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[1] = 48;
                             Program.mainCtrl.adjParam.lensAperture[2] = 48;
                             Program.mainCtrl.adjParam.lensAperture[3] = 48;
-							array[0] = 0.829;
-							array[1] = -0.049;
-							array[2] = -0.013;
-							array[3] = 0.145;
-							array[4] = 1.045;
-							array[5] = 0.025;
-							array[6] = -0.018;
-							array[7] = -0.004;
-							array[8] = 0.779;
+							matrix[0] = 0.829;
+							matrix[1] = -0.049;
+							matrix[2] = -0.013;
+							matrix[3] = 0.145;
+							matrix[4] = 1.045;
+							matrix[5] = 0.025;
+							matrix[6] = -0.018;
+							matrix[7] = -0.004;
+							matrix[8] = 0.779;
 							break;
 						case 5:
                             Program.mainCtrl.adjParam.lampPower[0] = 49;
-							array7[0] = 48;
+							redComp[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 67;
-							array[0] = 0.835;
-							array[1] = -0.042;
-							array[2] = -0.012;
-							array[3] = 0.146;
-							array[4] = 1.041;
-							array[5] = 0.024;
-							array[6] = -0.021;
-							array[7] = -0.006;
-							array[8] = 0.764;
+							matrix[0] = 0.835;
+							matrix[1] = -0.042;
+							matrix[2] = -0.012;
+							matrix[3] = 0.146;
+							matrix[4] = 1.041;
+							matrix[5] = 0.024;
+							matrix[6] = -0.021;
+							matrix[7] = -0.006;
+							matrix[8] = 0.764;
 							break;
 						case 6:
                             Program.mainCtrl.adjParam.lampPower[0] = 49;
-							array7[0] = 48;
+							redComp[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 56;
-							array[0] = 0.852;
-							array[1] = -0.029;
-							array[2] = -0.011;
-							array[3] = 0.142;
-							array[4] = 1.032;
-							array[5] = 0.023;
-							array[6] = -0.027;
-							array[7] = -0.008;
-							array[8] = 0.751;
+							matrix[0] = 0.852;
+							matrix[1] = -0.029;
+							matrix[2] = -0.011;
+							matrix[3] = 0.142;
+							matrix[4] = 1.032;
+							matrix[5] = 0.023;
+							matrix[6] = -0.027;
+							matrix[7] = -0.008;
+							matrix[8] = 0.751;
 							break;
 						case 7:
                             Program.mainCtrl.adjParam.lampPower[0] = 49;
-							array7[0] = 48;
+							redComp[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 52;
-							array[0] = 0.875;
-							array[1] = -0.011;
-							array[2] = -0.010;
-							array[3] = 0.133;
-							array[4] = 1.020;
-							array[5] = 0.023;
-							array[6] = -0.032;
-							array[7] = -0.011;
-							array[8] = 0.743;
+							matrix[0] = 0.875;
+							matrix[1] = -0.011;
+							matrix[2] = -0.010;
+							matrix[3] = 0.133;
+							matrix[4] = 1.020;
+							matrix[5] = 0.023;
+							matrix[6] = -0.032;
+							matrix[7] = -0.011;
+							matrix[8] = 0.743;
 							break;
 						case 8:
                             Program.mainCtrl.adjParam.lampPower[0] = 48;
-							array7[0] = 49;
+							redComp[0] = 49;
                             Program.mainCtrl.adjParam.lensAperture[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[1] = 48;
                             Program.mainCtrl.adjParam.lensAperture[2] = 48;
                             Program.mainCtrl.adjParam.lensAperture[3] = 48;
-							array[0] = 1.000;
-							array[1] = 0.000;
-							array[2] = 0.000;
-							array[3] = 0.000;
-							array[4] = 1.000;
-							array[5] = 0.000;
-							array[6] = 0.000;
-							array[7] = 0.000;
-							array[8] = 1.000;
+							matrix[0] = 1.000;
+							matrix[1] = 0.000;
+							matrix[2] = 0.000;
+							matrix[3] = 0.000;
+							matrix[4] = 1.000;
+							matrix[5] = 0.000;
+							matrix[6] = 0.000;
+							matrix[7] = 0.000;
+							matrix[8] = 1.000;
 							break;
 						case 9:
                             Program.mainCtrl.adjParam.lampPower[0] = 48;
-							array7[0] = 49;
+							redComp[0] = 49;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 67;
-							array[0] = 1.023;
-							array[1] = 0.016;
-							array[2] = 0.001;
-							array[3] = -0.011;
-							array[4] = 0.989;
-							array[5] = -0.001;
-							array[6] = -0.006;
-							array[7] = -0.002;
-							array[8] = 0.988;
+							matrix[0] = 1.023;
+							matrix[1] = 0.016;
+							matrix[2] = 0.001;
+							matrix[3] = -0.011;
+							matrix[4] = 0.989;
+							matrix[5] = -0.001;
+							matrix[6] = -0.006;
+							matrix[7] = -0.002;
+							matrix[8] = 0.988;
 							break;
 						case 10:
                             Program.mainCtrl.adjParam.lampPower[0] = 48;
-							array7[0] = 49;
+							redComp[0] = 49;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 56;
-							array[0] = 1.055;
-							array[1] = 0.037;
-							array[2] = 0.002;
-							array[3] = -0.026;
-							array[4] = 0.974;
-							array[5] = -0.003;
-							array[6] = -0.011;
-							array[7] = -0.005;
-							array[8] = 0.988;
+							matrix[0] = 1.055;
+							matrix[1] = 0.037;
+							matrix[2] = 0.002;
+							matrix[3] = -0.026;
+							matrix[4] = 0.974;
+							matrix[5] = -0.003;
+							matrix[6] = -0.011;
+							matrix[7] = -0.005;
+							matrix[8] = 0.988;
 							break;
 						case 11:
                             Program.mainCtrl.adjParam.lampPower[0] = 48;
-							array7[0] = 49;
+							redComp[0] = 49;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 52;
-							array[0] = 1.087;
-							array[1] = 0.058;
-							array[2] = 0.004;
-							array[3] = -0.041;
-							array[4] = 0.958;
-							array[5] = -0.004;
-							array[6] = -0.016;
-							array[7] = -0.008;
-							array[8] = 0.986;
+							matrix[0] = 1.087;
+							matrix[1] = 0.058;
+							matrix[2] = 0.004;
+							matrix[3] = -0.041;
+							matrix[4] = 0.958;
+							matrix[5] = -0.004;
+							matrix[6] = -0.016;
+							matrix[7] = -0.008;
+							matrix[8] = 0.986;
 							break;
 						case 12:
                             Program.mainCtrl.adjParam.lampPower[0] = 49;
-							array7[0] = 49;
+							redComp[0] = 49;
                             Program.mainCtrl.adjParam.lensAperture[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[1] = 48;
                             Program.mainCtrl.adjParam.lensAperture[2] = 48;
                             Program.mainCtrl.adjParam.lensAperture[3] = 48;
-							array[0] = 1.125;
-							array[1] = 0.068;
-							array[2] = 0.000;
-							array[3] = -0.067;
-							array[4] = 0.950;
-							array[5] = 0.002;
-							array[6] = -0.024;
-							array[7] = -0.007;
-							array[8] = 0.974;
+							matrix[0] = 1.125;
+							matrix[1] = 0.068;
+							matrix[2] = 0.000;
+							matrix[3] = -0.067;
+							matrix[4] = 0.950;
+							matrix[5] = 0.002;
+							matrix[6] = -0.024;
+							matrix[7] = -0.007;
+							matrix[8] = 0.974;
 							break;
 						case 13:
                             Program.mainCtrl.adjParam.lampPower[0] = 49;
-							array7[0] = 49;
+							redComp[0] = 49;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 67;
-							array[0] = 1.141;
-							array[1] = 0.079;
-							array[2] = 0.001;
-							array[3] = -0.073;
-							array[4] = 0.942;
-							array[5] = 0.001;
-							array[6] = -0.028;
-							array[7] = -0.009;
-							array[8] = 0.964;
+							matrix[0] = 1.141;
+							matrix[1] = 0.079;
+							matrix[2] = 0.001;
+							matrix[3] = -0.073;
+							matrix[4] = 0.942;
+							matrix[5] = 0.001;
+							matrix[6] = -0.028;
+							matrix[7] = -0.009;
+							matrix[8] = 0.964;
 							break;
 						case 14:
                             Program.mainCtrl.adjParam.lampPower[0] = 49;
-							array7[0] = 49;
+							redComp[0] = 49;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 56;
-							array[0] = 1.176;
-							array[1] = 0.103;
-							array[2] = 0.003;
-							array[3] = -0.089;
-							array[4] = 0.925;
-							array[5] = -0.001;
-							array[6] = -0.034;
-							array[7] = -0.012;
-							array[8] = 0.961;
+							matrix[0] = 1.176;
+							matrix[1] = 0.103;
+							matrix[2] = 0.003;
+							matrix[3] = -0.089;
+							matrix[4] = 0.925;
+							matrix[5] = -0.001;
+							matrix[6] = -0.034;
+							matrix[7] = -0.012;
+							matrix[8] = 0.961;
 							break;
 						case 15:
                             Program.mainCtrl.adjParam.lampPower[0] = 49;
-							array7[0] = 49;
+							redComp[0] = 49;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 52;
-							array[0] = 1.206;
-							array[1] = 0.124;
-							array[2] = 0.005;
-							array[3] = -0.104;
-							array[4] = 0.910;
-							array[5] = -0.003;
-							array[6] = -0.038;
-							array[7] = -0.015;
-							array[8] = 0.961;
+							matrix[0] = 1.206;
+							matrix[1] = 0.124;
+							matrix[2] = 0.005;
+							matrix[3] = -0.104;
+							matrix[4] = 0.910;
+							matrix[5] = -0.003;
+							matrix[6] = -0.038;
+							matrix[7] = -0.015;
+							matrix[8] = 0.961;
 							break;
 					}
 				}
-				else if (num == 3)
+				else if (type_x == 3)
 				{
 					switch (j)
 					{
 						case 0:
                             Program.mainCtrl.adjParam.lampPower[0] = 48;
-							array7[0] = 48;
+							redComp[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[1] = 48;
                             Program.mainCtrl.adjParam.lensAperture[2] = 48;
                             Program.mainCtrl.adjParam.lensAperture[3] = 48;
-							array[0] = 0.638;
-							array[1] = -0.157;
-							array[2] = -0.012;
-							array[3] = 0.254;
-							array[4] = 1.129;
-							array[5] = 0.021;
-							array[6] = 0.018;
-							array[7] = 0.006;
-							array[8] = 0.822;
+							matrix[0] = 0.638;
+							matrix[1] = -0.157;
+							matrix[2] = -0.012;
+							matrix[3] = 0.254;
+							matrix[4] = 1.129;
+							matrix[5] = 0.021;
+							matrix[6] = 0.018;
+							matrix[7] = 0.006;
+							matrix[8] = 0.822;
 							break;
 						case 1:
                             Program.mainCtrl.adjParam.lampPower[0] = 48;
-							array7[0] = 48;
+							redComp[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 67;
-							array[0] = 0.646;
-							array[1] = -0.149;
-							array[2] = -0.011;
-							array[3] = 0.253;
-							array[4] = 1.124;
-							array[5] = 0.020;
-							array[6] = 0.014;
-							array[7] = 0.004;
-							array[8] = 0.808;
+							matrix[0] = 0.646;
+							matrix[1] = -0.149;
+							matrix[2] = -0.011;
+							matrix[3] = 0.253;
+							matrix[4] = 1.124;
+							matrix[5] = 0.020;
+							matrix[6] = 0.014;
+							matrix[7] = 0.004;
+							matrix[8] = 0.808;
 							break;
 						case 2:
                             Program.mainCtrl.adjParam.lampPower[0] = 48;
-							array7[0] = 48;
+							redComp[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 56;
-							array[0] = 0.665;
-							array[1] = -0.134;
-							array[2] = -0.010;
-							array[3] = 0.248;
-							array[4] = 1.114;
-							array[5] = 0.019;
-							array[6] = 0.008;
-							array[7] = 0.002;
-							array[8] = 0.794;
+							matrix[0] = 0.665;
+							matrix[1] = -0.134;
+							matrix[2] = -0.010;
+							matrix[3] = 0.248;
+							matrix[4] = 1.114;
+							matrix[5] = 0.019;
+							matrix[6] = 0.008;
+							matrix[7] = 0.002;
+							matrix[8] = 0.794;
 							break;
 						case 3:
                             Program.mainCtrl.adjParam.lampPower[0] = 48;
-							array7[0] = 48;
+							redComp[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 52;
-							array[0] = 0.679;
-							array[1] = -0.122;
-							array[2] = -0.010;
-							array[3] = 0.243;
-							array[4] = 1.105;
-							array[5] = 0.019;
-							array[6] = 0.004;
-							array[7] = -0.000;
-							array[8] = 0.786;
+							matrix[0] = 0.679;
+							matrix[1] = -0.122;
+							matrix[2] = -0.010;
+							matrix[3] = 0.243;
+							matrix[4] = 1.105;
+							matrix[5] = 0.019;
+							matrix[6] = 0.004;
+							matrix[7] = -0.000;
+							matrix[8] = 0.786;
 							break;
 						case 4:
                             Program.mainCtrl.adjParam.lampPower[0] = 49;
-							array7[0] = 48;
+							redComp[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[1] = 48;
                             Program.mainCtrl.adjParam.lensAperture[2] = 48;
                             Program.mainCtrl.adjParam.lensAperture[3] = 48;
-							array[0] = 0.724;
-							array[1] = -0.109;
-							array[2] = -0.013;
-							array[3] = 0.204;
-							array[4] = 1.093;
-							array[5] = 0.024;
-							array[6] = 0.001;
-							array[7] = 0.001;
-							array[8] = 0.799;
+							matrix[0] = 0.724;
+							matrix[1] = -0.109;
+							matrix[2] = -0.013;
+							matrix[3] = 0.204;
+							matrix[4] = 1.093;
+							matrix[5] = 0.024;
+							matrix[6] = 0.001;
+							matrix[7] = 0.001;
+							matrix[8] = 0.799;
 							break;
 						case 5:
                             Program.mainCtrl.adjParam.lampPower[0] = 49;
-							array7[0] = 48;
+							redComp[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 67;
-							array[0] = 0.729;
-							array[1] = -0.104;
-							array[2] = -0.012;
-							array[3] = 0.205;
-							array[4] = 1.089;
-							array[5] = 0.023;
-							array[6] = -0.003;
-							array[7] = -0.000;
-							array[8] = 0.784;
+							matrix[0] = 0.729;
+							matrix[1] = -0.104;
+							matrix[2] = -0.012;
+							matrix[3] = 0.205;
+							matrix[4] = 1.089;
+							matrix[5] = 0.023;
+							matrix[6] = -0.003;
+							matrix[7] = -0.000;
+							matrix[8] = 0.784;
 							break;
 						case 6:
                             Program.mainCtrl.adjParam.lampPower[0] = 49;
-							array7[0] = 48;
+							redComp[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 56;
-							array[0] = 0.744;
-							array[1] = -0.091;
-							array[2] = -0.011;
-							array[3] = 0.202;
-							array[4] = 1.081;
-							array[5] = 0.022;
-							array[6] = -0.008;
-							array[7] = -0.003;
-							array[8] = 0.770;
+							matrix[0] = 0.744;
+							matrix[1] = -0.091;
+							matrix[2] = -0.011;
+							matrix[3] = 0.202;
+							matrix[4] = 1.081;
+							matrix[5] = 0.022;
+							matrix[6] = -0.008;
+							matrix[7] = -0.003;
+							matrix[8] = 0.770;
 							break;
 						case 7:
                             Program.mainCtrl.adjParam.lampPower[0] = 49;
-							array7[0] = 48;
+							redComp[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 52;
-							array[0] = 0.765;
-							array[1] = -0.075;
-							array[2] = -0.010;
-							array[3] = 0.194;
-							array[4] = 1.069;
-							array[5] = 0.022;
-							array[6] = -0.012;
-							array[7] = -0.005;
-							array[8] = 0.762;
+							matrix[0] = 0.765;
+							matrix[1] = -0.075;
+							matrix[2] = -0.010;
+							matrix[3] = 0.194;
+							matrix[4] = 1.069;
+							matrix[5] = 0.022;
+							matrix[6] = -0.012;
+							matrix[7] = -0.005;
+							matrix[8] = 0.762;
 							break;
 						case 8:
                             Program.mainCtrl.adjParam.lampPower[0] = 48;
-							array7[0] = 49;
+							redComp[0] = 49;
                             Program.mainCtrl.adjParam.lensAperture[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[1] = 48;
                             Program.mainCtrl.adjParam.lensAperture[2] = 48;
                             Program.mainCtrl.adjParam.lensAperture[3] = 48;
-							array[0] = 0.885;
-							array[1] = -0.063;
-							array[2] = -0.000;
-							array[3] = 0.062;
-							array[4] = 1.048;
-							array[5] = -0.002;
-							array[6] = 0.022;
-							array[7] = 0.006;
-							array[8] = 1.027;
+							matrix[0] = 0.885;
+							matrix[1] = -0.063;
+							matrix[2] = -0.000;
+							matrix[3] = 0.062;
+							matrix[4] = 1.048;
+							matrix[5] = -0.002;
+							matrix[6] = 0.022;
+							matrix[7] = 0.006;
+							matrix[8] = 1.027;
 							break;
 						case 9:
                             Program.mainCtrl.adjParam.lampPower[0] = 48;
-							array7[0] = 49;
+							redComp[0] = 49;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 67;
-							array[0] = 0.907;
-							array[1] = -0.048;
-							array[2] = 0.001;
-							array[3] = 0.053;
-							array[4] = 1.038;
-							array[5] = -0.003;
-							array[6] = 0.016;
-							array[7] = 0.004;
-							array[8] = 1.014;
+							matrix[0] = 0.907;
+							matrix[1] = -0.048;
+							matrix[2] = 0.001;
+							matrix[3] = 0.053;
+							matrix[4] = 1.038;
+							matrix[5] = -0.003;
+							matrix[6] = 0.016;
+							matrix[7] = 0.004;
+							matrix[8] = 1.014;
 							break;
 						case 10:
                             Program.mainCtrl.adjParam.lampPower[0] = 48;
-							array7[0] = 49;
+							redComp[0] = 49;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 56;
-							array[0] = 0.935;
-							array[1] = -0.028;
-							array[2] = 0.002;
-							array[3] = 0.039;
-							array[4] = 1.023;
-							array[5] = -0.005;
-							array[6] = 0.012;
-							array[7] = 0.002;
-							array[8] = 1.014;
+							matrix[0] = 0.935;
+							matrix[1] = -0.028;
+							matrix[2] = 0.002;
+							matrix[3] = 0.039;
+							matrix[4] = 1.023;
+							matrix[5] = -0.005;
+							matrix[6] = 0.012;
+							matrix[7] = 0.002;
+							matrix[8] = 1.014;
 							break;
 						case 11:
                             Program.mainCtrl.adjParam.lampPower[0] = 48;
-							array7[0] = 49;
+							redComp[0] = 49;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 52;
-							array[0] = 0.964;
-							array[1] = -0.009;
-							array[2] = 0.004;
-							array[3] = 0.024;
-							array[4] = 1.008;
-							array[5] = -0.006;
-							array[6] = 0.008;
-							array[7] = -0.001;
-							array[8] = 1.012;
+							matrix[0] = 0.964;
+							matrix[1] = -0.009;
+							matrix[2] = 0.004;
+							matrix[3] = 0.024;
+							matrix[4] = 1.008;
+							matrix[5] = -0.006;
+							matrix[6] = 0.008;
+							matrix[7] = -0.001;
+							matrix[8] = 1.012;
 							break;
 						case 12:
                             Program.mainCtrl.adjParam.lampPower[0] = 49;
-							array7[0] = 49;
+							redComp[0] = 49;
                             Program.mainCtrl.adjParam.lensAperture[0] = 48;
                             Program.mainCtrl.adjParam.lensAperture[1] = 48;
                             Program.mainCtrl.adjParam.lensAperture[2] = 48;
                             Program.mainCtrl.adjParam.lensAperture[3] = 48;
-							array[0] = 1.000;
-							array[1] = 0.000;
-							array[2] = 0.000;
-							array[3] = 0.000;
-							array[4] = 1.000;
-							array[5] = 0.000;
-							array[6] = 0.000;
-							array[7] = 0.000;
-							array[8] = 1.000;
+							matrix[0] = 1.000;
+							matrix[1] = 0.000;
+							matrix[2] = 0.000;
+							matrix[3] = 0.000;
+							matrix[4] = 1.000;
+							matrix[5] = 0.000;
+							matrix[6] = 0.000;
+							matrix[7] = 0.000;
+							matrix[8] = 1.000;
 							break;
 						case 13:
                             Program.mainCtrl.adjParam.lampPower[0] = 49;
-							array7[0] = 49;
+							redComp[0] = 49;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 67;
-							array[0] = 1.014;
-							array[1] = 0.011;
-							array[2] = 0.001;
-							array[3] = -0.006;
-							array[4] = 0.992;
-							array[5] = -0.001;
-							array[6] = -0.004;
-							array[7] = -0.002;
-							array[8] = 0.990;
+							matrix[0] = 1.014;
+							matrix[1] = 0.011;
+							matrix[2] = 0.001;
+							matrix[3] = -0.006;
+							matrix[4] = 0.992;
+							matrix[5] = -0.001;
+							matrix[6] = -0.004;
+							matrix[7] = -0.002;
+							matrix[8] = 0.990;
 							break;
 						case 14:
                             Program.mainCtrl.adjParam.lampPower[0] = 49;
-							array7[0] = 49;
+							redComp[0] = 49;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 56;
-							array[0] = 1.046;
-							array[1] = 0.033;
-							array[2] = 0.003;
-							array[3] = -0.020;
-							array[4] = 0.976;
-							array[5] = -0.003;
-							array[6] = -0.009;
-							array[7] = -0.005;
-							array[8] = 0.986;
+							matrix[0] = 1.046;
+							matrix[1] = 0.033;
+							matrix[2] = 0.003;
+							matrix[3] = -0.020;
+							matrix[4] = 0.976;
+							matrix[5] = -0.003;
+							matrix[6] = -0.009;
+							matrix[7] = -0.005;
+							matrix[8] = 0.986;
 							break;
 						case 15:
                             Program.mainCtrl.adjParam.lampPower[0] = 49;
-							array7[0] = 49;
+							redComp[0] = 49;
                             Program.mainCtrl.adjParam.lensAperture[0] = 70;
                             Program.mainCtrl.adjParam.lensAperture[1] = 70;
                             Program.mainCtrl.adjParam.lensAperture[2] = 70;
                             Program.mainCtrl.adjParam.lensAperture[3] = 52;
-							array[0] = 1.073;
-							array[1] = 0.052;
-							array[2] = 0.005;
-							array[3] = -0.034;
-							array[4] = 0.962;
-							array[5] = -0.004;
-							array[6] = -0.013;
-							array[7] = -0.007;
-							array[8] = 0.987;
+							matrix[0] = 1.073;
+							matrix[1] = 0.052;
+							matrix[2] = 0.005;
+							matrix[3] = -0.034;
+							matrix[4] = 0.962;
+							matrix[5] = -0.004;
+							matrix[6] = -0.013;
+							matrix[7] = -0.007;
+							matrix[8] = 0.987;
 							break;
 					}
 				}
 				// ZL/ZP projectors leave cineFilter untouched. This avoids writing into an array
 				// that may have no second element for them.
-				if (!flag && Program.mainCtrl.adjParam.cineFilter != null)
+				if (!zlOrZp && Program.mainCtrl.adjParam.cineFilter != null)
 				{
-                    Program.mainCtrl.adjParam.cineFilter[1] = array7[0];
+                    Program.mainCtrl.adjParam.cineFilter[1] = redComp[0];
 				}
-				double num3;
-				double num4;
-				double num5;
+				double v1;
+				double v2;
+				double v3;
 				// For each of rows 1 to 3, the new value is X*a[k] + Y*a[k+3] + Z*a[k+6], with k =
 				// 0 for X, 1 for Y and 2 for Z. Example with table 0, step 1 and X=10, Y=20, Z=30:
 				// new X = 10*1.012 + 20*(-0.003) + 30*(-0.005) = 9.91. The results are written to
@@ -1256,20 +1256,20 @@ namespace AppCtrl
 					// transformed and keeps its measured value for the whole run.
 					for (int l = 1; l < 4; l++)
 					{
-						num3 = array2[l] * array[k];
-						num4 = array3[l] * array[k + 3];
-						num5 = array4[l] * array[k + 6];
+						v1 = tX[l] * matrix[k];
+						v2 = tY[l] * matrix[k + 3];
+						v3 = tZ[l] * matrix[k + 6];
 						if (k == 0)
 						{
-							Program.mainCtrl.measureVal_CX[l] = num3 + num4 + num5;
+							Program.mainCtrl.measureVal_CX[l] = v1 + v2 + v3;
 						}
 						else if (k == 1)
 						{
-							Program.mainCtrl.measureVal_CY[l] = num3 + num4 + num5;
+							Program.mainCtrl.measureVal_CY[l] = v1 + v2 + v3;
 						}
 						else if (k == 2)
 						{
-							Program.mainCtrl.measureVal_CZ[l] = num3 + num4 + num5;
+							Program.mainCtrl.measureVal_CZ[l] = v1 + v2 + v3;
 						}
 					}
 				}
@@ -1300,13 +1300,13 @@ namespace AppCtrl
 			// Puts back the measurements saved before the loop, undoing every step's transform.
 			for (int m = 0; m < 4; m++)
 			{
-				Program.mainCtrl.measureVal_CX[m] = (double)array2[m];
-				Program.mainCtrl.measureVal_CY[m] = (double)array3[m];
-				Program.mainCtrl.measureVal_CZ[m] = (double)array4[m];
+				Program.mainCtrl.measureVal_CX[m] = tX[m];
+				Program.mainCtrl.measureVal_CY[m] = tY[m];
+				Program.mainCtrl.measureVal_CZ[m] = tZ[m];
 			}
             // Restores the original arrays, which may be null.
-            Program.mainCtrl.adjParam.lampPower = array5;
-            Program.mainCtrl.adjParam.cineFilter = array6;
+            Program.mainCtrl.adjParam.lampPower = lampPowerByte;
+            Program.mainCtrl.adjParam.cineFilter = cineFilterByte;
             // The apertures are always reset to 48 on all four positions, not to the values they
             // held before the method ran.
             Program.mainCtrl.adjParam.lensAperture[0] = 48;
