@@ -24,20 +24,20 @@ namespace AppCtrl
             AppControl.rcv_status = -1;
             // Each trial may end in a retry, a reconnect followed by a retry, or an early return.
             // Only success ends the loop by forcing the counter to TRIALNUM.
-            for (int num = 0; num < this.TRIALNUM; num++)
+            for (int i = 0; i < this.TRIALNUM; i++)
             {
                 // The timer is started before the send so that a reply which never arrives can end
                 // the wait loop with a timeout status.
                 this.timeout_timer.Start();
-                System.Threading.Thread.Sleep(50);
-                bool flag = this.setZE0(param);
-                if (flag)
+                System.Threading.Thread.Sleep(WAIT_TIME_CMP);
+                bool ret = this.setZE0(param);
+                if (ret)
                 {
                     // Polls every 10 ms until the receive side clears rcv_flag. The only exit is
                     // the receive handler or the timer clearing that flag.
                     do
                     {
-                        System.Threading.Thread.Sleep(10);
+                        System.Threading.Thread.Sleep(SN_NUM);
                     }
                     while (AppControl.rcv_flag);
                     // If the reply arrived first, the timer is still running and has to be stopped
@@ -95,7 +95,7 @@ namespace AppCtrl
                 {
                     // Setting the counter to TRIALNUM makes this the last pass, so no further
                     // sends follow a success.
-                    num = this.TRIALNUM;
+                    i = this.TRIALNUM;
                     this.process_type = AppControl.ProcessType.DO;
                 }
                 else
@@ -115,10 +115,10 @@ namespace AppCtrl
                     // setToCEDIA.
                     if (this.error_code == AppControl.ErrorCode.DISCONNECT)
                     {
-                        for (int num2 = 0; num2 < this.CONNECT_TRIALNUM; num2++)
+                        for (int j = 0; j < this.CONNECT_TRIALNUM; j++)
                         {
                             this.initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
-                            System.Threading.Thread.Sleep(250);
+                            System.Threading.Thread.Sleep(WAIT_TIME);
                             if (this.okNetWork)
                             {
                                 break;
@@ -151,11 +151,11 @@ namespace AppCtrl
                         // code waits 250 ms before reconnecting. The DISCONNECT path above skips
                         // this shutdown.
                         this.shutDownNetwork();
-                        System.Threading.Thread.Sleep(250);
-                        for (int num3 = 0; num3 < this.CONNECT_TRIALNUM; num3++)
+                        System.Threading.Thread.Sleep(WAIT_TIME);
+                        for (int j = 0; j < this.CONNECT_TRIALNUM; j++)
                         {
                             this.initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
-                            System.Threading.Thread.Sleep(250);
+                            System.Threading.Thread.Sleep(WAIT_TIME);
                             if (this.okNetWork)
                             {
                                 break;
@@ -186,16 +186,16 @@ namespace AppCtrl
                 return;
             }
             AppControl.rcv_status = -1;
-            for (int num = 0; num < this.TRIALNUM; num++)
+            for (int i = 0; i < this.TRIALNUM; i++)
             {
                 this.timeout_timer.Start();
-                System.Threading.Thread.Sleep(50);
-                bool flag = this.setZE1(red, green, blue);
-                if (flag)
+                System.Threading.Thread.Sleep(WAIT_TIME_CMP);
+                bool ret = this.setZE1(red, green, blue);
+                if (ret)
                 {
                     do
                     {
-                        System.Threading.Thread.Sleep(10);
+                        System.Threading.Thread.Sleep(SN_NUM);
                     }
                     while (AppControl.rcv_flag);
                     if (this.timeout_timer.Enabled)
@@ -236,7 +236,7 @@ namespace AppCtrl
                 }
                 if (this.error_code == AppControl.ErrorCode.SUCCESS)
                 {
-                    num = this.TRIALNUM;
+                    i = this.TRIALNUM;
                     this.process_type = AppControl.ProcessType.DO;
                 }
                 else
@@ -251,10 +251,10 @@ namespace AppCtrl
                     }
                     if (this.error_code == AppControl.ErrorCode.DISCONNECT)
                     {
-                        for (int num2 = 0; num2 < this.CONNECT_TRIALNUM; num2++)
+                        for (int j = 0; j < this.CONNECT_TRIALNUM; j++)
                         {
                             this.initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
-                            System.Threading.Thread.Sleep(250);
+                            System.Threading.Thread.Sleep(WAIT_TIME);
                             if (this.okNetWork)
                             {
                                 break;
@@ -284,11 +284,11 @@ namespace AppCtrl
                     else
                     {
                         this.shutDownNetwork();
-                        System.Threading.Thread.Sleep(250);
-                        for (int num3 = 0; num3 < this.CONNECT_TRIALNUM; num3++)
+                        System.Threading.Thread.Sleep(WAIT_TIME);
+                        for (int j = 0; j < this.CONNECT_TRIALNUM; j++)
                         {
                             this.initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
-                            System.Threading.Thread.Sleep(250);
+                            System.Threading.Thread.Sleep(WAIT_TIME);
                             if (this.okNetWork)
                             {
                                 break;
@@ -311,14 +311,14 @@ namespace AppCtrl
         /// </summary>
         public void setSaxPattern(int type, bool swOn)
         {
-            int num = 0;
-            ushort num2 = 10;
-            ushort num3 = 40;
+            int backColor = 0;
+            ushort reg_other = 10;
+            ushort reg_nx = 40;
             // The current back colour is captured only when the pattern is being switched off, so
             // it can be put back afterwards.
             if (!swOn)
             {
-                Program.mainCtrl.getBackColor(out num);
+                Program.mainCtrl.getBackColor(out backColor);
             }
             this.setToCompatible();
             if (this.process_type != AppControl.ProcessType.DO)
@@ -367,7 +367,7 @@ namespace AppCtrl
             // sends 0.
             if (Program.mainCtrl.PJ_Type == AppControl.ProjectorType.ZEUS_Z1 || Program.mainCtrl.PJ_Type == AppControl.ProjectorType.NX9 || Program.mainCtrl.PJ_Type == AppControl.ProjectorType.NX7 || Program.mainCtrl.PJ_Type == AppControl.ProjectorType.NX5)
             {
-                s = num3;
+                s = reg_nx;
                 switch (type)
                 {
                     case 0:
@@ -395,7 +395,7 @@ namespace AppCtrl
             }
             else
             {
-                s = num2;
+                s = reg_other;
                 switch (type)
                 {
                     case 0:
@@ -435,16 +435,16 @@ namespace AppCtrl
                 }
             }
             AppControl.rcv_status = -1;
-            for (int num4 = 0; num4 < this.TRIALNUM; num4++)
+            for (int i = 0; i < this.TRIALNUM; i++)
             {
                 this.timeout_timer.Start();
-                System.Threading.Thread.Sleep(50);
-                bool flag = this.setC01(s, st);
-                if (flag)
+                System.Threading.Thread.Sleep(WAIT_TIME_CMP);
+                bool ret = this.setC01(s, st);
+                if (ret)
                 {
                     do
                     {
-                        System.Threading.Thread.Sleep(10);
+                        System.Threading.Thread.Sleep(SN_NUM);
                     }
                     while (AppControl.rcv_flag);
                     if (this.timeout_timer.Enabled)
@@ -494,7 +494,7 @@ namespace AppCtrl
                 }
                 if (this.error_code == AppControl.ErrorCode.SUCCESS)
                 {
-                    num4 = this.TRIALNUM;
+                    i = this.TRIALNUM;
                     this.process_type = AppControl.ProcessType.DO;
                 }
                 else
@@ -509,10 +509,10 @@ namespace AppCtrl
                     }
                     if (this.error_code == AppControl.ErrorCode.DISCONNECT)
                     {
-                        for (int num5 = 0; num5 < this.CONNECT_TRIALNUM; num5++)
+                        for (int j = 0; j < this.CONNECT_TRIALNUM; j++)
                         {
                             this.initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
-                            System.Threading.Thread.Sleep(250);
+                            System.Threading.Thread.Sleep(WAIT_TIME);
                             if (this.okNetWork)
                             {
                                 break;
@@ -542,11 +542,11 @@ namespace AppCtrl
                     else
                     {
                         this.shutDownNetwork();
-                        System.Threading.Thread.Sleep(250);
-                        for (int num6 = 0; num6 < this.CONNECT_TRIALNUM; num6++)
+                        System.Threading.Thread.Sleep(WAIT_TIME);
+                        for (int j = 0; j < this.CONNECT_TRIALNUM; j++)
                         {
                             this.initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
-                            System.Threading.Thread.Sleep(250);
+                            System.Threading.Thread.Sleep(WAIT_TIME);
                             if (this.okNetWork)
                             {
                                 break;
@@ -572,9 +572,9 @@ namespace AppCtrl
                 {
                     if (!Program.mainCtrl.EnableInput)
                     {
-                        if (num == 0)
+                        if (backColor == 0)
                         {
-                            Program.mainCtrl.setBackColor(num);
+                            Program.mainCtrl.setBackColor(backColor);
                         }
                     }
                 }
@@ -587,11 +587,10 @@ namespace AppCtrl
         /// </summary>
         public void setSaxPattern_leo3(int type, bool swOn)
         {
-            int num = 0;
-            int num2 = 131;
+            int backColor = 0;
             if (!swOn)
             {
-                Program.mainCtrl.getBackColor(out num);
+                Program.mainCtrl.getBackColor(out backColor);
             }
             this.setToCompatible();
             if (this.process_type != AppControl.ProcessType.DO)
@@ -599,32 +598,32 @@ namespace AppCtrl
                 return;
             }
             Program.mainCtrl.sendN_Comp();
-            byte b = 0;
+            byte bit = 0;
             switch (type)
             {
                 case 0:
-                    b = 0;
+                    bit = 0;
                     break;
                 case 1:
-                    b = 1;
+                    bit = 1;
                     break;
                 case 2:
-                    b = 0;
+                    bit = 0;
                     break;
                 case 3:
-                    b = 1;
+                    bit = 1;
                     break;
                 case 4:
-                    b = 0;
+                    bit = 0;
                     break;
                 case 5:
-                    b = 1;
+                    bit = 1;
                     break;
                 default:
-                    b = 0;
+                    bit = 0;
                     break;
             }
-            int reg = num2;
+            int reg = 131;
             // Unlike setSaxPattern, onSAXPattern is updated before anything is written, whether or
             // not the write works. When switching off with input enabled, the bit is cleared. When
             // switching off with input disabled, the common test pattern is turned off instead and
@@ -638,7 +637,7 @@ namespace AppCtrl
                 }
                 else
                 {
-                    b = 0;
+                    bit = 0;
                 }
             }
             else
@@ -646,14 +645,14 @@ namespace AppCtrl
                 this.onSAXPattern = true;
             }
             // Keeps only bit 0 so the merge below cannot change the other bits of the register.
-            b &= 1;
+            bit &= 1;
             byte bank = 0;
             byte dT = 0;
-            // Read-modify-write keeps bits 1 to 7. For example, a read of 55 with b = 0 gives 54,
-            // and with b = 1 it stays 55.
+            // Read-modify-write keeps bits 1 to 7. For example, a read of 55 with bit = 0 gives 54,
+            // and with bit = 1 it stays 55.
             this.getDDRegister_leo3(bank, reg, out dT);
             dT &= 254;
-            dT |= b;
+            dT |= bit;
             this.setDDRegister_leo3(bank, reg, dT, true);
             // Same 2 s settle time as setSaxPattern before restoring the command set.
             System.Threading.Thread.Sleep(2000);
@@ -666,9 +665,9 @@ namespace AppCtrl
                 {
                     if (!Program.mainCtrl.EnableInput)
                     {
-                        if (num == 0)
+                        if (backColor == 0)
                         {
-                            Program.mainCtrl.setBackColor(num);
+                            Program.mainCtrl.setBackColor(backColor);
                         }
                     }
                 }
@@ -682,104 +681,104 @@ namespace AppCtrl
         /// </summary>
         public void setSaxPatternLevel(ushort red, ushort green, ushort blue)
         {
-            ushort num = 11;
-            ushort num2 = 12;
-            ushort num3 = 13;
-            ushort num4 = 14;
-            ushort num5 = 15;
-            ushort num6 = 16;
-            ushort num7 = 42;
-            ushort num8 = 43;
-            ushort num9 = 44;
-            ushort num10 = 45;
-            ushort num11 = 46;
-            ushort num12 = 47;
+            ushort regR1 = 11;
+            ushort regG1 = 12;
+            ushort regB1 = 13;
+            ushort regR2 = 14;
+            ushort regG2 = 15;
+            ushort regB2 = 16;
+            ushort regR1_nx = 42;
+            ushort regG1_nx = 43;
+            ushort regB1_nx = 44;
+            ushort regR2_nx = 45;
+            ushort regG2_nx = 46;
+            ushort regB2_nx = 47;
             this.setToCompatible();
             if (!this.onSAXPattern)
             {
                 return;
             }
-            int num13;
+            int count;
             // For 3D sources a second triple is written with the same red, green and blue values,
             // giving 6 writes instead of 3.
             if (this.source_type == AppControl.SourceType._3D24Hz || this.source_type == AppControl.SourceType._3D60Hz)
             {
-                num13 = 6;
+                count = 6;
             }
             else
             {
-                num13 = 3;
+                count = 3;
             }
-            for (int num14 = 0; num14 < num13; num14++)
+            for (int n = 0; n < count; n++)
             {
                 ushort s;
                 ushort x;
                 if (Program.mainCtrl.PJ_Type == AppControl.ProjectorType.ZEUS_Z1 || Program.mainCtrl.PJ_Type == AppControl.ProjectorType.NX9 || Program.mainCtrl.PJ_Type == AppControl.ProjectorType.NX7 || Program.mainCtrl.PJ_Type == AppControl.ProjectorType.NX5)
                 {
-                    switch (num14)
+                    switch (n)
                     {
                         case 0:
-                            s = num7;
+                            s = regR1_nx;
                             // Only the low 12 bits are sent. For example, 5000 becomes 904 and
                             // 4095 stays 4095.
-                            x = (ushort)((int)red & 4095);
+                            x = (ushort)(red & 4095);
                             break;
                         case 1:
-                            s = num8;
-                            x = (ushort)((int)green & 4095);
+                            s = regG1_nx;
+                            x = (ushort)(green & 4095);
                             break;
                         case 2:
-                            s = num9;
-                            x = (ushort)((int)blue & 4095);
+                            s = regB1_nx;
+                            x = (ushort)(blue & 4095);
                             break;
                         case 3:
-                            s = num10;
-                            x = (ushort)((int)red & 4095);
+                            s = regR2_nx;
+                            x = (ushort)(red & 4095);
                             break;
                         case 4:
-                            s = num11;
-                            x = (ushort)((int)green & 4095);
+                            s = regG2_nx;
+                            x = (ushort)(green & 4095);
                             break;
                         case 5:
-                            s = num12;
-                            x = (ushort)((int)blue & 4095);
+                            s = regB2_nx;
+                            x = (ushort)(blue & 4095);
                             break;
                         default:
-                            s = num8;
+                            s = regG1_nx;
                             x = 0;
                             break;
                     }
                 }
                 else
                 {
-                    switch (num14)
+                    switch (n)
                     {
                         case 0:
-                            s = num;
-                            x = (ushort)((int)red & 4095);
+                            s = regR1;
+                            x = (ushort)(red & 4095);
                             break;
                         case 1:
-                            s = num2;
-                            x = (ushort)((int)green & 4095);
+                            s = regG1;
+                            x = (ushort)(green & 4095);
                             break;
                         case 2:
-                            s = num3;
-                            x = (ushort)((int)blue & 4095);
+                            s = regB1;
+                            x = (ushort)(blue & 4095);
                             break;
                         case 3:
-                            s = num4;
-                            x = (ushort)((int)red & 4095);
+                            s = regR2;
+                            x = (ushort)(red & 4095);
                             break;
                         case 4:
-                            s = num5;
-                            x = (ushort)((int)green & 4095);
+                            s = regG2;
+                            x = (ushort)(green & 4095);
                             break;
                         case 5:
-                            s = num6;
-                            x = (ushort)((int)blue & 4095);
+                            s = regB2;
+                            x = (ushort)(blue & 4095);
                             break;
                         default:
-                            s = num2;
+                            s = regG1;
                             x = 0;
                             break;
                     }
@@ -787,16 +786,16 @@ namespace AppCtrl
                 // Each register write has its own retry loop. An early return abandons the
                 // remaining colours, so a failure can leave some channels already updated.
                 AppControl.rcv_status = -1;
-                for (int num15 = 0; num15 < this.TRIALNUM; num15++)
+                for (int i = 0; i < this.TRIALNUM; i++)
                 {
                     this.timeout_timer.Start();
-                    System.Threading.Thread.Sleep(50);
-                    bool flag = this.setC01(s, x);
-                    if (flag)
+                    System.Threading.Thread.Sleep(WAIT_TIME_CMP);
+                    bool ret = this.setC01(s, x);
+                    if (ret)
                     {
                         do
                         {
-                            System.Threading.Thread.Sleep(10);
+                            System.Threading.Thread.Sleep(SN_NUM);
                         }
                         while (AppControl.rcv_flag);
                         if (this.timeout_timer.Enabled)
@@ -839,7 +838,7 @@ namespace AppCtrl
                     }
                     if (this.error_code == AppControl.ErrorCode.SUCCESS)
                     {
-                        num15 = this.TRIALNUM;
+                        i = this.TRIALNUM;
                         this.process_type = AppControl.ProcessType.DO;
                     }
                     else
@@ -854,10 +853,10 @@ namespace AppCtrl
                         }
                         if (this.error_code == AppControl.ErrorCode.DISCONNECT)
                         {
-                            for (int num16 = 0; num16 < this.CONNECT_TRIALNUM; num16++)
+                            for (int j = 0; j < this.CONNECT_TRIALNUM; j++)
                             {
                                 this.initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
-                                System.Threading.Thread.Sleep(250);
+                                System.Threading.Thread.Sleep(WAIT_TIME);
                                 if (this.okNetWork)
                                 {
                                     break;
@@ -887,11 +886,11 @@ namespace AppCtrl
                         else
                         {
                             this.shutDownNetwork();
-                            System.Threading.Thread.Sleep(250);
-                            for (int num17 = 0; num17 < this.CONNECT_TRIALNUM; num17++)
+                            System.Threading.Thread.Sleep(WAIT_TIME);
+                            for (int j = 0; j < this.CONNECT_TRIALNUM; j++)
                             {
                                 this.initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
-                                System.Threading.Thread.Sleep(250);
+                                System.Threading.Thread.Sleep(WAIT_TIME);
                                 if (this.okNetWork)
                                 {
                                     break;
@@ -920,15 +919,15 @@ namespace AppCtrl
             {
                 return;
             }
-            int num;
+            int count;
             // 3D sources write the second set of three pairs (1936 to 1940) with the same values.
             if (this.source_type == AppControl.SourceType._3D24Hz || this.source_type == AppControl.SourceType._3D60Hz)
             {
-                num = 6;
+                count = 6;
             }
             else
             {
-                num = 3;
+                count = 3;
             }
             byte bank = 0;
             int reg = 1930;
@@ -937,46 +936,46 @@ namespace AppCtrl
             int reg4 = 1936;
             int reg5 = 1938;
             int reg6 = 1940;
-            for (int num2 = 0; num2 < num; num2++)
+            for (int n = 0; n < count; n++)
             {
                 int reg7 = reg2;
                 byte data = 0;
                 byte data2 = 0;
                 if (Program.mainCtrl.PJ_Type == AppControl.ProjectorType.ZH || Program.mainCtrl.PJ_Type == AppControl.ProjectorType.ZM || Program.mainCtrl.PJ_Type == AppControl.ProjectorType.ZL || Program.mainCtrl.PJ_Type == AppControl.ProjectorType.ZP)
                 {
-                    switch (num2)
+                    switch (n)
                     {
                         case 0:
                             reg7 = reg;
                             // Example: red 2748 gives a high byte of (2748 >> 8) & 15 = 10 and a
                             // low byte of 2748 & 255 = 188. Bits above 12 are dropped.
-                            data = (byte)((int)(red >> 8) & 15);
-                            data2 = (byte)((int)red & 255);
+                            data = (byte)((red >> 8) & 15);
+                            data2 = (byte)(red & 255);
                             break;
                         case 1:
                             reg7 = reg2;
-                            data = (byte)((int)(green >> 8) & 15);
-                            data2 = (byte)((int)green & 255);
+                            data = (byte)((green >> 8) & 15);
+                            data2 = (byte)(green & 255);
                             break;
                         case 2:
                             reg7 = reg3;
-                            data = (byte)((int)(blue >> 8) & 15);
-                            data2 = (byte)((int)blue & 255);
+                            data = (byte)((blue >> 8) & 15);
+                            data2 = (byte)(blue & 255);
                             break;
                         case 3:
                             reg7 = reg4;
-                            data = (byte)((int)(red >> 8) & 15);
-                            data2 = (byte)((int)red & 255);
+                            data = (byte)((red >> 8) & 15);
+                            data2 = (byte)(red & 255);
                             break;
                         case 4:
                             reg7 = reg5;
-                            data = (byte)((int)(green >> 8) & 15);
-                            data2 = (byte)((int)green & 255);
+                            data = (byte)((green >> 8) & 15);
+                            data2 = (byte)(green & 255);
                             break;
                         case 5:
                             reg7 = reg6;
-                            data = (byte)((int)(blue >> 8) & 15);
-                            data2 = (byte)((int)blue & 255);
+                            data = (byte)((blue >> 8) & 15);
+                            data2 = (byte)(blue & 255);
                             break;
                         default:
                             reg7 = reg2;
@@ -1005,16 +1004,16 @@ namespace AppCtrl
             }
             Program.mainCtrl.sendN_Comp();
             AppControl.rcv_status = -1;
-            for (int num = 0; num < this.TRIALNUM; num++)
+            for (int i = 0; i < this.TRIALNUM; i++)
             {
                 this.timeout_timer.Start();
-                System.Threading.Thread.Sleep(50);
-                bool flag = this.getZ3B(profile_num);
-                if (flag)
+                System.Threading.Thread.Sleep(WAIT_TIME_CMP);
+                bool ret = this.getZ3B(profile_num);
+                if (ret)
                 {
                     do
                     {
-                        System.Threading.Thread.Sleep(10);
+                        System.Threading.Thread.Sleep(SN_NUM);
                     }
                     while (AppControl.rcv_flag);
                     if (this.timeout_timer.Enabled)
@@ -1031,12 +1030,12 @@ namespace AppCtrl
                                 // Copies exactly rcvLength bytes from the receive buffer. A zero
                                 // length gives an empty name rather than "-". Bytes outside ASCII
                                 // decode as '?'.
-                                byte[] array = new byte[this.rcvLength];
-                                for (int num2 = 0; num2 < this.rcvLength; num2++)
+                                byte[] name = new byte[this.rcvLength];
+                                for (int k = 0; k < this.rcvLength; k++)
                                 {
-                                    array[num2] = this.rcvData[num2];
+                                    name[k] = this.rcvData[k];
                                 }
-                                profile_name = Encoding.ASCII.GetString(array);
+                                profile_name = Encoding.ASCII.GetString(name);
                                 this.error_code = AppControl.ErrorCode.SUCCESS;
                                 break;
                             }
@@ -1064,7 +1063,7 @@ namespace AppCtrl
                 }
                 if (this.error_code == AppControl.ErrorCode.SUCCESS)
                 {
-                    num = this.TRIALNUM;
+                    i = this.TRIALNUM;
                     this.process_type = AppControl.ProcessType.DO;
                 }
                 else
@@ -1079,10 +1078,10 @@ namespace AppCtrl
                     }
                     if (this.error_code == AppControl.ErrorCode.DISCONNECT)
                     {
-                        for (int num3 = 0; num3 < this.CONNECT_TRIALNUM; num3++)
+                        for (int j = 0; j < this.CONNECT_TRIALNUM; j++)
                         {
                             this.initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
-                            System.Threading.Thread.Sleep(250);
+                            System.Threading.Thread.Sleep(WAIT_TIME);
                             if (this.okNetWork)
                             {
                                 break;
@@ -1112,11 +1111,11 @@ namespace AppCtrl
                     else
                     {
                         this.shutDownNetwork();
-                        System.Threading.Thread.Sleep(250);
-                        for (int num4 = 0; num4 < this.CONNECT_TRIALNUM; num4++)
+                        System.Threading.Thread.Sleep(WAIT_TIME);
+                        for (int j = 0; j < this.CONNECT_TRIALNUM; j++)
                         {
                             this.initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
-                            System.Threading.Thread.Sleep(250);
+                            System.Threading.Thread.Sleep(WAIT_TIME);
                             if (this.okNetWork)
                             {
                                 break;
@@ -1146,16 +1145,16 @@ namespace AppCtrl
             }
             Program.mainCtrl.sendN_Comp();
             AppControl.rcv_status = -1;
-            for (int num = 0; num < this.TRIALNUM; num++)
+            for (int i = 0; i < this.TRIALNUM; i++)
             {
                 this.timeout_timer.Start();
-                System.Threading.Thread.Sleep(50);
-                bool flag = this.setZ3B(profile_num, profile_name);
-                if (flag)
+                System.Threading.Thread.Sleep(WAIT_TIME_CMP);
+                bool ret = this.setZ3B(profile_num, profile_name);
+                if (ret)
                 {
                     do
                     {
-                        System.Threading.Thread.Sleep(10);
+                        System.Threading.Thread.Sleep(SN_NUM);
                     }
                     while (AppControl.rcv_flag);
                     if (this.timeout_timer.Enabled)
@@ -1200,7 +1199,7 @@ namespace AppCtrl
                 }
                 if (this.error_code == AppControl.ErrorCode.SUCCESS)
                 {
-                    num = this.TRIALNUM;
+                    i = this.TRIALNUM;
                     this.process_type = AppControl.ProcessType.DO;
                 }
                 else
@@ -1215,10 +1214,10 @@ namespace AppCtrl
                     }
                     if (this.error_code == AppControl.ErrorCode.DISCONNECT)
                     {
-                        for (int num2 = 0; num2 < this.CONNECT_TRIALNUM; num2++)
+                        for (int j = 0; j < this.CONNECT_TRIALNUM; j++)
                         {
                             this.initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
-                            System.Threading.Thread.Sleep(250);
+                            System.Threading.Thread.Sleep(WAIT_TIME);
                             if (this.okNetWork)
                             {
                                 break;
@@ -1248,11 +1247,11 @@ namespace AppCtrl
                     else
                     {
                         this.shutDownNetwork();
-                        System.Threading.Thread.Sleep(250);
-                        for (int num3 = 0; num3 < this.CONNECT_TRIALNUM; num3++)
+                        System.Threading.Thread.Sleep(WAIT_TIME);
+                        for (int j = 0; j < this.CONNECT_TRIALNUM; j++)
                         {
                             this.initNetwork(Network_Library.CmdProc.CommandMode.Compatible);
-                            System.Threading.Thread.Sleep(250);
+                            System.Threading.Thread.Sleep(WAIT_TIME);
                             if (this.okNetWork)
                             {
                                 break;
