@@ -22,7 +22,7 @@ namespace AppCtrl
         /// </summary>
         private void doSave_LEOCI()
         {
-            bool newTimer;
+            bool okEachP1Write;
             // Control.Invoke runs these delegates on the form's UI thread. Every progress refresh
             // and the final close go through them rather than touching the form directly.
             delegateFormClose close = new delegateFormClose(this.formClose);
@@ -1490,8 +1490,8 @@ namespace AppCtrl
                     {
                         lock (this.syncObject)
                         {
-                            // newTimer keeps only the result of the last entry written.
-                            newTimer = Program.mainCtrl.writeEachP1ToSPIROM(rgb, num, false);
+                            // okEachP1Write keeps only the result of the last entry written.
+                            okEachP1Write = Program.mainCtrl.writeEachP1ToSPIROM(rgb, num, false);
                         }
                         base.Invoke(show);
                         cntStep++;
@@ -1503,8 +1503,8 @@ namespace AppCtrl
             }
             else
             {
-                // When gamma is skipped, newTimer is set to true.
-                newTimer = true;
+                // When gamma is skipped, okEachP1Write is set to true.
+                okEachP1Write = true;
                 // 0x60 = 96, the same count as the 3 × 32 gamma loop, so progress totals agree
                 // whether or not gamma ran.
                 cntStep += 0x60;
