@@ -1094,7 +1094,7 @@ namespace AppCtrl
             {
                 // inData must hold at least 9 values. Unlike splineCalc, its length is not checked
                 // here.
-                points_y[j] = (double)inData[j];
+                points_y[j] = inData[j];
             }
 
             // These work arrays are sized to the fixed nine knots, so _GSTEP must stay 9.

@@ -1010,15 +1010,15 @@ namespace AppCtrl
             double[,] XYZ = new double[3, 3];
             // Index 0 of the colour readings is white (colorCalib step 0); only the R, G and B
             // readings (1..3) form the primary matrix.
-            XYZ[0, 0] = (double)measureVal_CX[1];
-            XYZ[0, 1] = (double)measureVal_CX[2];
-            XYZ[0, 2] = (double)measureVal_CX[3];
-            XYZ[1, 0] = (double)measureVal_CY[1];
-            XYZ[1, 1] = (double)measureVal_CY[2];
-            XYZ[1, 2] = (double)measureVal_CY[3];
-            XYZ[2, 0] = (double)measureVal_CZ[1];
-            XYZ[2, 1] = (double)measureVal_CZ[2];
-            XYZ[2, 2] = (double)measureVal_CZ[3];
+            XYZ[0, 0] = measureVal_CX[1];
+            XYZ[0, 1] = measureVal_CX[2];
+            XYZ[0, 2] = measureVal_CX[3];
+            XYZ[1, 0] = measureVal_CY[1];
+            XYZ[1, 1] = measureVal_CY[2];
+            XYZ[1, 2] = measureVal_CY[3];
+            XYZ[2, 0] = measureVal_CZ[1];
+            XYZ[2, 1] = measureVal_CZ[2];
+            XYZ[2, 2] = measureVal_CZ[3];
 
             double[] X = new double[9];
             double[] X_interm1 = new double[9];
