@@ -8,7 +8,7 @@ namespace AppCtrl
         /// </summary>
         private void doSave_LEO3()
         {
-            bool flag;
+            bool okEachP1Write;
             resultCalib.delegateFormClose close = new resultCalib.delegateFormClose(this.formClose);
             resultCalib.delegateShowMessage showMessage = new resultCalib.delegateShowMessage(this.showMessage);
             if (!AppCtrl.Program.mainCtrl.OkNetWork)
@@ -56,7 +56,7 @@ namespace AppCtrl
             if (AppCtrl.Program.mainCtrl.swColor || AppCtrl.Program.mainCtrl.swGamma)
             {
                 // Calibration is saved to file only when no initial backup ran in this call,
-                // because line 40 clears the flag first.
+                // because the backup above clears the flag first.
                 if (!AppCtrl.Program.mainCtrl.onInitCalibData[AppCtrl.Program.mainCtrl.current_num])
                 {
                     this.saveCalibFile();
@@ -104,7 +104,7 @@ namespace AppCtrl
                     {
                         lock (this.syncObject)
                         {
-                            flag = AppCtrl.Program.mainCtrl.writeEachP1ToSPIROM_4K(i, j, false);
+                            okEachP1Write = AppCtrl.Program.mainCtrl.writeEachP1ToSPIROM_4K(i, j, false);
                         }
                         base.Invoke(showMessage);
                         this.cntStep++;
@@ -116,7 +116,7 @@ namespace AppCtrl
             }
             else
             {
-                flag = true;
+                okEachP1Write = true;
                 this.cntStep += 6;
             }
             AppCtrl.Program.mainCtrl.setDynamic_OFF(false);
