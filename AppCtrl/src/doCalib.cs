@@ -742,7 +742,9 @@ namespace AppCtrl
         }
 
         /// <summary>
-        /// Writes back the command status and low latency saved in phase 0, then clears both.
+        /// Writes back the command status and low latency saved in phase 0, then clears both. The
+        /// command status goes first, with a 1 s pause before low latency: the reverse of the
+        /// order they were switched off in.
         /// </summary>
         private void restoreLowLatency()
         {
@@ -751,9 +753,9 @@ namespace AppCtrl
                 Program.mainCtrl.setCMDStatus(cmd_status_before);
                 cmd_status_before = 0;
             }
+            System.Threading.Thread.Sleep(1000);
             if (ll_status_before != 0)
             {
-                System.Threading.Thread.Sleep(1000);
                 Program.mainCtrl.setLowLatencyStatus(ll_status_before);
                 ll_status_before = 0;
             }
@@ -3002,22 +3004,7 @@ namespace AppCtrl
                         log_message = " >>>>\r\n";
                         this.Invoke(delegateMessageToText, new object[] { log_message });
 
-                        // The command status is restored before low latency, with a 1 s pause
-                        // between the two. This is the reverse of the order they were switched off
-                        // in phase 0.
-                        if (cmd_status_before != 0)
-                        {
-                            Program.mainCtrl.setCMDStatus(cmd_status_before);
-                            cmd_status_before = 0;
-                        }
-
-                        System.Threading.Thread.Sleep(1000);
-
-                        if (ll_status_before != 0)
-                        {
-                            Program.mainCtrl.setLowLatencyStatus(ll_status_before);
-                            ll_status_before = 0;
-                        }
+                        restoreLowLatency();
 
                         log_message = "\r\n\r\n finish time :";
                         log_message += System.DateTime.Now.ToString(" yyyy/MM/dd  HH:mm:ss \r\n");
@@ -3941,19 +3928,7 @@ namespace AppCtrl
                         log_message = " >>>>\r\n";
                         this.Invoke(delegateMessageToText, new object[] { log_message });
 
-                        if (cmd_status_before != 0)
-                        {
-                            Program.mainCtrl.setCMDStatus(cmd_status_before);
-                            cmd_status_before = 0;
-                        }
-
-                        System.Threading.Thread.Sleep(1000);
-
-                        if (ll_status_before != 0)
-                        {
-                            Program.mainCtrl.setLowLatencyStatus(ll_status_before);
-                            ll_status_before = 0;
-                        }
+                        restoreLowLatency();
 
                         log_message = "\r\n\r\n finish time :";
                         log_message += System.DateTime.Now.ToString(" yyyy/MM/dd  HH:mm:ss \r\n");
@@ -4704,19 +4679,7 @@ namespace AppCtrl
                         log_message = " >>>>\r\n";
                         this.Invoke(delegateMessageToText, new object[] { log_message });
 
-                        if (cmd_status_before != 0)
-                        {
-                            Program.mainCtrl.setCMDStatus(cmd_status_before);
-                            cmd_status_before = 0;
-                        }
-
-                        System.Threading.Thread.Sleep(1000);
-
-                        if (ll_status_before != 0)
-                        {
-                            Program.mainCtrl.setLowLatencyStatus(ll_status_before);
-                            ll_status_before = 0;
-                        }
+                        restoreLowLatency();
 
                         log_message = "\r\n\r\n finish time :";
                         log_message += System.DateTime.Now.ToString(" yyyy/MM/dd  HH:mm:ss \r\n");
