@@ -687,27 +687,15 @@ namespace Sensor_Library
         /// <summary>
         /// Parses one reply frame into rcvparam. Byte 0 is skipped, and every byte from 1 up to the
         /// BCC is the span the checksum is computed over. Read commands (cmdparam.cmd_type true)
-        /// fill data3/data2/data1 with three 6-byte values. All other commands leave them null, which is what makes
-        /// calcXYZ report INVALID_DATA if no read reply has been parsed since.
+        /// fill data3/data2/data1 with three 6-byte values. All other commands leave them null,
+        /// which is what makes calcXYZ report INVALID_DATA if no read reply has been parsed since.
         /// </summary>
         private int getRcvParam(byte[] data)
         {
-            byte[] _result = new byte[] { (byte)NUL, (byte)NUL, (byte)NUL, (byte)NUL, (byte)NUL, (byte)NUL, (byte)NUL, (byte)NUL, (byte)NUL };
-            byte check_bcc_high;
-            byte check_bcc_low;
-            byte[] check_bcc;
             if (data.Length < 10)
             {
                 return INVALID_DATA;
             }
-            for (int i = 0; i < 9; i++)
-            {
-                _result[i] = data[i + 1];
-            }
-
-            // bcc
-            calcBCC(_result, out check_bcc_high, out check_bcc_low);
-            check_bcc = new byte[] { check_bcc_high, check_bcc_low };
 
             // get data
             if (cmdparam.cmd_type == true)
@@ -743,9 +731,8 @@ namespace Sensor_Library
                 _xor ^= data[i];
             }
             string _bcc_text = _xor.ToString("X2");
-            check_bcc = new byte[] { (byte)_bcc_text[0], (byte)_bcc_text[1] };
-            if (_result == null || 
-                rcvparam.bcc[0] != check_bcc[0] || rcvparam.bcc[1] != check_bcc[1])
+            byte[] check_bcc = new byte[] { (byte)_bcc_text[0], (byte)_bcc_text[1] };
+            if (rcvparam.bcc[0] != check_bcc[0] || rcvparam.bcc[1] != check_bcc[1])
             {
                 return RETRY;
             }
