@@ -518,6 +518,7 @@ namespace AppCtrl
                                             break;
 
                                         case 2: //timeout
+                                            error_code = ErrorCode.TIMEOUT;
                                             break;
 
                                         case 3: //disconnect
@@ -868,6 +869,7 @@ namespace AppCtrl
                                         break;
 
                                     case 2: //timeout
+                                        error_code = ErrorCode.TIMEOUT;
                                         break;
 
                                     case 3: //disconnect
@@ -1212,6 +1214,7 @@ namespace AppCtrl
                                         break;
 
                                     case 2: //timeout
+                                        error_code = ErrorCode.TIMEOUT;
                                         break;
 
                                     case 3: //disconnect
