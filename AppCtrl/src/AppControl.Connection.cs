@@ -148,9 +148,8 @@ namespace AppCtrl
 
         /// <summary>
         /// Switches the link to COMPATIBLE mode. process_type ends as DO on success, RE_BOOT when
-        /// reconnects run out, CLOSE or TOP on fatal results. If every try fails with GET_ERRORCODE
-        /// or TIMEOUT, process_type is never written here and keeps whatever value it had, so
-        /// callers that test for DO can see a stale one.
+        /// reconnects run out, CLOSE or TOP on fatal results, and TOP when every try fails with
+        /// GET_ERRORCODE or TIMEOUT.
         /// </summary>
         public void setToCompatible()
         {
@@ -244,9 +243,17 @@ namespace AppCtrl
                 }
                 else if (error_code == ErrorCode.GET_ERRORCODE)
                 {
+                    if (i == TRIALNUM - 1)
+                    {
+                        process_type = ProcessType.TOP;
+                    }
                 }
                 else if (error_code == ErrorCode.TIMEOUT)
                 {
+                    if (i == TRIALNUM - 1)
+                    {
+                        process_type = ProcessType.TOP;
+                    }
                 }
                 else if (error_code == ErrorCode.DISCONNECT)
                 {
@@ -324,7 +331,7 @@ namespace AppCtrl
             {
                 timeout_timer.Stop();
             }
-            // checkComMode false means the link is already in CEDIA mode.
+            // checkComMode true means the link is already in CEDIA mode.
             if (checkComMode == true)
             {
                 return;
@@ -398,9 +405,17 @@ namespace AppCtrl
                 }
                 else if (error_code == ErrorCode.GET_ERRORCODE)
                 {
+                    if (i == TRIALNUM - 1)
+                    {
+                        process_type = ProcessType.TOP;
+                    }
                 }
                 else if (error_code == ErrorCode.TIMEOUT)
                 {
+                    if (i == TRIALNUM - 1)
+                    {
+                        process_type = ProcessType.TOP;
+                    }
                 }
                 else if (error_code == ErrorCode.DISCONNECT)
                 {
@@ -1262,24 +1277,24 @@ namespace AppCtrl
                             break;
 
                         case 1:
-                            // These failure branches clear okVersion, not testpattern_off, which
-                            // keeps its earlier value.
-                            okVersion = false;
+                            // A failed query counts as the test pattern being on, so the caller
+                            // switches it off.
+                            testpattern_off = false;
                             error_code = ErrorCode.GET_ERRORCODE;
                             break;
 
                         case 2:
-                            okVersion = false;
+                            testpattern_off = false;
                             error_code = ErrorCode.TIMEOUT;
                             break;
 
                         case 3:
-                            okVersion = false;
+                            testpattern_off = false;
                             error_code = ErrorCode.DISCONNECT;
                             break;
 
                         default:
-                            okVersion = false;
+                            testpattern_off = false;
                             error_code = ErrorCode.NOT_RESPONSE;
                             break;
 
