@@ -1622,8 +1622,8 @@ namespace AppCtrl
             string colorTemp = this.osdItem3.WindowText;
             if (twoDigitParam)
             {
-                // Some names shown in the menus, such as "HDR" or the HDR10+/FILMMAKER colour
-                // temperatures, have no case here and are sent as the 6500K default.
+                // Some names shown in the menus, such as the HDR10+/FILMMAKER colour temperatures,
+                // have no case here and are sent as the 6500K default.
                 switch (colorTemp)
                 {
                     case "5500K":
@@ -1676,6 +1676,7 @@ namespace AppCtrl
                         break;
 
                     case "Custom3":
+                    case "HDR":
                     case "HDR10":
                         Program.mainCtrl.adjParam.colorTemp = this.param0C;
                         break;
@@ -4039,6 +4040,8 @@ namespace AppCtrl
                 Program.mainCtrl.initNetwork(CommandMode.Cedia);
                 if (!Program.mainCtrl.OkNetWork)
                 {
+                    base.Invoke(swLoading, new object[] { false });
+                    base.Invoke(enableOsd, new object[] { true });
                     return;
                 }
             }
@@ -4089,6 +4092,8 @@ namespace AppCtrl
                 Program.mainCtrl.initNetwork(CommandMode.Cedia);
                 if (!Program.mainCtrl.OkNetWork)
                 {
+                    base.Invoke(swLoading, new object[] { false });
+                    base.Invoke(enableOsd, new object[] { true });
                     return;
                 }
             }
