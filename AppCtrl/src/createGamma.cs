@@ -1049,6 +1049,10 @@ namespace AppCtrl
 
         private void listCorrection_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // With no selection (the list cleared) there is no preset to apply.
+            if (listCorrection.SelectedIndex < 0) {
+                return;
+            }
             if ((Program.mainCtrl.PJ_Type == AppControl.ProjectorType.ZEUS_Z1) ||
                 (Program.mainCtrl.PJ_Type == AppControl.ProjectorType.NX9) ||
                 (Program.mainCtrl.PJ_Type == AppControl.ProjectorType.NX7) ||
