@@ -618,7 +618,7 @@ namespace AppCtrl
             {
                 sensor_time = 3;
             }
-            else if (data[step] <= HEADER_LENGTH)
+            else if (data[step] <= 128)
             {
                 sensor_time = 2;
             }
@@ -695,7 +695,7 @@ namespace AppCtrl
             {
                 sensor_time = 3;
             }
-            else if (data[step] <= HEADER_LENGTH)
+            else if (data[step] <= 128)
             {
                 sensor_time = 2;
             }
