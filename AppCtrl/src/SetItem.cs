@@ -480,6 +480,12 @@ namespace AppCtrl
 
 			click_flag = true;
 
+			// The pattern goes off before setTarget starts its first load, so the two never talk
+			// to the projector at once; FormClosing then finds it off.
+			if (Program.mainCtrl.OnReonInternalPattern) {
+				//プロジェクタ(Testpattern)を消す.
+				Program.mainCtrl.setTestPattern(0);
+			}
 			if (Program.mainCtrl.OnSAXPattern) {
 				//プロジェクタ(Testpattern)を消す.
 				Program.mainCtrl.setSaxPattern_leo3(0,false);
