@@ -186,4 +186,42 @@ namespace AppTests
             }
         }
     }
+
+    public class TargetScreenOfflineTests
+    {
+        // With the projector gone and the reconnect failing, a list choice on the target screen and
+        // the screen's next first load each give the screen back: the loading label goes and Back
+        // can be used.
+        [Fact]
+        public void FailedReconnectLeavesTheScreenUsable()
+        {
+            using (AppSession s = new AppSession())
+            {
+                s.Connect();
+                for (int load = 0; load < 2; load++)
+                {
+                    setTarget target = new setTarget();
+                    target.Show();
+                    Control back = FormAccess.Get<Control>(target, "Back");
+                    Control loading = FormAccess.Get<Control>(target, "loading_label");
+                    Thread init = FormAccess.Get<Thread>(target, "initOSDThread");
+                    FormAccess.PumpUntil(() => !init.IsAlive);
+                    Assert.True(back.Enabled);
+                    Assert.False(loading.Visible);
+                    if (load == 0)
+                    {
+                        Program.mainCtrl.shutDownNetwork();
+                        s.Projector.Stop();
+                        FormAccess.Call(target, "osdItem2_textBase_DClk", null, EventArgs.Empty);
+                        FormAccess.Get<ListBox>(target, "menuList").SelectedIndex = 0;
+                        Thread osd = FormAccess.Get<Thread>(target, "osdThread");
+                        FormAccess.PumpUntil(() => !osd.IsAlive);
+                        Assert.True(back.Enabled);
+                        Assert.False(loading.Visible);
+                    }
+                    target.Close();
+                }
+            }
+        }
+    }
 }
