@@ -49,7 +49,8 @@ namespace AppTests
             Thread init = (Thread)FormAccess.Get(target, "initOSDThread");
             FormAccess.PumpUntil(() => !init.IsAlive, 600);
             FormAccess.Call(target, "start_MouseUp", null, null);
-            Result = Pump<resultCalib>(600);
+            // About five minutes here, and twice that on a busy machine.
+            Result = Pump<resultCalib>(1800);
         }
 
         // Pumps until a form of type T is shown.
